@@ -1,0 +1,419 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+/// <summary>
+/// Round button drawn as a filled circle of diameter R, with an optional sign, a caption, and a
+/// cross overlay when disabled.
+/// </summary>
+internal class TRGUIRoundButton2 : TRGUI
+{
+	/// <summary>
+	/// Resolves the stored X/Y into drawing coordinates XX/YY. A negative coordinate counts back
+	/// from the right or bottom edge, e.g. X = -60 on an 800-wide surface gives XX = 740. With
+	/// centering on, the value is an offset from the middle instead, so X = -60 gives 340.
+	/// </summary>
+	private void MaJXXYY2(Graphics g)
+	{
+		int num = this.X;
+		this.XX = num;
+		this.YY = this.Y;
+		// Edge-relative placement applies only when not centering, so a negative offset from the
+		// centre is not wrapped a second time.
+		if (num < 0 && !this.centerscreenX)
+		{
+			this.XX = (int)(this.XX + (double)g.VisibleClipBounds.Size.Width);
+		}
+		if (this.YY < 0 && !this.centerscreenY)
+		{
+			this.YY = (int)(this.YY + (double)g.VisibleClipBounds.Size.Height);
+		}
+		if (this.centerscreenX)
+		{
+			this.XX = (int)(this.XX + (double)g.VisibleClipBounds.Size.Width * 0.5);
+		}
+		if (this.centerscreenY)
+		{
+			this.YY = (int)(this.YY + (double)g.VisibleClipBounds.Size.Height * 0.5);
+		}
+	}
+
+	public TRGUIRoundButton2()
+	{
+		this.Txt = new TRGUIText();
+		this.SetVisible(true);
+		this.Txt.SetEditNum(false);
+		this.Txt.centertext = true;
+		this.DoACTIONROUNDBUTTONCLICK = true;
+		this.SpecialLength = 0;
+	}
+
+	public override int Draw(Graphics g)
+	{
+		if (!this.visible)
+		{
+			return -1;
+		}
+		int num2;
+		// Both fills use alpha 50 at rest and 100 under the mouse, which gives the hover
+		// highlight.
+		int num = (num2 = 50);
+		if (this.MouseIsOn)
+		{
+			num = 100;
+		}
+		else
+		{
+			num = num2;
+		}
+		this.MaJXXYY2(g);
+		Color color = Color.FromArgb(num, 235, 235, 235);
+		// The outer ring is 4 px wider and starts 2 px up and left, so a 2 px light border
+		// surrounds the dark disc.
+		int num3 = this.R + 4;
+		g.FillEllipse(new SolidBrush(color), this.XX - 2, this.YY - 2, num3, num3);
+		Color color2 = Color.FromArgb(num, 30, 30, 30);
+		num2 = this.R;
+		g.FillEllipse(new SolidBrush(color2), this.XX, this.YY, num2, num2);
+		if (!this.enabled)
+		{
+			this.Txt.SetAlpha(150);
+		}
+		else
+		{
+			this.Txt.SetAlpha(255);
+		}
+		// Without a caption-placement mode, the caption is limited to the inside of the circle (R
+		// - 2). With a mode, it may run to SpecialLength, or to 200 when that is zero or less.
+		if (!(this.SpecialDraw == "NameOnRight") && !(this.SpecialDraw == "NameOnLeft") && !(this.SpecialDraw == "NameOnCenter"))
+		{
+			this.Txt.Setlengthmax(this.R - 2);
+			this.Txt.Draw(g);
+		}
+		else
+		{
+			int specialLength = this.SpecialLength;
+			if (specialLength > 0)
+			{
+				this.Txt.Setlengthmax(specialLength);
+			}
+			else
+			{
+				this.Txt.Setlengthmax(200);
+			}
+			this.Txt.Draw(g);
+		}
+		// Plus and Moins share this horizontal bar. Plus adds the vertical bar just below.
+		if (this.SpecialDraw == "Plus" || this.SpecialDraw == "Moins")
+		{
+			num2 = this.YY + this.R / 2;
+			int xx = this.XX;
+			Module1.dfe(g, (float)(xx + 3), (float)num2, (float)(xx + this.R - 2), (float)num2, 2);
+		}
+		if (this.SpecialDraw == "Plus")
+		{
+			int num4 = this.YY;
+			num2 = this.XX + this.R / 2;
+			Module1.dfe(g, (float)num2, (float)(num4 + 3), (float)num2, (float)(num4 + this.R - 2), 2);
+		}
+		if (this.SpecialDraw == "Croix")
+		{
+			// The cross runs from 15% to 85% of R on both axes, so it stays inside the circle.
+			double num5 = (double)this.R;
+			double num6 = num5 * 0.85;
+			double num7 = (double)this.YY;
+			double num8 = (double)this.XX;
+			double num9 = num5 * 0.15;
+			Module1.dfe(g, (float)(num9 + num8), (float)(num9 + num7), (float)(num8 + num6), (float)(num7 + num6), 2);
+			num6 = num5 * 0.85;
+			num9 = num5 * 0.15;
+			num8 = (double)this.XX;
+			Module1.dfe(g, (float)(num8 + num6), (float)(num9 + num7), (float)(num9 + num8), (float)(num7 + num6), 2);
+		}
+		if (this.SpecialDraw == "Rond")
+		{
+			Color color3 = Color.FromArgb(num, 235, 235, 235);
+			num2 = this.R;
+			int num10 = num2 / 2;
+			int num11 = num2 / 4;
+			g.FillEllipse(new SolidBrush(color3), this.XX + num11, this.YY + num11, num10, num10);
+		}
+		// Up arrow: two strokes meeting 9 px above the centre, from points 8 px below it and 3 px
+		// in from each side.
+		if (this.SpecialDraw == "Haut")
+		{
+			int num12 = this.R / 2;
+			int num13 = this.YY;
+			int xx2 = this.XX;
+			Module1.dfe(g, (float)(xx2 + 3), (float)(num12 + num13 + 8), (float)(num12 + xx2), (float)(num12 + num13 - 9), 2);
+			num2 = this.R;
+			int num14 = num2 / 2;
+			int num15 = this.YY;
+			xx2 = this.XX;
+			Module1.dfe(g, (float)(num14 + xx2), (float)(num14 + num15 - 9), (float)(xx2 + num2 - 3), (float)(num14 + num15 + 8), 2);
+		}
+		// Down arrow: the mirror of Haut, meeting 9 px below the centre.
+		if (this.SpecialDraw == "Bas")
+		{
+			int num16 = this.R / 2;
+			int num17 = this.YY;
+			int xx3 = this.XX;
+			Module1.dfe(g, (float)(xx3 + 3), (float)(num16 + num17 - 8), (float)(num16 + xx3), (float)(num16 + num17 + 9), 2);
+			num2 = this.R;
+			int num18 = num2 / 2;
+			int num19 = this.YY;
+			xx3 = this.XX;
+			Module1.dfe(g, (float)(num18 + xx3), (float)(num18 + num19 + 9), (float)(xx3 + num2 - 3), (float)(num18 + num19 - 8), 2);
+		}
+		// Disabled state adds the same 15%–85% cross over whatever sign is shown.
+		if (!this.enabled)
+		{
+			double num5 = (double)this.R;
+			int num20 = (int)(num5 * 0.15);
+			int num21 = (int)(num5 * 0.85);
+			num2 = this.YY;
+			int xx4 = this.XX;
+			Module1.dfe(g, (float)(xx4 + num20), (float)(num2 + num20), (float)(xx4 + num21), (float)(num2 + num21), 2);
+			num2 = this.YY;
+			xx4 = this.XX;
+			Module1.dfe(g, (float)(xx4 + num21), (float)(num2 + num20), (float)(xx4 + num20), (float)(num2 + num21), 2);
+		}
+		return 0;
+	}
+
+	/// <summary>
+	/// R is only set here, so later SetX/SetY calls use the new size. Changing R after positioning
+	/// leaves the caption where it was.
+	/// </summary>
+	public void SetStr(string _str, int _R)
+	{
+		this.Txt.SetStr(_str);
+		this.R = _R;
+	}
+
+	public void SetStr(string _str)
+	{
+		this.Txt.SetStr(_str);
+	}
+
+	public void SetFt(Font _ft)
+	{
+		this.Txt.SetFt(_ft);
+	}
+
+	public void Setlengthmax(int val)
+	{
+		this.Txt.Setlengthmax(val);
+	}
+
+	public void SetSpecialDraw(string val)
+	{
+		this.SpecialDraw = val;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool DoMouseMove(int MX, int MY)
+	{
+		if (!this.visible)
+		{
+			return false;
+		}
+		int r = this.R;
+		int num = r / 2;
+		int xx = this.XX + num;
+		int num2 = this.YY + num;
+		int num3 = MY - num2;
+		// Hit test against the circle: the squared distance to the centre must be within (R/2)^2.
+		// Integer division makes it slightly conservative for odd R.
+		if ((MX - xx) * (MX - xx) + num3 * num3 <= r * r / 4)
+		{
+			this.MouseIsOn = true;
+		}
+		else
+		{
+			this.MouseIsOn = false;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool DoMouseDown([MarshalAs(UnmanagedType.U1)] bool isrightbutton)
+	{
+		if (!this.visible)
+		{
+			return false;
+		}
+		if (this.MouseIsOn)
+		{
+			this.MouseIsPress = true;
+		}
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool DoMouseUp()
+	{
+		if (!this.visible)
+		{
+			return false;
+		}
+		if (!this.enabled)
+		{
+			return false;
+		}
+		try
+		{
+			// A click fires only when the button was pressed and the release happens while still
+			// over it. Dragging off cancels it.
+			if (this.MouseIsPress && this.MouseIsOn && this.DoACTIONROUNDBUTTONCLICK)
+			{
+				ActionRoundButtonClick actionroundbuttonclick = this.ACTIONROUNDBUTTONCLICK;
+				if (actionroundbuttonclick != null)
+				{
+					actionroundbuttonclick(0);
+				}
+			}
+		}
+		catch (NullReferenceException)
+		{
+		}
+		// Press state is cleared on every release. If disabled, the early return leaves it set.
+		this.MouseIsPress = false;
+		return false;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public override bool GetIsMouseOn()
+	{
+		if (!this.visible)
+		{
+			return false;
+		}
+		return this.MouseIsOn;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	public bool GetIsMouseIsPress()
+	{
+		if (!this.visible)
+		{
+			return false;
+		}
+		return this.MouseIsPress;
+	}
+
+	public string GetStr()
+	{
+		return this.Txt.GetStr();
+	}
+
+	public void SetcenterscreenX([MarshalAs(UnmanagedType.U1)] bool val)
+	{
+		this.centerscreenX = val;
+		// Re-applies the position so the caption picks up the new centering flag.
+		this.SetX(this.X);
+	}
+
+	public void SetcenterscreenY([MarshalAs(UnmanagedType.U1)] bool val)
+	{
+		this.centerscreenY = val;
+		this.SetY(this.Y);
+	}
+
+	public override void SetX(int _X)
+	{
+		this.X = _X;
+		// The caption's X is the circle's horizontal centre, for centred text.
+		this.Txt.X = this.R / 2 + _X;
+		this.Txt.centerscreenX = this.centerscreenX;
+		if (this.SpecialDraw == "NameOnRight")
+		{
+			this.Txt.centertext = false;
+			this.Txt.X = _X;
+		}
+		if (this.SpecialDraw == "NameOnLeft")
+		{
+			// NameOnLeft places the caption so it ends at the button's right edge (X + R), using
+			// the measured width capped to SpecialLength, or to 300 when that is zero or less.
+			int num = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Width;
+			int specialLength = this.SpecialLength;
+			if (specialLength > 0)
+			{
+				if (num > specialLength)
+				{
+					num = specialLength;
+				}
+			}
+			else
+			{
+				num = ((num <= 300) ? num : 300);
+			}
+			this.Txt.X = this.R + (_X - num);
+			this.Txt.centertext = false;
+		}
+	}
+
+	public override void SetY(int _Y)
+	{
+		this.Y = _Y;
+		int num = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Height;
+		// Centres the caption vertically on the circle using the measured text height, so the font
+		// and text must be set before SetY.
+		this.Txt.Y = this.R / 2 - num / 2 + _Y;
+		this.Txt.centerscreenY = this.centerscreenY;
+	}
+
+	public override void SetStringValue(string _StringValue)
+	{
+	}
+
+	public override string GetStringValue()
+	{
+		return "";
+	}
+
+	public void SetSpecialLengt(int val)
+	{
+		this.SpecialLength = val;
+	}
+
+	public int GetSpecialLengt()
+	{
+		return this.SpecialLength;
+	}
+
+	public int tBord;
+
+	public int Id;
+
+	public bool centerscreenX;
+
+	public bool centerscreenY;
+
+	public ActionRoundButtonClick ACTIONROUNDBUTTONCLICK;
+
+	public bool DoACTIONROUNDBUTTONCLICK;
+
+	private int XX;
+
+	private int YY;
+
+	private readonly TRGUIText Txt;
+
+	private int lengthmax;
+
+	private int R;
+
+	private int Rmin;
+
+	private int Rmax;
+
+	private bool MouseIsOn;
+
+	private bool MouseIsPress;
+
+	private string SpecialDraw;
+
+	private int SpecialLength;
+}
