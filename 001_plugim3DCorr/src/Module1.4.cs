@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
 using System.Runtime.InteropServices;
-using Shell32;
 
 internal partial class Module1
 {

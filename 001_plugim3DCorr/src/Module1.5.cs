@@ -595,7 +595,7 @@ partial class Module1
         // LISTE "VisibleIfBoolId"
 
         // source
-        for (int i = 0; i < tabPOBJ.Count; i++)
+        for (i = 0; i < tabPOBJ.Count; i++)
         {
             // An item is hidden if any listed Bool id currently has the value "false". One match
             // is enough.
@@ -610,7 +610,7 @@ partial class Module1
                     for (int w = 0; w < l1.Count; w++)
                         if (tabPOBJ[v].Id == l1[w] && tabPOBJ[v].Value == "false")
                         {
-                            for (int j = 0; j < tabgui.Count; j++)
+                            for (j = 0; j < tabgui.Count; j++)
                                 if (tabgui[j].GetId() == tabPOBJ[i].Id)
                                     tabgui[j].SetVisible(false);
                             tabPOBJ[i].enabled = false;
@@ -623,7 +623,7 @@ partial class Module1
         // LISTE "NoVisibleIfBoolId"
 
         // source
-        for (int i = 0; i < tabPOBJ.Count; i++)
+        for (i = 0; i < tabPOBJ.Count; i++)
         {
             // An item is hidden if any listed Bool id currently has the value "true".
             if (tabPOBJ[i].NoVisibleIfBoolId != "")
@@ -637,7 +637,7 @@ partial class Module1
                     for (int w = 0; w < l1.Count; w++)
                         if (tabPOBJ[v].Id == l1[w] && tabPOBJ[v].Value == "true")
                         {
-                            for (int j = 0; j < tabgui.Count; j++)
+                            for (j = 0; j < tabgui.Count; j++)
                                 if (tabgui[j].GetId() == tabPOBJ[i].Id)
                                     tabgui[j].SetVisible(false);
                             tabPOBJ[i].enabled = false;
@@ -653,7 +653,7 @@ partial class Module1
         // LISTE "VisibleIfLStrId"
 
         // source
-        for (int i = 0; i < tabPOBJ.Count; i++)
+        for (i = 0; i < tabPOBJ.Count; i++)
         {
             if (tabPOBJ[i].VisibleIfLStrId != "")
             {   // chaine de caractère intermédiaire de travail qui sera utilisé pour la comparaison de la destination
@@ -672,7 +672,7 @@ partial class Module1
                     for (int w = 0; w < l1.Count; w++)
                         if (tabPOBJ[v].Id == l1[w] && tabPOBJ[v].Value != l2[w])
                         {
-                            for (int j = 0; j < tabgui.Count; j++)
+                            for (j = 0; j < tabgui.Count; j++)
                                 if (tabgui[j].GetId() == tabPOBJ[i].Id)
                                     tabgui[j].SetVisible(false);
                             tabPOBJ[i].enabled = false;
@@ -685,7 +685,7 @@ partial class Module1
         // LISTE "NoVisibleIfLStrId"
 
         // source
-        for (int i = 0; i < tabPOBJ.Count; i++)
+        for (i = 0; i < tabPOBJ.Count; i++)
         {
             if (tabPOBJ[i].NoVisibleIfLStrId != "")
             {   // chaine de caractère intermédiaire de travail qui sera utilisé pour la comparaison de la destination
@@ -702,7 +702,7 @@ partial class Module1
                     for (int w = 0; w < l1.Count; w++)
                         if (tabPOBJ[v].Id == l1[w] && tabPOBJ[v].Value == l2[w])
                         {
-                            for (int j = 0; j < tabgui.Count; j++)
+                            for (j = 0; j < tabgui.Count; j++)
                                 if (tabgui[j].GetId() == tabPOBJ[i].Id)
                                     tabgui[j].SetVisible(false);
                             tabPOBJ[i].enabled = false;

@@ -280,7 +280,7 @@ internal partial class Module1
 				// layout code.
 				tRGUIRoundButtonFonction.SetX(-200);
 				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(b: true);
+				tRGUIRoundButtonFonction.SetVisible(true);
 				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action1);
 				tgui.Add(tRGUIRoundButtonFonction);
 				continue;
@@ -305,7 +305,7 @@ internal partial class Module1
 				tRGUIRoundButtonFonction.SetId(tabH[i].Id);
 				tRGUIRoundButtonFonction.SetX(-200);
 				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(b: true);
+				tRGUIRoundButtonFonction.SetVisible(true);
 				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action2);
 				tgui.Add(tRGUIRoundButtonFonction);
 			}
@@ -331,7 +331,7 @@ internal partial class Module1
 				tRGUIRoundButtonFonction.SetId(tabH[i].Id);
 				tRGUIRoundButtonFonction.SetX(-200);
 				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(b: true);
+				tRGUIRoundButtonFonction.SetVisible(true);
 				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action1);
 				tgui.Add(tRGUIRoundButtonFonction);
 			}
@@ -400,7 +400,7 @@ internal partial class Module1
 				}
 				if (tabgui[num].Y < GUIHeaderModulesLimitY0 || tabgui[num].Y > HPB - GUIHeaderModulesLimitY1)
 				{
-					tabgui[num].SetVisible(b: false);
+					tabgui[num].SetVisible(false);
 					if (tabgui[num].Y < GUIHeaderModulesLimitY0)
 					{
 						flag = true;
@@ -414,7 +414,7 @@ internal partial class Module1
 				// of position.
 				if (!TRGUIHEAMODisVisible)
 				{
-					tabgui[num].SetVisible(b: false);
+					tabgui[num].SetVisible(false);
 				}
 			}
 		}
@@ -720,7 +720,7 @@ internal partial class Module1
 	/// Windows Forms requires a single-threaded apartment on the UI thread.
 	/// </summary>
 	[STAThread]
-	internal static int main(string[] args)
+	internal static int Main(string[] args)
 	{
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(defaultValue: false);

@@ -2,6 +2,11 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
+// The callbacks the controls hold and call with f(0) (or the display option).
+internal delegate void ActionValueChanged(int option);
+internal delegate void ActionRoundButtonClick(int option);
+internal delegate void FonctionActionTimer();
+
 /// <summary>
 /// Base overlay widget: every handler is a no-op returning false or 0, and subclasses override only
 /// the events they react to.

@@ -22,7 +22,7 @@ internal class TRGUIButton
             return -1;
         Pen p = new Pen(Color.Black, 1);
         int r = tBord / 2;
-        Module1.dfd(g, Str, Ft, X + r, Y + r);
+        Module1.DrawTextWithShadow(g, Str, Ft, X + r, Y + r);
         // The 3 px white frame is drawn first and the 1 px black one on top, giving a black line
         // with a white halo.
         Pen pf = new Pen(Color.White, 3);

@@ -89,19 +89,19 @@ internal class TRGUIRoundButton : TRGUI
         // Light ring 2 px wider on each side, drawn before the fill so the fill covers its centre.
         g.FillEllipse(new SolidBrush(Color.FromArgb(DALPHA, 235, 235, 235)), XX - 2, YY - 2, R + 4, R + 4);
         g.FillEllipse(new SolidBrush(CC), XX, YY, R, R);
-        Module1.dfd(g, Str, Ft, alphastr, XX + DX, YY + DY);
+        Module1.DrawTextWithShadowAlpha(g, Str, Ft, alphastr, XX + DX, YY + DY);
         if (SpecialDraw == "Plus" || SpecialDraw == "Moins")
         {
             // The horizontal bar is shared by Plus and Moins; Plus adds the vertical bar below.
             float yyyk = YY + R / 2;
             int Xcr = this.XX;
-            Module1.dfe(g, Xcr + 3, yyyk, Xcr + R - 2, yyyk, 2);
+            Module1.DrawLineWithShadow(g, Xcr + 3, yyyk, Xcr + R - 2, yyyk, 2);
         }
         if (SpecialDraw == "Plus")
         {
             int aa = this.YY;
             float yy = this.XX + R / 2;
-            Module1.dfe(g, yy, aa + 3, yy, aa + R - 2, 2);
+            Module1.DrawLineWithShadow(g, yy, aa + 3, yy, aa + R - 2, 2);
         }
         if (SpecialDraw == "Croix")
         {
@@ -111,13 +111,13 @@ internal class TRGUIRoundButton : TRGUI
             double YcR = YY;
             double XcR = XX;
             double DcR = XckR * 0.15;
-            Module1.dfe(g, (float)(DcR + XcR), (float)(DcR + YcR), (float)(XcR + CkR), (float)(YcR + CkR), 2);
+            Module1.DrawLineWithShadow(g, (float)(DcR + XcR), (float)(DcR + YcR), (float)(XcR + CkR), (float)(YcR + CkR), 2);
             double XckRr = R;
             double CkRr = XckRr * 0.85;
             double YcRr = YY;
             double DcRr = XckRr * 0.15;
             double XcRr = XX;
-            Module1.dfe(g, (float)(XcRr + CkRr), (float)(DcRr + YcRr), (float)(DcRr + XcRr), (float)(YcRr + CkRr), 2);
+            Module1.DrawLineWithShadow(g, (float)(XcRr + CkRr), (float)(DcRr + YcRr), (float)(DcRr + XcRr), (float)(YcRr + CkRr), 2);
 
         }
         if (SpecialDraw == "Rond")
@@ -136,12 +136,12 @@ internal class TRGUIRoundButton : TRGUI
             int Rondy7 = R / 2;
             int YR7 = YY;
             int XR7 = XX;
-            Module1.dfe(g, XR7 + 3, Rondy7 + YR7 + 8, Rondy7 + XR7, Rondy7 + YR7 - 9, 2);
+            Module1.DrawLineWithShadow(g, XR7 + 3, Rondy7 + YR7 + 8, Rondy7 + XR7, Rondy7 + YR7 - 9, 2);
             int Rondy8 = R;
             int Rondy7r8 = Rondy8 / 2;
             int YR7r8 = YY;
             int XR7r8 = XX;
-            Module1.dfe(g, Rondy7r8 + XR7r8, Rondy7r8 + YR7r8 - 9, XR7r8 + Rondy8 - 3, Rondy7r8 + YR7r8 + 8, 2);
+            Module1.DrawLineWithShadow(g, Rondy7r8 + XR7r8, Rondy7r8 + YR7r8 - 9, XR7r8 + Rondy8 - 3, Rondy7r8 + YR7r8 + 8, 2);
 
         }
         if (SpecialDraw == "Bas")
@@ -150,12 +150,12 @@ internal class TRGUIRoundButton : TRGUI
             int Rockk = R / 2;
             int YYhh = YY;
             int XXhh = XX;
-            Module1.dfe(g, XXhh + 3, Rockk + YYhh - 8, Rockk + XXhh, Rockk + YYhh + 9, 2);
+            Module1.DrawLineWithShadow(g, XXhh + 3, Rockk + YYhh - 8, Rockk + XXhh, Rockk + YYhh + 9, 2);
             int Rzer = R;
             int Rockrr = Rzer / 2;
             int YYhhr = YY;
             int XXhhr = XX;
-            Module1.dfe(g, Rockrr + XXhhr, Rockrr + YYhhr + 9, XXhhr + Rzer - 3, Rockrr + YYhhr - 8, 2);
+            Module1.DrawLineWithShadow(g, Rockrr + XXhhr, Rockrr + YYhhr + 9, XXhhr + Rzer - 3, Rockrr + YYhhr - 8, 2);
 
         }
         if (SpecialDraw == "Droite")
@@ -163,24 +163,24 @@ internal class TRGUIRoundButton : TRGUI
             int Ron77 = R / 2;
             int YY7 = YY;
             int XX7 = XX;
-            Module1.dfe(g, Ron77 + XX7 - 8, YY7 + 3, Ron77 + XX7 + 9, Ron77 + YY7, 2);
+            Module1.DrawLineWithShadow(g, Ron77 + XX7 - 8, YY7 + 3, Ron77 + XX7 + 9, Ron77 + YY7, 2);
             int YYy7 = YY;
             int Rzeral7 = R;
             int Rl7 = Rzeral7 / 2;
             int XXl7 = XX;
-            Module1.dfe(g, Rl7 + XXl7 + 9, Rl7 + YYy7, Rl7 + XXl7 - 8, YYy7 + Rzeral7 - 3, 2);
+            Module1.DrawLineWithShadow(g, Rl7 + XXl7 + 9, Rl7 + YYy7, Rl7 + XXl7 - 8, YYy7 + Rzeral7 - 3, 2);
         }
         if (SpecialDraw == "Gauche")
         {
             int Ron778 = R / 2;
             int YY7r8 = YY;
             int XX7r8 = XX;
-            Module1.dfe(g, Ron778 + XX7r8 + 8, YY7r8 + 3, Ron778 + XX7r8 - 9, Ron778 + YY7r8, 2);
+            Module1.DrawLineWithShadow(g, Ron778 + XX7r8 + 8, YY7r8 + 3, Ron778 + XX7r8 - 9, Ron778 + YY7r8, 2);
             int YYy7r8 = YY;
             int Rzeral7r8 = R;
             int Rl7r8 = Rzeral7r8 / 2;
             int XXl7r8 = XX;
-            Module1.dfe(g, Rl7r8 + XXl7r8 - 9, Rl7r8 + YYy7r8, Rl7r8 + XXl7r8 + 8, YYy7r8 + Rzeral7r8 - 3, 2);
+            Module1.DrawLineWithShadow(g, Rl7r8 + XXl7r8 - 9, Rl7r8 + YYy7r8, Rl7r8 + XXl7r8 + 8, YYy7r8 + Rzeral7r8 - 3, 2);
         }
 
         // A disabled button gets the same 15%–85% cross drawn over whatever it shows.
@@ -191,8 +191,8 @@ internal class TRGUIRoundButton : TRGUI
             int off2 = (int)(rrez * 0.85);
             int XXb = XX;
             int YYb = YY;
-            Module1.dfe(g, XXb + off, YYb + off, XXb + off2, YYb + off2, 2);
-            Module1.dfe(g, XXb + off2, YYb + off, XXb + off, YYb + off2, 2);
+            Module1.DrawLineWithShadow(g, XXb + off, YYb + off, XXb + off2, YYb + off2, 2);
+            Module1.DrawLineWithShadow(g, XXb + off2, YYb + off, XXb + off, YYb + off2, 2);
         }
         return 0;
     }

@@ -109,13 +109,13 @@ internal class TRGUIRoundButton2 : TRGUI
 		{
 			num2 = this.YY + this.R / 2;
 			int xx = this.XX;
-			Module1.dfe(g, (float)(xx + 3), (float)num2, (float)(xx + this.R - 2), (float)num2, 2);
+			Module1.DrawLineWithShadow(g, (float)(xx + 3), (float)num2, (float)(xx + this.R - 2), (float)num2, 2);
 		}
 		if (this.SpecialDraw == "Plus")
 		{
 			int num4 = this.YY;
 			num2 = this.XX + this.R / 2;
-			Module1.dfe(g, (float)num2, (float)(num4 + 3), (float)num2, (float)(num4 + this.R - 2), 2);
+			Module1.DrawLineWithShadow(g, (float)num2, (float)(num4 + 3), (float)num2, (float)(num4 + this.R - 2), 2);
 		}
 		if (this.SpecialDraw == "Croix")
 		{
@@ -125,11 +125,11 @@ internal class TRGUIRoundButton2 : TRGUI
 			double num7 = (double)this.YY;
 			double num8 = (double)this.XX;
 			double num9 = num5 * 0.15;
-			Module1.dfe(g, (float)(num9 + num8), (float)(num9 + num7), (float)(num8 + num6), (float)(num7 + num6), 2);
+			Module1.DrawLineWithShadow(g, (float)(num9 + num8), (float)(num9 + num7), (float)(num8 + num6), (float)(num7 + num6), 2);
 			num6 = num5 * 0.85;
 			num9 = num5 * 0.15;
 			num8 = (double)this.XX;
-			Module1.dfe(g, (float)(num8 + num6), (float)(num9 + num7), (float)(num9 + num8), (float)(num7 + num6), 2);
+			Module1.DrawLineWithShadow(g, (float)(num8 + num6), (float)(num9 + num7), (float)(num9 + num8), (float)(num7 + num6), 2);
 		}
 		if (this.SpecialDraw == "Rond")
 		{
@@ -146,12 +146,12 @@ internal class TRGUIRoundButton2 : TRGUI
 			int num12 = this.R / 2;
 			int num13 = this.YY;
 			int xx2 = this.XX;
-			Module1.dfe(g, (float)(xx2 + 3), (float)(num12 + num13 + 8), (float)(num12 + xx2), (float)(num12 + num13 - 9), 2);
+			Module1.DrawLineWithShadow(g, (float)(xx2 + 3), (float)(num12 + num13 + 8), (float)(num12 + xx2), (float)(num12 + num13 - 9), 2);
 			num2 = this.R;
 			int num14 = num2 / 2;
 			int num15 = this.YY;
 			xx2 = this.XX;
-			Module1.dfe(g, (float)(num14 + xx2), (float)(num14 + num15 - 9), (float)(xx2 + num2 - 3), (float)(num14 + num15 + 8), 2);
+			Module1.DrawLineWithShadow(g, (float)(num14 + xx2), (float)(num14 + num15 - 9), (float)(xx2 + num2 - 3), (float)(num14 + num15 + 8), 2);
 		}
 		// Down arrow: the mirror of Haut, meeting 9 px below the centre.
 		if (this.SpecialDraw == "Bas")
@@ -159,12 +159,12 @@ internal class TRGUIRoundButton2 : TRGUI
 			int num16 = this.R / 2;
 			int num17 = this.YY;
 			int xx3 = this.XX;
-			Module1.dfe(g, (float)(xx3 + 3), (float)(num16 + num17 - 8), (float)(num16 + xx3), (float)(num16 + num17 + 9), 2);
+			Module1.DrawLineWithShadow(g, (float)(xx3 + 3), (float)(num16 + num17 - 8), (float)(num16 + xx3), (float)(num16 + num17 + 9), 2);
 			num2 = this.R;
 			int num18 = num2 / 2;
 			int num19 = this.YY;
 			xx3 = this.XX;
-			Module1.dfe(g, (float)(num18 + xx3), (float)(num18 + num19 + 9), (float)(xx3 + num2 - 3), (float)(num18 + num19 - 8), 2);
+			Module1.DrawLineWithShadow(g, (float)(num18 + xx3), (float)(num18 + num19 + 9), (float)(xx3 + num2 - 3), (float)(num18 + num19 - 8), 2);
 		}
 		// Disabled state adds the same 15%–85% cross over whatever sign is shown.
 		if (!this.enabled)
@@ -174,10 +174,10 @@ internal class TRGUIRoundButton2 : TRGUI
 			int num21 = (int)(num5 * 0.85);
 			num2 = this.YY;
 			int xx4 = this.XX;
-			Module1.dfe(g, (float)(xx4 + num20), (float)(num2 + num20), (float)(xx4 + num21), (float)(num2 + num21), 2);
+			Module1.DrawLineWithShadow(g, (float)(xx4 + num20), (float)(num2 + num20), (float)(xx4 + num21), (float)(num2 + num21), 2);
 			num2 = this.YY;
 			xx4 = this.XX;
-			Module1.dfe(g, (float)(xx4 + num21), (float)(num2 + num20), (float)(xx4 + num20), (float)(num2 + num21), 2);
+			Module1.DrawLineWithShadow(g, (float)(xx4 + num21), (float)(num2 + num20), (float)(xx4 + num20), (float)(num2 + num21), 2);
 		}
 		return 0;
 	}

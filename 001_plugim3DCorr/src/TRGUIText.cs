@@ -130,7 +130,7 @@ internal class TRGUIText : TRGUI
         MaJXXYY(g);
         if (lengthmax <= 0)
         {
-            Module1.dfd(g, Str, Ft, alpha, XX, YY);
+            Module1.DrawTextWithShadowAlpha(g, Str, Ft, alpha, XX, YY);
         }
         else
         {
@@ -139,7 +139,7 @@ internal class TRGUIText : TRGUI
             int W = si.Width;
             if (W < lengthmax)
             {
-                Module1.dfd(g, Str, Ft, alpha, XX, YY);
+                Module1.DrawTextWithShadowAlpha(g, Str, Ft, alpha, XX, YY);
             }
             else
             {
@@ -148,8 +148,8 @@ internal class TRGUIText : TRGUI
                 // an ellipsis 20 wide gives 180 px of text plus the ellipsis at XX+180.
                 Size sconti = TextRenderer.MeasureText("...", Ft);
                 int daf = sconti.Width;
-                Module1.dfd(g, Str, Ft, alpha, XX, YY, lengthmax - daf, H);
-                Module1.dfd(g, "...", Ft, alpha, XX - daf + lengthmax, YY, daf, H);
+                Module1.DrawTextRectWithShadow(g, Str, Ft, alpha, XX, YY, lengthmax - daf, H);
+                Module1.DrawTextRectWithShadow(g, "...", Ft, alpha, XX - daf + lengthmax, YY, daf, H);
             }
         }
         return 0;

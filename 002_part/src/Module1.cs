@@ -3,6 +3,16 @@ using System.Windows.Forms;
 
 internal partial class Module1
 {
+    // GenGamma's caches, kept between calls: aap and zp are the last shapes a that reached them.
+    static double aap, abg, zi, aaw, zp, aac, yz, zy, zc, aal, abj;
+    // Ahrens and Dieter (1982), algorithm GD: q1..q9, a1..a9 and e1..e7.
+    const double zs = 0.0416666664, zd = 0.0208333723, zz = 0.0079849875, abi = 0.0015746717, zv = -0.0003349403,
+        aam = 0.0003340332, aax = 0.0006053049, za = -0.0004701849, zu = 0.0001710320;
+    const double abx = 0.333333333, ys = -0.249999949, aad = 0.199999867, abs = -0.166677482, zf = 0.142873973,
+        zb = -0.124385581, aai = 0.110368310, aaa = -0.112750886, zn = 0.104089866;
+    const double abl = 1.000000000, abh = 0.499999994, yq = 0.166666848, abe = 0.041664508, aav = 0.008345522,
+        aas = 0.001353826, aat = 0.000247453;
+
     /// <summary>
     /// Gamma variate with shape a and rate lambda, so the mean is a / lambda; for example a = 3 and
     /// lambda = 0.5 give mean 6. Shapes below 1 use the rejection loop. Shapes of 1 and above use a

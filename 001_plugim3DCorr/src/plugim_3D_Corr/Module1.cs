@@ -10,8 +10,6 @@ using System.Runtime.Remoting.Metadata.W3cXsd2001;
 using System.Globalization;
 using System.Threading;
 
-namespace plugim_3D_Corr
-{
     partial class Module1
     {
         /// <summary>
@@ -404,11 +402,11 @@ namespace plugim_3D_Corr
                     {
                         if (DrawOnPB.DoSketch)
                         {
-                            GraphicPlanSketch(g, 0f, pyis, breakx, pyis, 1);
+                            DrawDashedLine(g, 0f, pyis, breakx, pyis, 1);
                         }
                         else
                         {
-                            GraphicPlanFinal(g, 0f, pyis, breakx, pyis, 1);
+                            DrawLineWithShadow(g, 0f, pyis, breakx, pyis, 1);
                         }
                     }
 
@@ -416,11 +414,11 @@ namespace plugim_3D_Corr
                     {
                         if (DrawOnPB.DoSketch)
                         {
-                            GraphicPlanSketch(g, -breakx, pyis, FW, pyis, 1);
+                            DrawDashedLine(g, -breakx, pyis, FW, pyis, 1);
                         }
                         else
                         {
-                            GraphicPlanFinal(g, -breakx, pyis, FW, pyis, 1);
+                            DrawLineWithShadow(g, -breakx, pyis, FW, pyis, 1);
                         }
                     }
 
@@ -453,11 +451,11 @@ namespace plugim_3D_Corr
 
                     if (DrawOnPB.DoSketch)
                     {
-                        GraphicPlanSketch(g, pxis, 0f, pxis, FH, 1);
+                        DrawDashedLine(g, pxis, 0f, pxis, FH, 1);
                     }
                     else
                     {
-                        GraphicPlanFinal(g, pxis, 0f, pxis, FH, 1);
+                        DrawLineWithShadow(g, pxis, 0f, pxis, FH, 1);
                     }
                 }
             }
@@ -490,13 +488,13 @@ namespace plugim_3D_Corr
 
                     if (DrawOnPB.DoSketch)
                     {
-                        GraphicPlanSketch(g, pxis - 10, pyis, pxis + 10, pyis, 1);
-                        GraphicPlanSketch(g, pxis, pyis - 10, pxis, pyis + 10, 1);
+                        DrawDashedLine(g, pxis - 10, pyis, pxis + 10, pyis, 1);
+                        DrawDashedLine(g, pxis, pyis - 10, pxis, pyis + 10, 1);
                     }
                     else
                     {
-                        GraphicPlanFinal(g, pxis - 10, pyis, pxis + 10, pyis, 1);
-                        GraphicPlanFinal(g, pxis, pyis - 10, pxis, pyis + 10, 1);
+                        DrawLineWithShadow(g, pxis - 10, pyis, pxis + 10, pyis, 1);
+                        DrawLineWithShadow(g, pxis, pyis - 10, pxis, pyis + 10, 1);
                     }
                 }
             }
@@ -1038,6 +1036,72 @@ namespace plugim_3D_Corr
             return InitFromINIXML(doc, ref tPobj);
         }
 
+        /// <summary>
+        /// One PARAMMODULEOBJ per Param element of a module's INI.xml, in document order. An absent
+        /// attribute leaves what the constructor set.
+        /// </summary>
+        internal static bool InitFromINIXML(XmlDocument doc, ref List<PARAMMODULEOBJ> tPobj)
+        {
+            try
+            {
+                tPobj.Clear();
+                XmlNodeList tag = GetTag(doc, "Param");
+                for (int i = 0; i < tag.Count; i++)
+                {
+                    XmlNode n = tag[i];
+                    PARAMMODULEOBJ p = new PARAMMODULEOBJ();
+                    p.Init(INIAttribute(n, "Id", p.Id), INIAttribute(n, "Name", p.Name), p.Value, INIAttribute(n, "Desc", p.Desc), INIAttribute(n, "Expert", p.Expert));
+                    p.InitValue(INIAttribute(n, "Value", p.Value));
+                    string type = INIAttribute(n, "Type", p.Type);
+                    if (type == "Nud")
+                    {
+                        p.InitTypeNud(INIDouble(n, "NUDmin", p.NUDmin), INIDouble(n, "NUDmax", p.NUDmax), INIBool(n, "NUDautomin", p.NUDautomin), INIBool(n, "NUDautomax", p.NUDautomax),
+                            INIDouble(n, "NUDincr", p.NUDincr), INIInt(n, "NUDnbdec", p.NUDnbdec), INIBool(n, "NUDperiodic", p.NUDperiodic), INIBool(n, "NUDlineaire", p.NUDlineaire),
+                            INIBool(n, "NUDmouseupdown", p.NUDmouseupdown), INIBool(n, "NUDmouserightleft", p.NUDmouserightleft), INIInt(n, "NUDlimitnextgui", p.NUDlimitnextgui),
+                            INIInt(n, "NUDdecallimitnextgui", p.NUDdecallimitnextgui), INIInt(n, "NUDmaxlimitnextgui", p.NUDmaxlimitnextgui), INIBool(n, "NUDXpos", p.NUDXpos));
+                    }
+                    else if (type == "Str") p.InitTypeStr();
+                    else if (type == "Bool") p.InitTypeBool();
+                    else if (type == "LStr") p.InitTypeMStr(INIAttribute(n, "MSTRliste", ""), INIAttribute(n, "MSTRlistegui", ""), INIBool(n, "MSTRForceNoSortOrder", p.MSTRForceNoSortOrder));
+                    else if (type == "FSelect") p.InitTypeFSelect(INIAttribute(n, "SELECTfilter", p.SELECTfilter));
+                    else if (type == "SSelect") p.InitTypeSSelect(INIAttribute(n, "SELECTfilter", p.SELECTfilter));
+                    else if (type == "DSelect") p.InitTypeDSelect(INIAttribute(n, "OldStyle", ""));
+                    else p.Type = type;
+                    p.VisibleIfBoolId = INIAttribute(n, "VisibleIfBoolId", p.VisibleIfBoolId);
+                    p.NoVisibleIfBoolId = INIAttribute(n, "NoVisibleIfBoolId", p.NoVisibleIfBoolId);
+                    p.VisibleIfLStrId = INIAttribute(n, "VisibleIfLStrId", p.VisibleIfLStrId);
+                    p.NoVisibleIfLStrId = INIAttribute(n, "NoVisibleIfLStrId", p.NoVisibleIfLStrId);
+                    p.VisibleIfLStrValue = INIAttribute(n, "VisibleIfLStrValue", p.VisibleIfLStrValue);
+                    tPobj.Add(p);
+                }
+            }
+            catch (Exception ex)
+            {
+                return (false);
+            }
+            return (true);
+        }
+
+        static string INIAttribute(XmlNode n, string name, string absent)
+        {
+            return n.Attributes[name] == null ? absent : GetAttribute(n, name);
+        }
+
+        static double INIDouble(XmlNode n, string name, double absent)
+        {
+            return n.Attributes[name] == null ? absent : GetDoubleFromStr(GetAttribute(n, name));
+        }
+
+        static int INIInt(XmlNode n, string name, int absent)
+        {
+            return n.Attributes[name] == null ? absent : GetIntFromStr(GetAttribute(n, name));
+        }
+
+        static bool INIBool(XmlNode n, string name, bool absent)
+        {
+            return n.Attributes[name] == null ? absent : GetAttribute(n, name) == "true";
+        }
+
         internal static bool UpdateFromGUI(PARAMMODULEOBJ POBJ, TRGUI gui)
         {
             // A GUI control updates only the parameter with the same Id. It returns true when the
@@ -1116,4 +1180,3 @@ namespace plugim_3D_Corr
             return (res);
         }
     }
-}
