@@ -9,9 +9,9 @@ public class ViewTests
     internal static INE.Form1 WindowWithData(int w = 80, int h = 60)
     {
         INE.Form1 f = new INE.Form1();
-        Module1.WPB = 400; Module1.HPB = 300; Module1.fAcc = 1;
+        Module1.WPB = 1000; Module1.HPB = 600; Module1.fAcc = 1;
         Module1.BMPData1 = null; Module1.TypeData1 = -1;
-        f.SetData0(ModuleTests.Checker(w, h), "/data/pic.png");
+        f.SetData0(ModuleTests.Checker(w, h), "/data/pic.png", true);
         return f;
     }
 
@@ -20,16 +20,33 @@ public class ViewTests
         return new MouseEventArgs(b, 1, x, y, delta);
     }
 
-    [Fact]
-    public unsafe void OpenKeepsScreenForRefusedFilesAndFitsNewData()
+    internal static Bitmap LoadByStream(string fn)
     {
-        INE.Form1 f = WindowWithData();
+        using (FileStream fs = File.OpenRead(fn)) return new Bitmap(new Bitmap(fs));
+    }
+
+    internal static string WritePicture(Bitmap b, string name)
+    {
+        string fn = Path.Combine(Path.GetTempPath(), name);
+        using (FileStream fs = File.Create(fn)) b.Save(fs, System.Drawing.Imaging.ImageFormat.Png);
+        return fn;
+    }
+
+    [Fact]
+    public unsafe void OpenFitsNewDataAndKeepsScreenForRefusedFiles()
+    {
+        INE.Form1 f = WindowWithData(10, 10);
+        f.LoadBitmap = LoadByStream;
+        string pic = WritePicture(ModuleTests.Checker(80, 60), "ineOpen.png");
+        Assert.True(f.OpenData(pic));
         Assert.Equal(210, Module1.TypeData0);
         Assert.Equal(80, Module1.WIM0);
-        Assert.Equal("pic.png", new string(Module1.MemFileNameData0));
-        Assert.Equal("/data/pic.png", new string(Module1.MemFileNameFullData0));
-        Assert.Equal(4.5, Module1.scale, 3);
-        Assert.Equal(20, Module1.decalX, 3);
+        Assert.Equal(Color.FromArgb(255, 50, 30, 7), Module1.BMPData0.GetPixel(5, 3));
+        Assert.Equal("ineOpen.png", new string(Module1.MemFileNameData0));
+        Assert.Equal(pic, new string(Module1.MemFileNameFullData0));
+        Assert.Equal(9, Module1.scale, 3);
+        Assert.Equal(140, Module1.decalX, 3);
+        Assert.Equal(new[] { pic }, f.tabHistorique);
 
         Bitmap before = Module1.BMPData0;
         string other = Path.Combine(Path.GetTempPath(), "ineTest.xyz");
@@ -45,7 +62,7 @@ public class ViewTests
         INE.Form1 f = WindowWithData();
         double ix = (200 - Module1.decalX - 0.5) / Module1.scale;
         f.PB_MouseWheel(null, Mouse(200, 150, MouseButtons.None, 120));
-        Assert.True(Module1.scale > 4.5);
+        Assert.True(Module1.scale > 9);
         Assert.Equal(ix, (200 - Module1.decalX - 0.5) / Module1.scale, 6);
 
         double dx = Module1.decalX, dy = Module1.decalY;
@@ -59,7 +76,7 @@ public class ViewTests
         f.Form1_KeyDown(null, new KeyEventArgs(Keys.D1));
         Assert.Equal(1, Module1.scale);
         f.Form1_KeyDown(null, new KeyEventArgs(Keys.F));
-        Assert.Equal(4.5, Module1.scale, 3);
+        Assert.Equal(9, Module1.scale, 3);
 
         Module1.BMPData1 = ModuleTests.Checker(80, 60); Module1.TypeData1 = 210;
         TRGUIMultiStr m = f.GUIMstrModeShow;
@@ -67,22 +84,22 @@ public class ViewTests
         Assert.True(f.GUIMstrModeShow.GetVisible());
         f.GUIMstrModeShow.SetStringValueInternal("4");
         Assert.Equal(4, Module1.modeshow);
-        f.PB_MouseMove(null, Mouse(200, 150, MouseButtons.None));
-        f.PB_MouseDown(null, Mouse(200, 150));
-        f.PB_MouseMove(null, Mouse(300, 150));
-        f.PB_MouseUp(null, Mouse(300, 150));
-        Assert.Equal(0.75, Module1.pos12, 6);
+        f.PB_MouseMove(null, Mouse(500, 150, MouseButtons.None));
+        f.PB_MouseDown(null, Mouse(500, 150));
+        f.PB_MouseMove(null, Mouse(600, 150));
+        f.PB_MouseUp(null, Mouse(600, 150));
+        Assert.Equal(0.6, Module1.pos12, 6);
 
         f.Form1_KeyDown(null, new KeyEventArgs(Keys.H));
         Assert.False(f.GUIMstrModeShow.GetVisible());
         f.Form1_KeyDown(null, new KeyEventArgs(Keys.H));
         Assert.True(f.GUIMstrModeShow.GetVisible());
 
-        Bitmap screen = new Bitmap(400, 300);
+        Bitmap screen = new Bitmap(1000, 600);
         using (Graphics g = Graphics.FromImage(screen))
-            f.PB_Paint(null, new PaintEventArgs(g, new Rectangle(0, 0, 400, 300)));
-        Assert.Equal(Module1.BMPShow.GetPixel(100, 150), screen.GetPixel(100, 150));
-        Assert.NotEqual(0, screen.GetPixel(100, 150).A);
+            f.PB_Paint(null, new PaintEventArgs(g, new Rectangle(0, 0, 1000, 600)));
+        Assert.Equal(Module1.BMPShow.GetPixel(300, 300), screen.GetPixel(300, 300));
+        Assert.NotEqual(0, screen.GetPixel(300, 300).A);
         Module1.modeshow = 1; Module1.pos12 = 0.5; Module1.BMPData1 = null; Module1.TypeData1 = -1;
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -23,6 +24,26 @@ namespace INE
         bool MouseOnTRGUI;
         // HideShowAllTRGUI keeps each control's visibility here while they are hidden.
         ByteSpan* tabVisible;
+        // Reads a data file: GetBitmap, whose TIFF path needs WPF.
+        internal Func<string, Bitmap> LoadBitmap = Module1.GetBitmap;
+        // J4: the module catalogue, and the Back button shown inside a folder.
+        internal List<HEADERMODULEOBJ> tabHeaderModules = new List<HEADERMODULEOBJ>();
+        internal List<TRGUI> tabTRGUIHeaderModules = new List<TRGUI>();
+        internal TRGUIRoundButton GUIRbtBack = new TRGUIRoundButton();
+        // J5, J6: the open module, its parameters and their controls, and the panel's own controls.
+        internal HEADERMODULEOBJ CurrentModule;
+        internal List<PARAMMODULEOBJ> tabParam = new List<PARAMMODULEOBJ>();
+        internal List<TRGUI> tabTRGUIModule = new List<TRGUI>();
+        internal List<TRGUI> tabTRGUIModulePanel = new List<TRGUI>();
+        internal TRGUIRoundButton GUIRbtPreview = new TRGUIRoundButton();
+        internal TRGUIRoundButton GUIRbtExecute = new TRGUIRoundButton();
+        internal TRGUIRoundButton GUIRbtClose = new TRGUIRoundButton();
+        internal TRGUIBool GUIBooExpert = new TRGUIBool();
+        // J7: the stored steps, their descriptions and the one shown.
+        internal List<string> tabHistorique = new List<string>();
+        internal List<string> tabHistoriqueDesc = new List<string>();
+        internal int posHistorique = -1;
+        internal TRGUIText GUITxtHistorique = new TRGUIText();
 
         public Form1()
         {
@@ -63,7 +84,29 @@ namespace INE
             TRGUIMultiStr m = GUIMstrModeShow;
             Module1.ShowModeShowSelection(ref m);
             GUITxtCursor.SetStr("");
+            GUITxtHistorique.SetStr("");
+            GUITxtHistorique.SetX(10);
+            GUITxtHistorique.SetY(-30);
+            tabTRGUIINE.Add(GUITxtHistorique);
+
+            InitRoundButton(GUIRbtBack, "Back", "Back", "Back to all the modules.", Module1.GUIHeaderModulesPosX0 - 100, 20, BackClick);
+            GUIRbtBack.SetVisible(false);
+            InitRoundButton(GUIRbtPreview, "Preview", "Preview", "Runs the module and shows its result as the second data.", Module1.GUIModulePosX0 - 130, 10, x => RunModule(false));
+            InitRoundButton(GUIRbtExecute, "Execute", "Execute", "Runs the module; its result becomes the data.", Module1.GUIModulePosX0 - 30, 10, x => RunModule(true));
+            InitRoundButton(GUIRbtClose, " ", "Close", "Closes the module.", Module1.GUIModulePosX0 + 80, 20, x => CloseModule());
+            GUIRbtClose.SetSpecialDraw("Croix");
+            GUIBooExpert.SetStr("Expert");
+            GUIBooExpert.SetId("Expert");
+            GUIBooExpert.SetName("Expert");
+            GUIBooExpert.SetDesc("Shows the expert parameters too.");
+            GUIBooExpert.SetX(Module1.GUIModulePosX0 - 130);
+            GUIBooExpert.SetY(-50);
+            GUIBooExpert.ACTIONVALCHANGED = ExpertChanged;
+            tabTRGUIModulePanel.AddRange(new TRGUI[] { GUIRbtPreview, GUIRbtExecute, GUIRbtClose, GUIBooExpert });
+            foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(false);
+
             Directory.CreateDirectory(Module1.GetDir() + "\\Temp");
+            InitCatalogue(Module1.GetDir() + "\\Modules");
         }
 
         /// <summary>
@@ -85,7 +128,22 @@ namespace INE
         internal List<TRGUI> AllTRGUI()
         {
             List<TRGUI> l = new List<TRGUI>(tabTRGUIINE);
+            l.AddRange(tabTRGUIHeaderModules);
+            l.Add(GUIRbtBack);
+            l.AddRange(tabTRGUIModulePanel);
+            l.AddRange(tabTRGUIModule);
             return l;
+        }
+
+        static void InitRoundButton(TRGUIRoundButton b, string str, string name, string desc, int x, int y, ActionRoundButtonClick a)
+        {
+            b.SetStr(str);
+            b.SetId(name);
+            b.SetName(name);
+            b.SetDesc(desc);
+            b.SetX(x);
+            b.SetY(y);
+            b.ACTIONROUNDBUTTONCLICK = a;
         }
 
         //*******************************
@@ -98,15 +156,23 @@ namespace INE
         internal bool OpenData(string fn)
         {
             if (!Module1.ChargerDataConnu(fn)) return false;
-            Bitmap bmp = Module1.GetBitmap(fn);
+            Bitmap bmp = LoadBitmap(fn);
             if (bmp == null) return false;
-            return SetData0(bmp, fn);
+            SetData0(bmp, fn, true);
+            // The history restarts at this file.
+            tabHistorique.Clear();
+            tabHistoriqueDesc.Clear();
+            tabHistorique.Add(fn);
+            tabHistoriqueDesc.Add("Opened " + Path.GetFileName(fn) + ".");
+            posHistorique = 0;
+            GUITxtHistorique.SetStr(tabHistoriqueDesc[0]);
+            return true;
         }
 
         /// <summary>
-        /// The bitmap becomes the data on screen (a colour picture, 210), fitted to the window.
+        /// The bitmap becomes the data on screen (a colour picture, 210), fitted to the window if asked.
         /// </summary>
-        internal bool SetData0(Bitmap bmp, string fn)
+        internal bool SetData0(Bitmap bmp, string fn, bool fit)
         {
             Module1.BMPData0 = bmp;
             Module1.TypeData0 = 210;
@@ -115,11 +181,9 @@ namespace INE
             Module1.MemFileNameData0 = Module1.CString(Path.GetFileName(fn));
             Module1.MemDirData0 = Module1.CString(Path.GetDirectoryName(Path.GetFullPath(fn)));
             Module1.MemFileNameFullData0 = Module1.CString(Path.GetFullPath(fn));
-            Module1.modeshow = 1;
-            GUIMstrModeShow.SetDoACTIONVALCHANGED(false);
-            GUIMstrModeShow.SetStringValueInternal("1");
-            GUIMstrModeShow.SetDoACTIONVALCHANGED(true);
-            Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
+            SetModeShow(1);
+            if (fit) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
+            LayoutHeaderModules();
             PB.Invalidate();
             return true;
         }
@@ -170,6 +234,222 @@ namespace INE
             if (ext == ".bmp") { data.Save(fn, ImageFormat.Bmp); return true; }
             if (ext == ".tif") { data.Save(fn, ImageFormat.Tiff); return true; }
             return false;
+        }
+
+        //*******************************
+        //*******MODULES****************
+        //*******************************
+
+        internal void InitCatalogue(string dir)
+        {
+            Module1.InitHeaderModules(dir, ref tabHeaderModules);
+            Module1.InitButtonModules(tabHeaderModules, ref tabTRGUIHeaderModules, ModuleButtonClick, FolderButtonClick);
+            GUIRbtBack.SetVisible(false);
+            LayoutHeaderModules();
+        }
+
+        /// <summary>
+        /// Buttons of modules that can run on the data, stacked from the panel's scroll position, and
+        /// none outside the panel's band or while a module is open.
+        /// </summary>
+        internal int LayoutHeaderModules()
+        {
+            Module1.TRGUIHEAMODisVisible = CurrentModule == null && (Module1.TypeData0 != -1 || Module1.NoNeedDataLoadHeaderModules(tabHeaderModules));
+            Module1.UpdateVisibleHeaderModulesTRGUI(tabTRGUIHeaderModules, tabHeaderModules);
+            Module1.UpdatePosHeaderModulesTRGUI(ref tabTRGUIHeaderModules);
+            return Module1.UpdateVisiblePosHeaderModulesTRGUI(tabTRGUIHeaderModules, tabHeaderModules);
+        }
+
+        /// <summary>
+        /// The module whose button is under the mouse: the buttons call their action with 0.
+        /// </summary>
+        HEADERMODULEOBJ ClickedHeaderModule()
+        {
+            foreach (TRGUI t in tabTRGUIHeaderModules)
+                if (t.GetIsMouseOn())
+                    foreach (HEADERMODULEOBJ h in tabHeaderModules)
+                        if (h.Id == t.GetId()) return h;
+            return null;
+        }
+
+        void ModuleButtonClick(int option)
+        {
+            HEADERMODULEOBJ h = ClickedHeaderModule();
+            if (h != null) OpenModule(h);
+        }
+
+        void FolderButtonClick(int option)
+        {
+            HEADERMODULEOBJ h = ClickedHeaderModule();
+            if (h == null) return;
+            Module1.InitButtonModulesFolder(tabHeaderModules, ref tabTRGUIHeaderModules, h.Folder, ModuleButtonClick, FolderButtonClick);
+            GUIRbtBack.SetVisible(true);
+            LayoutHeaderModules();
+        }
+
+        void BackClick(int option)
+        {
+            Module1.InitButtonModules(tabHeaderModules, ref tabTRGUIHeaderModules, ModuleButtonClick, FolderButtonClick);
+            GUIRbtBack.SetVisible(false);
+            LayoutHeaderModules();
+        }
+
+        /// <summary>
+        /// The module's parameters from its INI.xml, with the values of its last PAR.xml, as a panel.
+        /// </summary>
+        internal void OpenModule(HEADERMODULEOBJ h)
+        {
+            CurrentModule = h;
+            Module1.InitFromINIXML(h.INI, ref tabParam);
+            Module1.UpdateParamSpecial(tabHeaderModules, ref tabParam);
+            if (!h.AlwaysDefaultParamOnStart) Module1.UpdateFromPARXML(ref tabParam, h.PAR);
+            Module1.Graphicmodeshow45likeimage = h.Graphicmodeshow45likeimage;
+            Module1.MemHeaderModulesStopMouseScale = h.StopMouseScale;
+            Module1.MemHeaderModulesForceDecimalDotPAR = h.ForceDecimalDotPAR;
+            Module1.MemHeaderModulesPathChar = Module1.CString(h.Path);
+            Module1.InitModuleTRGUI(ref tabTRGUIModule, tabParam, PB, ParamChanged, Module1.GUIModulePosX0, Module1.GUIModulePosY, false, false);
+            Module1.TRGUIMODisVisible = true;
+            foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(true);
+            GUIRbtBack.SetVisible(false);
+            LayoutHeaderModules();
+            LayoutModule();
+            PB.Invalidate();
+        }
+
+        internal int LayoutModule()
+        {
+            Module1.UpdateVisibleModuleTRGUI(tabTRGUIModule, tabParam);
+            Module1.UpdatePosModuleTRGUI(ref tabTRGUIModule);
+            return Module1.UpdateVisiblePosModuleTRGUI(tabTRGUIModule);
+        }
+
+        /// <summary>
+        /// A control changed: its value goes to the parameters, the panel is laid out again and, when
+        /// the module asks for it, a preview runs (not while a value auto-repeats).
+        /// </summary>
+        void ParamChanged(int option)
+        {
+            Module1.UpdateFromGUI(tabParam, tabTRGUIModule);
+            LayoutModule();
+            if (CurrentModule != null && CurrentModule.AutoLaunchPreview && option == 0) RunModule(false);
+            PB.Invalidate();
+        }
+
+        void ExpertChanged(int option)
+        {
+            Module1.ModeExpert = GUIBooExpert.GetValue();
+            LayoutModule();
+            PB.Invalidate();
+        }
+
+        internal void CloseModule()
+        {
+            HEADERMODULEOBJ h = CurrentModule;
+            if (h == null) return;
+            CurrentModule = null;
+            Module1.TRGUIMODisVisible = false;
+            tabTRGUIModule.Clear();
+            foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(false);
+            // The preview leaves with its module.
+            Module1.BMPData1 = null;
+            Module1.TypeData1 = -1;
+            SetModeShow(1);
+            if (h.FitonBack) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
+            if (h.OneonBack) Module1.ScaleToOneINE(Module1.WPB, Module1.HPB);
+            LayoutHeaderModules();
+            PB.Invalidate();
+        }
+
+        void SetModeShow(int mode)
+        {
+            Module1.modeshow = mode;
+            GUIMstrModeShow.SetDoACTIONVALCHANGED(false);
+            GUIMstrModeShow.SetStringValueInternal(mode.ToString());
+            GUIMstrModeShow.SetDoACTIONVALCHANGED(true);
+            TRGUIMultiStr m = GUIMstrModeShow;
+            Module1.ShowModeShowSelection(ref m);
+        }
+
+        /// <summary>
+        /// Fills the header, writes the PAR.xml, starts the module program on it and waits for it.
+        /// True when the module wrote its result (OUT to execute, OUTPREV to preview).
+        /// </summary>
+        internal bool StartModule(bool execute)
+        {
+            HEADERMODULEOBJ h = CurrentModule;
+            if (h == null) return false;
+            Module1.UpdateFromGUI(tabParam, tabTRGUIModule);
+            string tmp = Module1.GetTempDir();
+            h.IN = "";
+            if (Module1.BMPData0 != null)
+            {
+                h.IN = tmp + "IN.png";
+                using (FileStream fs = File.Create(h.IN)) Module1.BMPData0.Save(fs, ImageFormat.Png);
+            }
+            h.OUT = tmp + "OUT.png";
+            h.PREV = tmp + "OUTPREV.png";
+            File.Delete(h.OUT);
+            File.Delete(h.PREV);
+            h.Time = DateTime.Now.ToString("HHmmssfff");
+            h.FileName = new string(Module1.MemFileNameData0);
+            h.FileDir = new string(Module1.MemDirData0);
+            h.FileNameFull = new string(Module1.MemFileNameFullData0);
+            h.decalX = (int)Module1.decalX;
+            h.decalY = (int)Module1.decalY;
+            h.scale = Module1.scale;
+            h.WPB = Module1.WPB;
+            h.HPB = Module1.HPB;
+            h.procExecute = execute;
+            if (!Module1.SaveToPARXML(tabParam, h, h.PAR)) return false;
+            Process p = new Process();
+            p.StartInfo.FileName = h.Exe;
+            p.StartInfo.Arguments = "\"" + h.PAR + "\"";
+            p.StartInfo.UseShellExecute = false;
+            p.StartInfo.CreateNoWindow = h.CreateNoWindow;
+            p.Start();
+            p.WaitForExit();
+            return File.Exists(execute ? h.OUT : h.PREV);
+        }
+
+        /// <summary>
+        /// Preview: the result becomes the second data. Execute: it is stored as a step of the history
+        /// and becomes the data.
+        /// </summary>
+        internal void RunModule(bool execute)
+        {
+            if (!StartModule(execute)) return;
+            HEADERMODULEOBJ h = CurrentModule;
+            if (execute)
+            {
+                Module1.CreateNewItemHistorique(ref tabHistorique, ref tabHistoriqueDesc, posHistorique, h, h.OUT);
+                HistoryStep(tabHistorique.Count - 1 - posHistorique);
+                if (h.ExitIfExecute) CloseModule();
+                return;
+            }
+            Bitmap b = LoadBitmap(h.PREV);
+            if (b == null) return;
+            Module1.BMPData1 = b;
+            Module1.TypeData1 = Module1.GetIntFromStr(h.TypePREV);
+            Module1.WIM1 = b.Width;
+            Module1.HIM1 = b.Height;
+            SetModeShow(h.ModeShow);
+            if (h.FitonPreview || h.AlwaysFitonPreview) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
+            if (h.OneonPreview || h.AlwaysOneonPreview) Module1.ScaleToOneINE(Module1.WPB, Module1.HPB);
+            PB.Invalidate();
+        }
+
+        /// <summary>
+        /// Ctrl+Z (-1) and Ctrl+Y (+1): the stored step becomes the data.
+        /// </summary>
+        internal void HistoryStep(int delta)
+        {
+            int pos = posHistorique + delta;
+            if (delta == 0 || pos < 0 || pos >= tabHistorique.Count) return;
+            Bitmap b = LoadBitmap(tabHistorique[pos]);
+            if (b == null) return;
+            posHistorique = pos;
+            GUITxtHistorique.SetStr(tabHistoriqueDesc[pos]);
+            SetData0(b, tabHistorique[pos], false);
         }
 
         //*******************************
@@ -240,6 +520,8 @@ namespace INE
                 if (t.GetIsMouseOn()) MouseOnTRGUI = true;
             }
             if (Module1.updatepos12) Module1.MaJpos12(Module1.WPB, e.X);
+            else if (Module1.GUIModuleMove) { Module1.MaJPosGUIModule(ref tabTRGUIModule); LayoutModule(); }
+            else if (Module1.GUIHeaderModulesMove) { Module1.MaJPosGUIHeaderModules(ref tabTRGUIHeaderModules); LayoutHeaderModules(); }
             else Module1.ComputeImageMove(true);
             PB.Invalidate();
         }
@@ -250,6 +532,10 @@ namespace INE
             Module1.MouseY = Module1.MouseYold = e.Y;
             foreach (TRGUI t in AllTRGUI()) t.DoMouseDown(e.Button == MouseButtons.Right);
             if (MouseOnTRGUI || e.Button != MouseButtons.Left) return;
+            // A vertical drag in a panel scrolls it.
+            Module1.AllowMoveModuleTRGUI(Module1.WPB, e.X);
+            Module1.AllowMoveHeaderModulesTRGUI(Module1.WPB, e.X);
+            if (Module1.GUIModuleMove || Module1.GUIHeaderModulesMove) return;
             // In the split modes a press on the divider moves it; elsewhere the picture follows the mouse.
             int p = (int)(Module1.WPB * Module1.pos12);
             if ((Module1.modeshow == 4 || Module1.modeshow == 5) && Math.Abs(e.X - p) <= 10)
@@ -264,6 +550,8 @@ namespace INE
             Module1.MouseY = e.Y;
             Module1.ImageMove = false;
             Module1.updatepos12 = false;
+            Module1.GUIModuleMove = false;
+            Module1.GUIHeaderModulesMove = false;
             foreach (TRGUI t in AllTRGUI()) t.DoMouseUp();
             PB.Invalidate();
         }
@@ -272,6 +560,8 @@ namespace INE
         {
             if (e.Control && e.KeyCode == Keys.O) OpenDialog();
             else if (e.Control && e.KeyCode == Keys.S) SaveDialog();
+            else if (e.Control && e.KeyCode == Keys.Z) HistoryStep(-1);
+            else if (e.Control && e.KeyCode == Keys.Y) HistoryStep(1);
             else if (MouseOnTRGUI) return;
             else if (e.KeyCode == Keys.F) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
             else if (e.KeyCode == Keys.D1 || e.KeyCode == Keys.NumPad1) Module1.ScaleToOneINE(Module1.WPB, Module1.HPB);

@@ -341,6 +341,20 @@ internal class TRGUINumericalSelection : TRGUI
 		this.SetY(this.Y);
 	}
 
+	public override int Draw(System.Drawing.Graphics g)
+	{
+		if (!this.visible)
+		{
+			return -1;
+		}
+		this.Txt.SetAlpha(this.alpha);
+		this.BtM.Draw(g);
+		this.BtP.Draw(g);
+		this.Txt.Draw(g);
+		this.Lab.Draw(g);
+		return 1;
+	}
+
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool DoMouseMove(int MX, int MY)
 	{
