@@ -44,6 +44,21 @@ namespace INE
         internal List<string> tabHistoriqueDesc = new List<string>();
         internal int posHistorique = -1;
         internal TRGUIText GUITxtHistorique = new TRGUIText();
+        // J8: the overlay drawn on the data, the tool selector and the four sketch controls.
+        internal DrawOnPictureBox DrawOnPB = new DrawOnPictureBox();
+        internal TRGUIMultiStr GUIMstrDrawTool = new TRGUIMultiStr();
+        internal TRGUIRoundButtonFonction GUIRbtFDrawOnPBSketch = new TRGUIRoundButtonFonction();
+        internal TRGUINumericalSelection GUINudDrawOnPBSketchSize = new TRGUINumericalSelection();
+        internal TRGUIMultiStr GUIMstrDrawOnPBSketch = new TRGUIMultiStr();
+        internal TRGUIBool GUIBooDrawOnPBSketchHide = new TRGUIBool();
+        // J9: the steps of the help tour, the one shown (-1: none), its image and the flash timer.
+        internal List<HELPOBJ> tabHelp = new List<HELPOBJ>();
+        internal int posHelp = -1;
+        string HelpDir = "";
+        Bitmap HelpImage;
+        internal Timer HelpTimer = new Timer();
+        Font HelpFont = new Font("TRGUIDEFAULTFONTNAME", 16, FontStyle.Regular, GraphicsUnit.Pixel);
+        Font HelpTitleFont = new Font("TRGUIDEFAULTFONTNAME", 24, FontStyle.Regular, GraphicsUnit.Pixel);
 
         public Form1()
         {
@@ -104,6 +119,48 @@ namespace INE
             GUIBooExpert.ACTIONVALCHANGED = ExpertChanged;
             tabTRGUIModulePanel.AddRange(new TRGUI[] { GUIRbtPreview, GUIRbtExecute, GUIRbtClose, GUIBooExpert });
             foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(false);
+
+            GUIMstrDrawTool.SetForceNoSortOrder(true);
+            GUIMstrDrawTool.Init(new[] { "Off", "Sketch", "Line", "Circle", "Box", "Horizontal", "Vertical", "Point" });
+            GUIMstrDrawTool.SetId("DrawTool");
+            GUIMstrDrawTool.SetName("Drawing tool");
+            GUIMstrDrawTool.SetDesc("Draws on the data: a sketch with the pen, or a shape.");
+            GUIMstrDrawTool.SetText("Draw");
+            GUIMstrDrawTool.SetX(120);
+            GUIMstrDrawTool.SetY(-80);
+            GUIMstrDrawTool.ACTIONVALCHANGED = DrawToolChanged;
+            GUINudDrawOnPBSketchSize.SetText("Size");
+            GUINudDrawOnPBSketchSize.SetId("SketchSize");
+            GUINudDrawOnPBSketchSize.SetDesc("Width of the pen, in data pixels.");
+            GUINudDrawOnPBSketchSize.SetX(400);
+            GUINudDrawOnPBSketchSize.SetY(-80);
+            GUINudDrawOnPBSketchSize.Init(5, 1, 100);
+            GUIMstrDrawOnPBSketch.SetForceNoSortOrder(true);
+            GUIMstrDrawOnPBSketch.Init(new[] { "M", "M'", "B" }, new[] { "M", "M'", "Black" });
+            GUIMstrDrawOnPBSketch.SetId("SketchMark");
+            GUIMstrDrawOnPBSketch.SetName("Mark");
+            GUIMstrDrawOnPBSketch.SetDesc("Colour of the pen: M, M' or black.");
+            GUIMstrDrawOnPBSketch.SetText("Mark");
+            GUIMstrDrawOnPBSketch.SetX(600);
+            GUIMstrDrawOnPBSketch.SetY(-80);
+            GUIBooDrawOnPBSketchHide.SetStr("Hide");
+            GUIBooDrawOnPBSketchHide.SetId("SketchHide");
+            GUIBooDrawOnPBSketchHide.SetName("Hide");
+            GUIBooDrawOnPBSketchHide.SetDesc("Hides the sketch.");
+            GUIBooDrawOnPBSketchHide.SetX(700);
+            GUIBooDrawOnPBSketchHide.SetY(-80);
+            GUIRbtFDrawOnPBSketch.SetId("Pen");
+            GUIRbtFDrawOnPBSketch.SetName("Pen");
+            GUIRbtFDrawOnPBSketch.SetX(300);
+            GUIRbtFDrawOnPBSketch.SetY(-100);
+            GUIRbtFDrawOnPBSketch.SetACTIONROUNDBUTTONCLICK(x => GUIMstrDrawTool.SetStringValueInternal("Off"));
+            GUINudDrawOnPBSketchSize.ACTIONVALCHANGED = SketchSettingsChanged;
+            GUIMstrDrawOnPBSketch.ACTIONVALCHANGED = SketchSettingsChanged;
+            GUIBooDrawOnPBSketchHide.ACTIONVALCHANGED = SketchSettingsChanged;
+            tabTRGUIINE.AddRange(new TRGUI[] { GUIMstrDrawTool, GUIRbtFDrawOnPBSketch, GUINudDrawOnPBSketchSize, GUIMstrDrawOnPBSketch, GUIBooDrawOnPBSketchHide });
+            Module1.DrawOnPBStop(DrawOnPB, GUIRbtFDrawOnPBSketch, GUINudDrawOnPBSketchSize, GUIMstrDrawOnPBSketch, GUIBooDrawOnPBSketchHide);
+            HelpTimer.Interval = 300;
+            HelpTimer.Tick += HelpTimer_Tick;
 
             Directory.CreateDirectory(Module1.GetDir() + "\\Temp");
             InitCatalogue(Module1.GetDir() + "\\Modules");
@@ -183,6 +240,12 @@ namespace INE
             Module1.MemFileNameFullData0 = Module1.CString(Path.GetFullPath(fn));
             SetModeShow(1);
             if (fit) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
+            // The overlay is sized to the data; a new one keeps the tool in use.
+            if (DrawOnPB.BMPOver == null || DrawOnPB.BMPOver.Width != bmp.Width || DrawOnPB.BMPOver.Height != bmp.Height)
+            {
+                DrawOnPB.InitDrawSketch(bmp.Width, bmp.Height);
+                DrawToolChanged(0);
+            }
             LayoutHeaderModules();
             PB.Invalidate();
             return true;
@@ -400,6 +463,13 @@ namespace INE
             h.WPB = Module1.WPB;
             h.HPB = Module1.HPB;
             h.procExecute = execute;
+            // The sketch goes to the module as a PNG mask.
+            h.MASKPNG = "";
+            if (DrawOnPB.EnableDraw && DrawOnPB.DrawMode == 0 && DrawOnPB.BMPOver != null)
+            {
+                h.MASKPNG = tmp + "MASK.png";
+                using (FileStream fs = File.Create(h.MASKPNG)) DrawOnPB.BMPOver.Save(fs, ImageFormat.Png);
+            }
             if (!Module1.SaveToPARXML(tabParam, h, h.PAR)) return false;
             Process p = new Process();
             p.StartInfo.FileName = h.Exe;
@@ -453,6 +523,115 @@ namespace INE
         }
 
         //*******************************
+        //*******DRAW ON THE DATA*******
+        //*******************************
+
+        /// <summary>
+        /// The tool selector: Off stops the pen, Sketch starts it with its controls, a shape tool
+        /// starts that shape.
+        /// </summary>
+        void DrawToolChanged(int option)
+        {
+            string tool = GUIMstrDrawTool.GetValue();
+            Module1.DrawOnPBStop(DrawOnPB, GUIRbtFDrawOnPBSketch, GUINudDrawOnPBSketchSize, GUIMstrDrawOnPBSketch, GUIBooDrawOnPBSketchHide);
+            if (tool == "Sketch")
+            {
+                Module1.DrawOnPBInitandStartDrawSketch(DrawOnPB, GUIRbtFDrawOnPBSketch, GUINudDrawOnPBSketchSize, GUIMstrDrawOnPBSketch, GUIBooDrawOnPBSketchHide);
+                GUINudDrawOnPBSketchSize.SetVisible(true);
+                GUIMstrDrawOnPBSketch.SetVisible(true);
+                GUIBooDrawOnPBSketchHide.SetVisible(true);
+            }
+            if (tool == "Line") Module1.DrawOnPBInitandStartDrawLine(DrawOnPB);
+            if (tool == "Circle") Module1.DrawOnPBInitandStartDrawCircle(DrawOnPB);
+            if (tool == "Box") Module1.DrawOnPBInitandStartDrawBox(DrawOnPB);
+            if (tool == "Horizontal") Module1.DrawOnPBInitandStartDrawLineHor(DrawOnPB);
+            if (tool == "Vertical") Module1.DrawOnPBInitandStartDrawLineVer(DrawOnPB);
+            if (tool == "Point") Module1.DrawOnPBInitandStartDrawPoint(DrawOnPB);
+            PB.Invalidate();
+        }
+
+        void SketchSettingsChanged(int option)
+        {
+            Module1.InitGUIRbtFDrawOnPBSketch(DrawOnPB, GUIRbtFDrawOnPBSketch, GUINudDrawOnPBSketchSize, GUIMstrDrawOnPBSketch, GUIBooDrawOnPBSketchHide);
+            PB.Invalidate();
+        }
+
+        //*******************************
+        //*******HELP*******************
+        //*******************************
+
+        /// <summary>
+        /// F1: the tour of the open module's HELP.xml when it has one, else the program's; its
+        /// LoadDefault, when set, is opened first.
+        /// </summary>
+        internal bool OpenHelp(string fn)
+        {
+            if (!Module1.InitHelp(fn, tabHelp, tabParam, tabHeaderModules, AllTRGUI()) || tabHelp.Count == 0) return false;
+            HelpDir = Path.GetDirectoryName(fn);
+            if (tabHelp[0].LoadDefault != "") OpenData(Path.Combine(HelpDir, tabHelp[0].LoadDefault));
+            ShowHelpStep(0);
+            return true;
+        }
+
+        void OpenHelp()
+        {
+            string fn = Module1.GetDir() + "\\HELP.xml";
+            if (CurrentModule != null && File.Exists(CurrentModule.Path + CurrentModule.Id + "HELP.xml"))
+                fn = CurrentModule.Path + CurrentModule.Id + "HELP.xml";
+            OpenHelp(fn);
+        }
+
+        /// <summary>
+        /// Shows step pos; past the last one the tour closes. The flashing control gets its alpha back.
+        /// </summary>
+        internal void ShowHelpStep(int pos)
+        {
+            HelpTimer.Enabled = false;
+            foreach (TRGUI t in HelpTargets()) t.SetAlpha(255);
+            posHelp = pos < tabHelp.Count ? pos : -1;
+            Module1.HelpImageOK = false;
+            if (posHelp >= 0)
+            {
+                HELPOBJ h = tabHelp[posHelp];
+                Module1.InitHelpGuiDesc(h, tabParam, tabHeaderModules, AllTRGUI());
+                HelpImage = h.Image != "" && File.Exists(Path.Combine(HelpDir, h.Image)) ? LoadBitmap(Path.Combine(HelpDir, h.Image)) : null;
+                Module1.HelpImageOK = HelpImage != null;
+                HelpTimer.Enabled = h.FlashGUIId;
+            }
+            PB.Invalidate();
+        }
+
+        /// <summary>
+        /// The controls the step points at.
+        /// </summary>
+        internal List<TRGUI> HelpTargets()
+        {
+            List<TRGUI> l = new List<TRGUI>();
+            if (posHelp >= 0)
+                foreach (TRGUI t in AllTRGUI())
+                    if (t.GetId() == tabHelp[posHelp].GUIId) l.Add(t);
+            return l;
+        }
+
+        internal void HelpTimer_Tick(object sender, EventArgs e)
+        {
+            foreach (TRGUI t in HelpTargets()) t.SetAlpha(t.GetAlpha() == 255 ? 80 : 255);
+            PB.Invalidate();
+        }
+
+        void PaintHelpStep(Graphics g)
+        {
+            if (!Module1.PaintHelp(posHelp >= 0, HelpImage, ref g)) return;
+            HELPOBJ h = tabHelp[posHelp];
+            Module1.DrawTextWithShadow(g, h.Title, HelpTitleFont, 100, 140);
+            Module1.DrawTextWithShadow(g, h.GUIName, HelpFont, 100, 175);
+            Module1.DrawTextWithShadow(g, h.GUIDesc, HelpFont, 100, 198);
+            string[] lines = { h.Line1, h.Line2, h.Line3, h.Line4, h.Line5 };
+            for (int i = 0; i < lines.Length; i++)
+                Module1.DrawTextWithShadow(g, lines[i], HelpFont, 100, 230 + 25 * i);
+        }
+
+        //*******************************
         //*******VIEW*******************
         //*******************************
 
@@ -476,6 +655,7 @@ namespace INE
                 Module1.PaintINE(Module1.BMPShow, Module1.WPB, Module1.HPB, ref g);
             }
             Module1.SeparationLine(g, Module1.WPB, Module1.HPB);
+            Module1.PaintDrawOnPB(DrawOnPB, Module1.WPB, Module1.HPB, ref g);
             foreach (TRGUI t in AllTRGUI())
                 if (t.GetVisible()) t.Draw(g);
             int x, y;
@@ -487,6 +667,7 @@ namespace INE
                 GUITxtCursor.SetStr(x + " " + y);
                 Module1.PaintCursor(GUITxtCursor, ref g);
             }
+            PaintHelpStep(g);
         }
 
         internal void PB_Resize(object sender, EventArgs e)
@@ -522,6 +703,7 @@ namespace INE
             if (Module1.updatepos12) Module1.MaJpos12(Module1.WPB, e.X);
             else if (Module1.GUIModuleMove) { Module1.MaJPosGUIModule(ref tabTRGUIModule); LayoutModule(); }
             else if (Module1.GUIHeaderModulesMove) { Module1.MaJPosGUIHeaderModules(ref tabTRGUIHeaderModules); LayoutHeaderModules(); }
+            else if (DrawOnPB.DoSketch) Module1.DrawOnPBMouseMove(DrawOnPB, e.X, e.Y);
             else Module1.ComputeImageMove(true);
             PB.Invalidate();
         }
@@ -536,6 +718,13 @@ namespace INE
             Module1.AllowMoveModuleTRGUI(Module1.WPB, e.X);
             Module1.AllowMoveHeaderModulesTRGUI(Module1.WPB, e.X);
             if (Module1.GUIModuleMove || Module1.GUIHeaderModulesMove) return;
+            // While a tool is on, a press on the data draws.
+            if (DrawOnPB.EnableDraw)
+            {
+                if (Module1.modeshow == 3) Module1.InitCorrectMouseX(DrawOnPB, e.X);
+                Module1.DrawOnPBMouseDown(DrawOnPB, e.X, e.Y, true);
+                return;
+            }
             // In the split modes a press on the divider moves it; elsewhere the picture follows the mouse.
             int p = (int)(Module1.WPB * Module1.pos12);
             if ((Module1.modeshow == 4 || Module1.modeshow == 5) && Math.Abs(e.X - p) <= 10)
@@ -552,13 +741,20 @@ namespace INE
             Module1.updatepos12 = false;
             Module1.GUIModuleMove = false;
             Module1.GUIHeaderModulesMove = false;
+            Module1.DrawOnPBMouseUp(DrawOnPB, e.X, e.Y);
+            // A click on the control a help step points at goes on to the next step, once the click is done.
+            bool helpNext = posHelp >= 0 && tabHelp[posHelp].GoNextIfClick && HelpTargets().Exists(t => t.GetIsMouseOn());
             foreach (TRGUI t in AllTRGUI()) t.DoMouseUp();
+            if (helpNext) ShowHelpStep(posHelp + 1);
             PB.Invalidate();
         }
 
         internal void Form1_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyCode == Keys.O) OpenDialog();
+            if (e.KeyCode == Keys.F1) OpenHelp();
+            else if (posHelp >= 0 && e.KeyCode == Keys.Return) ShowHelpStep(posHelp + 1);
+            else if (posHelp >= 0 && e.KeyCode == Keys.Escape) ShowHelpStep(tabHelp.Count);
+            else if (e.Control && e.KeyCode == Keys.O) OpenDialog();
             else if (e.Control && e.KeyCode == Keys.S) SaveDialog();
             else if (e.Control && e.KeyCode == Keys.Z) HistoryStep(-1);
             else if (e.Control && e.KeyCode == Keys.Y) HistoryStep(1);

@@ -384,8 +384,8 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Sets every pixel's alpha. A pixel whose blue, green and red are all 1 or less becomes fully
-	/// transparent, and every other pixel gets the clamped Opacity. Colours are left as they are.
+	/// Sets every pixel's alpha. A pixel whose blue, green and red are all 0 (pure black) becomes
+	/// fully transparent, and every other pixel gets the clamped Opacity. Colours are left as they are.
 	/// </summary>
 	internal static int AlphaChangeAndBlackZeroBMP32ARGB(ref Bitmap bmpr, int Opacity)
 	{
@@ -428,7 +428,7 @@ internal partial class Module1
 				int num3 = 3;
 				while (num3 < array.Length)
 				{
-					if (array[num3 - 3] <= 1 && array[num3 - 2] <= 1 && array[num3 - 1] <= 1)
+					if (array[num3 - 3] == 0 && array[num3 - 2] == 0 && array[num3 - 1] == 0)
 					{
 						array[num3] = 0;
 					}
