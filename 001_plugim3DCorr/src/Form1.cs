@@ -315,12 +315,12 @@ namespace INE
         /// Buttons of modules that can run on the data, stacked from the panel's scroll position, and
         /// none outside the panel's band or while a module is open.
         /// </summary>
-        internal int LayoutHeaderModules()
+        internal void LayoutHeaderModules()
         {
             Module1.TRGUIHEAMODisVisible = CurrentModule == null && (Module1.TypeData0 != -1 || Module1.NoNeedDataLoadHeaderModules(tabHeaderModules));
             Module1.UpdateVisibleHeaderModulesTRGUI(tabTRGUIHeaderModules, tabHeaderModules);
             Module1.UpdatePosHeaderModulesTRGUI(ref tabTRGUIHeaderModules);
-            return Module1.UpdateVisiblePosHeaderModulesTRGUI(tabTRGUIHeaderModules, tabHeaderModules);
+            Module1.UpdateVisiblePosHeaderModulesTRGUI(tabTRGUIHeaderModules, tabHeaderModules);
         }
 
         /// <summary>
@@ -379,11 +379,11 @@ namespace INE
             PB.Invalidate();
         }
 
-        internal int LayoutModule()
+        internal void LayoutModule()
         {
             Module1.UpdateVisibleModuleTRGUI(tabTRGUIModule, tabParam);
             Module1.UpdatePosModuleTRGUI(ref tabTRGUIModule);
-            return Module1.UpdateVisiblePosModuleTRGUI(tabTRGUIModule);
+            Module1.UpdateVisiblePosModuleTRGUI(tabTRGUIModule);
         }
 
         /// <summary>
