@@ -66,6 +66,12 @@ public class ModuleRunTests
         Click(f, 1000 - 300 + 25, 165 + 25);
         Assert.Equal(new[] { "Gamma", "Delta" }, f.tabTRGUIHeaderModules.ConvertAll(b => b.GetId()));
         Assert.True(f.GUIRbtBack.GetVisible());
+        // A folder's module, once closed, gives back the folder's list with its Back.
+        Click(f, 1000 - 300 + 25, 100 + 25);
+        Assert.Equal("Gamma", f.CurrentModule.Id);
+        Assert.False(f.GUIRbtBack.GetVisible());
+        f.CloseModule();
+        Assert.True(f.GUIRbtBack.GetVisible());
         Click(f, 1000 - 300 + 25, 20 + 20);
         Assert.Equal(new[] { "Alpha", "Gamma" }, f.tabTRGUIHeaderModules.ConvertAll(b => b.GetId()));
 
@@ -188,6 +194,25 @@ public class ModuleRunTests
         f.GUIBooExpert.SetValue(false);
         f.CloseModule();
         Module1.Graphicmodeshow45likeimage = false;
+    }
+
+    [Fact]
+    public void EmptyTextParameterStaysEmptyAndTakesWhatIsTyped()
+    {
+        INE.Form1 f = ViewTests.WindowWithData();
+        string dir = WriteModule(Path.Combine(Path.GetTempPath(), "ineStr"), "S", "Str",
+            ModuleTests.INI.Replace("Value='hello'", "Value=''").Replace("<IN Type='210'/>", "<IN Type='210'/><SpecialAction AutoLaunchPreview='false'/>"));
+        f.InitCatalogue(Path.GetDirectoryName(dir));
+        f.OpenModule(f.tabHeaderModules[0]);
+        TRGUI label = f.tabTRGUIModule[1];
+        Click(f, 300, 400);
+        Assert.Equal("", label.GetStringValue());
+
+        Click(f, Module1.WPB + label.X, label.Y + 15);
+        foreach (char c in "ab") f.Form1_KeyPress(null, new KeyPressEventArgs(c));
+        f.Form1_KeyUp(null, new KeyEventArgs(Keys.Return));
+        Assert.Equal("ab", f.tabParam[1].Value);
+        f.CloseModule();
     }
 
     static string ModuleValue(string par, string id)

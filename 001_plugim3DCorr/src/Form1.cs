@@ -30,6 +30,7 @@ namespace INE
         internal List<HEADERMODULEOBJ> tabHeaderModules = new List<HEADERMODULEOBJ>();
         internal List<TRGUI> tabTRGUIHeaderModules = new List<TRGUI>();
         internal TRGUIRoundButton GUIRbtBack = new TRGUIRoundButton();
+        bool BackOnClose; // the catalogue was a folder's list when the module opened
         // J5, J6: the open module, its parameters and their controls, and the panel's own controls.
         internal HEADERMODULEOBJ CurrentModule;
         internal List<PARAMMODULEOBJ> tabParam = new List<PARAMMODULEOBJ>();
@@ -373,6 +374,7 @@ namespace INE
             Module1.InitModuleTRGUI(ref tabTRGUIModule, tabParam, PB, ParamChanged, Module1.GUIModulePosX0, Module1.GUIModulePosY, false, false);
             Module1.TRGUIMODisVisible = true;
             foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(true);
+            BackOnClose = GUIRbtBack.GetVisible();
             GUIRbtBack.SetVisible(false);
             LayoutHeaderModules();
             LayoutModule();
@@ -413,6 +415,7 @@ namespace INE
             Module1.TRGUIMODisVisible = false;
             tabTRGUIModule.Clear();
             foreach (TRGUI t in tabTRGUIModulePanel) t.SetVisible(false);
+            GUIRbtBack.SetVisible(BackOnClose);
             // The preview leaves with its module.
             Module1.BMPData1 = null;
             Module1.TypeData1 = -1;
@@ -770,13 +773,13 @@ namespace INE
             PB.Invalidate();
         }
 
-        void Form1_KeyPress(object sender, KeyPressEventArgs e)
+        internal void Form1_KeyPress(object sender, KeyPressEventArgs e)
         {
             foreach (TRGUI t in AllTRGUI()) t.DoKeyPress(e);
             PB.Invalidate();
         }
 
-        void Form1_KeyUp(object sender, KeyEventArgs e)
+        internal void Form1_KeyUp(object sender, KeyEventArgs e)
         {
             foreach (TRGUI t in AllTRGUI()) t.DoKeyUp(e);
             PB.Invalidate();

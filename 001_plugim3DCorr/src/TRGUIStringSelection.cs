@@ -127,6 +127,8 @@ class TRGUIStringSelection : TRGUI
         if (!visible) return false;
         bool wasEditing = Lab.GetClavierIsOn();
         Lab.DoMouseUp();
+        // Lab shows an empty text as "...": typing starts from an empty text, not from "...".
+        if (!wasEditing && Lab.GetClavierIsOn() && Lab.GetStr() == "...") Lab.SetStr("");
         if (wasEditing && !Lab.GetClavierIsOn()) MajAff();
         return false;
     }
@@ -160,7 +162,7 @@ class TRGUIStringSelection : TRGUI
 
     public override String GetStringValue()
     {
-        return Lab.GetStr();
+        return Lab.GetStr() == "..." ? "" : Lab.GetStr();
     }
 
     public override bool SetDoACTIONVALCHANGED(bool val)
