@@ -208,10 +208,17 @@ public class ModuleRunTests
         Click(f, 300, 400);
         Assert.Equal("", label.GetStringValue());
 
+        // Each key reaches the window as in use, with the mouse off the field: H and the rest go to the field.
         Click(f, Module1.WPB + label.X, label.Y + 15);
-        foreach (char c in "ab") f.Form1_KeyPress(null, new KeyPressEventArgs(c));
-        f.Form1_KeyUp(null, new KeyEventArgs(Keys.Return));
-        Assert.Equal("ab", f.tabParam[1].Value);
+        f.PB_MouseMove(null, new MouseEventArgs(MouseButtons.None, 0, 300, 400, 0));
+        foreach (char c in "Hi\r")
+        {
+            KeyEventArgs k = new KeyEventArgs((Keys)char.ToUpper(c));
+            f.Form1_KeyDown(null, k);
+            f.Form1_KeyPress(null, new KeyPressEventArgs(c));
+            f.Form1_KeyUp(null, k);
+        }
+        Assert.Equal("Hi", f.tabParam[1].Value);
         f.CloseModule();
     }
 

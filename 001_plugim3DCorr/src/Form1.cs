@@ -761,7 +761,8 @@ namespace INE
             else if (e.Control && e.KeyCode == Keys.S) SaveDialog();
             else if (e.Control && e.KeyCode == Keys.Z) HistoryStep(-1);
             else if (e.Control && e.KeyCode == Keys.Y) HistoryStep(1);
-            else if (MouseOnTRGUI) return;
+            // Over a control, or while a field takes typing, the one-key shortcuts are off.
+            else if (MouseOnTRGUI || AllTRGUI().Exists(t => t is TRGUIStringSelection s && s.GetClavierIsOn() || t is TRGUINumericalSelection n && n.GetClavierIsOn())) return;
             else if (e.KeyCode == Keys.F) Module1.ScaleToFitINE(Module1.WPB, Module1.HPB);
             else if (e.KeyCode == Keys.D1 || e.KeyCode == Keys.NumPad1) Module1.ScaleToOneINE(Module1.WPB, Module1.HPB);
             else if (e.KeyCode == Keys.H)

@@ -502,6 +502,12 @@ internal class TRGUINumericalSelection : TRGUI
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
+	public bool GetClavierIsOn()
+	{
+		return this.Lab.GetClavierIsOn();
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
 	public bool GetIsMouseIsPress()
 	{
 		if (!this.visible)

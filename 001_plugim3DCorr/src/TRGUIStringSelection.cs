@@ -155,6 +155,8 @@ class TRGUIStringSelection : TRGUI
         return Txt.GetIsMouseOn() || Lab.GetIsMouseOn();
     }
 
+    public bool GetClavierIsOn() { return Lab.GetClavierIsOn(); }
+
     public override void SetStringValue(String _StringValue)
     {
         Init(_StringValue);
