@@ -205,7 +205,6 @@ public class ModuleRunTests
         f.InitCatalogue(Path.GetDirectoryName(dir));
         f.OpenModule(f.tabHeaderModules[0]);
         TRGUI label = f.tabTRGUIModule[1];
-        Click(f, 300, 400);
         Assert.Equal("", label.GetStringValue());
 
         // Each key reaches the window as in use, with the mouse off the field: H and the rest go to the field.

@@ -80,7 +80,7 @@ class TRGUIStringSelection : TRGUI
 
     public void Init(String _Value)
     {
-        Lab.SetStr(_Value);
+        Lab.SetStr(_Value == "" ? "..." : _Value);
         MajAff();
     }
 
