@@ -141,6 +141,19 @@ public class ModuleTests
     }
 
     [Fact]
+    public void GammaKeepsItsLawAfterAShapeBelowOne()
+    {
+        // Shape 5, then 0.5, then 5 again: P(X > 8.67) for shape 5 is e^-x (1 + x + x^2/2 + x^3/6 + x^4/24).
+        for (int i = 0; i < 1000; i++) Module1.GenGamma(5, 1);
+        Module1.GenGamma(0.5, 1);
+        int n = 1000000, above = 0;
+        double x = 8.67;
+        for (int i = 0; i < n; i++) if (Module1.GenGamma(5, 1) > x) above++;
+        double p = System.Math.Exp(-x) * (1 + x + x * x / 2 + x * x * x / 6 + x * x * x * x / 24);
+        Assert.InRange((double)above / n, p - 0.0013, p + 0.0013);
+    }
+
+    [Fact]
     public unsafe void PoissonMeanIsItsParameter()
     {
         double moy = 4;

@@ -29,11 +29,11 @@ internal partial class Module1
         if (a < 1d)
         {
             // CASE A: Acceptance rejection algorithm gs
-            for (zy = a * 0.36788794412 + 1d; ; )
+            for (b = a * 0.36788794412 + 1d; ; )
             {
-                // x is uniform on [0, zy]. The x <= 1 test picks which of the two pieces of the
+                // x is uniform on [0, b]. The x <= 1 test picks which of the two pieces of the
                 // envelope the candidate comes from.
-                x = rand() * zy / 32767d;
+                x = rand() * b / 32767d;
                 if (x <= 1d)
                 {
                     k = Math.Exp(Math.Log(x) / a);
@@ -41,7 +41,7 @@ internal partial class Module1
                 }
                 else
                 {
-                    k = -Math.Log((zy - x) / a);
+                    k = -Math.Log((b - x) / a);
                     if (Math.Log(rand() / 32767d) <= Math.Log(k) * (a - 1d)) { return k / lambda; }
                 }
             }
