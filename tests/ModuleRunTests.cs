@@ -290,9 +290,18 @@ public class ModuleRunTests
         string fn = Path.Combine(Path.GetTempPath(), "ineStep.png");
         File.WriteAllText(fn, "x");
         Assert.True(Module1.CreateNewItemHistorique(ref tab, ref desc, 1, h, fn));
-        Assert.Equal(new[] { "s0", "s1", Module1.GetDir() + "\\Temp\\F5.png" }, tab);
+        Assert.Equal(new[] { "s0", "s1", Module1.GetDir() + "\\Temp\\F2.png" }, tab);
         Assert.Equal("Return after M (step 2).", desc[2]);
         Assert.False(File.Exists(fn));
         Assert.False(Module1.CreateNewItemHistorique(ref tab, ref desc, 2, h, fn));
+
+        // The steps added after it keep files of their own.
+        for (int i = 3; i < 7; i++)
+        {
+            File.WriteAllText(fn, "step " + i);
+            Assert.True(Module1.CreateNewItemHistorique(ref tab, ref desc, i - 1, h, fn));
+        }
+        Assert.Equal("x", File.ReadAllText(tab[2]));
+        Assert.Equal("step 5", File.ReadAllText(tab[5]));
     }
 }

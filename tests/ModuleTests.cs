@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Xml;
 using Xunit;
 
@@ -60,6 +63,16 @@ public class ModuleTests
         Assert.Equal(0, changed);
         g[2].SetStringValue("false");
         Assert.Equal(1, changed);
+        // A value the control refuses leaves its callback on.
+        p[0].Value = "1e999";
+        Assert.False(Module1.UpdateModuleTRGUI(g[0], p[0]));
+        g[0].SetStringValue("3");
+        Assert.Equal(2, changed);
+        // The hover list follows the value: the row shown at the control's own height is the selected one.
+        TRGUIText[] rows = (TRGUIText[])typeof(TRGUIMultiStr).GetField("tabText", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g[3]);
+        g[3].SetStringValue("Blue");
+        Assert.Equal(g[3].Y, rows[((TRGUIMultiStr)g[3]).GetPos()].Y);
+        Assert.Equal(255, rows[((TRGUIMultiStr)g[3]).GetPos()].GetAlpha());
     }
 
     [Fact]
@@ -107,7 +120,14 @@ public class ModuleTests
         h.IN = "/data/in.png";
         h.OUT = "/data/out.png";
         h.procExecute = true;
+        // A comma decimal is written with a dot when the module asks for it, on an English machine too.
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+        p[8].Value = "1,5";
+        Module1.MemHeaderModulesForceDecimalDotPAR = true;
         Assert.True(Module1.SaveToPARXML(p, h, fn));
+        Module1.MemHeaderModulesForceDecimalDotPAR = false;
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        Assert.Equal("1.5", p[8].Value);
 
         List<PARAMMODULEOBJ> q = Params(INI);
         Assert.True(Module1.UpdateFromPARXML(ref q, fn));
@@ -138,6 +158,27 @@ public class ModuleTests
         double sd = System.Math.Sqrt(a / n) / lambda;
         Assert.InRange(s / n, a / lambda - 6 * sd, a / lambda + 6 * sd);
         Assert.Equal(-1, Module1.GenGamma(0, lambda));
+    }
+
+    [Fact]
+    public void RawTypeIsBytesPerVoxelOfTheSizesInTheName()
+    {
+        string dir = Path.GetTempPath();
+        foreach (string n in new[] { "ineScan-4-2-2.raw", "ineScan-4-2-0.raw", "ineScan-65536-65536-2.raw" })
+            File.WriteAllBytes(Path.Combine(dir, n), new byte[32]);
+        Assert.Equal(2, Module1.RawType(Path.Combine(dir, "ineScan-4-2-2.raw")));
+        Assert.Equal(0, Module1.RawType(Path.Combine(dir, "ineScan-4-2-0.raw")));
+        Assert.Equal(0, Module1.RawType(Path.Combine(dir, "ineScan-65536-65536-2.raw")));
+    }
+
+    [Fact]
+    public void CommaDecimalsReadAsDecimalsOnAnEnglishMachine()
+    {
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+        Assert.Equal(1.5, Module1.GetDoubleFromStr("1,5"));
+        Assert.Equal(1.5, Module1.ConvertToDouble("1,5"));
+        Assert.Equal(2.25, Module1.GetDoubleFromStr("2.25"));
+        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
     }
 
     [Fact]
@@ -203,6 +244,11 @@ public class ModuleTests
         Assert.Equal(Module1.BMPData0.GetPixel(5, 0), Module1.BMPShow.GetPixel(8, 2));
         Assert.Equal(Color.Blue.ToArgb(), Module1.BMPShow.GetPixel(20 + 3, 2).ToArgb());
         Module1.modeshow = 1; Module1.decalX = Module1.decalY = 0; Module1.WPB = 1027; Module1.HPB = 768;
+
+        // A blend that fails leaves its bitmaps unlocked.
+        Bitmap a = new Bitmap(4, 4, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+        Assert.Equal(0, Module1.AlphaBlendingBMP32ARGB(ref a, a, new Bitmap(4, 4, System.Drawing.Imaging.PixelFormat.Format32bppArgb), 64));
+        Assert.Equal(0, a.GetPixel(1, 1).A);
     }
 
     [Fact]

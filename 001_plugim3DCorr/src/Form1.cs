@@ -494,8 +494,8 @@ namespace INE
             HEADERMODULEOBJ h = CurrentModule;
             if (execute)
             {
-                Module1.CreateNewItemHistorique(ref tabHistorique, ref tabHistoriqueDesc, posHistorique, h, h.OUT);
-                HistoryStep(tabHistorique.Count - 1 - posHistorique);
+                if (Module1.CreateNewItemHistorique(ref tabHistorique, ref tabHistoriqueDesc, posHistorique, h, h.OUT))
+                    HistoryStep(tabHistorique.Count - 1 - posHistorique);
                 if (h.ExitIfExecute) CloseModule();
                 return;
             }

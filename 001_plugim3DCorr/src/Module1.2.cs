@@ -34,7 +34,7 @@ using System.Runtime.InteropServices;
             // file is missing or a size is out of range.
             if (!File.Exists(fnIN))
                 return 0;
-            if (W <= 0 || H < 0 || Z < 0)
+            if (W <= 0 || H <= 0 || Z <= 0)
                 return 0;
             System.IO.BinaryReader myBinaryReaderObj = null;
             int length = 0;
@@ -42,10 +42,10 @@ using System.Runtime.InteropServices;
             try
             {
                 myBinaryReaderObj = new BinaryReader(File.Open(fnIN, FileMode.Open));
-                // The length is cast to int before dividing, and the integer division truncates. A
-                // 1,048,576-byte file with W 512, H 512 and Z 2 gives 2 bytes per voxel, and any
-                // trailing bytes are ignored.
-                length = (int)myBinaryReaderObj.BaseStream.Length / (W * H * Z);
+                // The length and the voxel count are divided as long values, and the integer
+                // division truncates. A 1,048,576-byte file with W 512, H 512 and Z 2 gives 2 bytes
+                // per voxel, and any trailing bytes are ignored.
+                length = (int)(myBinaryReaderObj.BaseStream.Length / ((long)W * H * Z));
 
             }
             catch (System.IO.EndOfStreamException)
@@ -92,8 +92,9 @@ using System.Runtime.InteropServices;
         {
             if (!File.Exists(fn))
                 return 0;
-            FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
-            // Only the page count is needed, and the stream is closed right after reading it.
+            using FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
+            // Only the page count is needed, and the stream is closed right after reading it, or
+            // when the decoder throws.
             TiffBitmapDecoder decoder = new TiffBitmapDecoder(fs, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.Default);
             int z = decoder.Frames.Count;
             fs.Close();
@@ -107,14 +108,12 @@ using System.Runtime.InteropServices;
 
             System.Windows.Media.Imaging.TiffBitmapDecoder decoder;
 
-            System.IO.FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
-            // W and H come from the first page's Width and Height. These are device-independent
-            // units scaled by the page's DPI, so they match pixel counts only at 96 DPI. Z is the
-            // page count.
+            using System.IO.FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
+            // W and H are the first page's size in pixels, whatever its DPI. Z is the page count.
             decoder = new TiffBitmapDecoder(fs, System.Windows.Media.Imaging.BitmapCreateOptions.PreservePixelFormat, System.Windows.Media.Imaging.BitmapCacheOption.Default);
 
-            *W = (int)(decoder.Frames[0].Width);
-            *H = (int)(decoder.Frames[0].Height);
+            *W = decoder.Frames[0].PixelWidth;
+            *H = decoder.Frames[0].PixelHeight;
             *Z = decoder.Frames.Count;
 
             fs.Close();
@@ -133,7 +132,7 @@ using System.Runtime.InteropServices;
                 return 0;
             System.Windows.Media.Imaging.TiffBitmapDecoder decoder;
 
-            FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
+            using FileStream fs = File.Open(fn, FileMode.Open, FileAccess.Read);
             decoder = new TiffBitmapDecoder(fs, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.Default);
             if (decoder.Frames.Count < 1)
             {
@@ -151,13 +150,13 @@ using System.Runtime.InteropServices;
             
             // The frame is re-encoded as PNG in memory so that System.Drawing can load it,
             // whatever pixel format the TIFF page uses.
-            MemoryStream ms = new MemoryStream();
+            using MemoryStream ms = new MemoryStream();
             BitmapEncoder enc = new PngBitmapEncoder();
             enc.Frames.Add(BitmapFrame.Create(src));
             enc.Save(ms);
 
             ms.Seek(0, SeekOrigin.Begin);
-            System.Drawing.Bitmap bi = new System.Drawing.Bitmap(ms);
+            using System.Drawing.Bitmap bi = new System.Drawing.Bitmap(ms);
             // The file stays open until the PNG copy exists, because the decoder was not created
             // with OnLoad caching and may still read from it while the frame is encoded.
             fs.Close();
@@ -207,9 +206,10 @@ using System.Runtime.InteropServices;
                  }
                  catch (FileFormatException)
                  {
-                     // FileFormatException means the data is not a TIFF. The same stream is then
-                     // handed to System.Drawing, so other bitmap formats still load.
-                     bi = new System.Drawing.Bitmap(fs);
+                     // FileFormatException means the data is not a TIFF. The file is then read
+                     // again from its start by System.Drawing, from a copy in memory that stays
+                     // with the bitmap, so other bitmap formats still load.
+                     bi = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(fnIN)));
                      fs.Close();
                  }
 
@@ -217,6 +217,7 @@ using System.Runtime.InteropServices;
             }
             catch(ArgumentException)
             {
+                fs?.Close();
                 return false;
             }
             catch (System.IO.IOException)
@@ -278,7 +279,7 @@ using System.Runtime.InteropServices;
                 }
                 catch (FileFormatException)
                 {
-                    bi = new System.Drawing.Bitmap(fs);
+                    bi = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(fnIN)));
                     fs.Close();
                 }
                
@@ -286,6 +287,7 @@ using System.Runtime.InteropServices;
             }
             catch (ArgumentException)
             {
+                fs?.Close();
                 return null;
             }
             catch (System.IO.IOException)
@@ -455,6 +457,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCUR(fn, pt, notnew);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
 
         /// <summary>
@@ -474,6 +477,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCUR(sw, pt);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
         static internal void SauvegardeCURXLegend(string fn, sbyte* legendx, bool notnew, bool center)
         {
@@ -509,6 +513,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCURXLegend(fn, pt, notnew, center);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
         static internal void SauvegardeCURXLegend(System.IO.StreamWriter sw, string legendx, bool center)
         {
@@ -516,6 +521,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCURXLegend(sw, pt, center);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
         static internal void SauvegardeCURYLegend(string fn, sbyte* legendy, bool notnew, bool center)
         {
@@ -550,6 +556,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCURYLegend(fn, pt, notnew, center);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
         static internal void SauvegardeCURYLegend(System.IO.StreamWriter sw, string legendy, bool center)
         {
@@ -557,6 +564,7 @@ using System.Runtime.InteropServices;
             System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
             pt = (sbyte*)ptmp.ToPointer();
             SauvegardeCURYLegend(sw, pt, center);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
         }
         /// <summary>
         /// A text record is written one item per line: NEWTEXT, size, R, G, B, A, type, "x y", then
@@ -656,7 +664,7 @@ using System.Runtime.InteropServices;
                 double ttt = _tt;
                 if (_tt <= 6)
                     ttt = 6;
-                sw.WriteLine(ttt.ToString());
+                sw.WriteLine(ttt.ToString(ci));
 
                 byte tmpR = tR;
                 sw.WriteLine(tmpR.ToString());
@@ -675,8 +683,7 @@ using System.Runtime.InteropServices;
 
                 double tmpy = posY;
                 double tmpx = posX;
-                // Only the coordinate pair is formatted with ci; the size line still uses the
-                // current culture.
+                // The size and the coordinate pair are formatted with ci.
                 sw.WriteLine((tmpx.ToString(ci) + ' ' + tmpy.ToString(ci)));
 
                 string tmand = new string(TX);
@@ -701,7 +708,7 @@ using System.Runtime.InteropServices;
                 double ttt = _tt;
                 if (_tt <= 6)
                     ttt = 6;
-                sw.WriteLine(ttt.ToString());
+                sw.WriteLine(ttt.ToString(ci));
 
                 byte tmpR = tR;
                 sw.WriteLine(tmpR.ToString());

@@ -622,17 +622,21 @@ internal partial class Module1
             }
             catch (System.IO.FileFormatException ex)
             {
-                img = new System.Drawing.Bitmap(IN);
+                // GDI+ reads the file again from its start, from a copy in memory that stays with
+                // the bitmap, as ims does above.
+                img = new System.Drawing.Bitmap(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fnIN)));
                 IN.Close();
             }
 
         }
         catch (System.ArgumentException ex)
         {
+            IN?.Close();
             return img;
         }
         catch (System.IO.IOException ex)
         {
+            IN?.Close();
             return img;
         }
         catch (System.OutOfMemoryException ex)
@@ -657,9 +661,9 @@ internal partial class Module1
 
         // FileShare.ReadWrite lets the read succeed while another process keeps the file open for
         // writing.
-        System.IO.FileStream IN = System.IO.File.Open(fnIN, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
-        var OO = new System.Drawing.Bitmap(IN);
-        IN.Close();
+        // The stream stays open until the pixels are read, and both are released on return.
+        using System.IO.FileStream IN = System.IO.File.Open(fnIN, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite);
+        using var OO = new System.Drawing.Bitmap(IN);
 
         return BmpToF2UC(OO, IM, IR, IG, IB);
     }
@@ -686,12 +690,11 @@ internal partial class Module1
     {
         try
         {
-            var xx = F2UCToBmp(TR, TG, TB);
+            using var xx = F2UCToBmp(TR, TG, TB);
 
-            System.IO.FileStream OUT = null;
             // FileMode.Create replaces any existing file. Any failure while converting or writing
-            // returns false.
-            OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
+            // returns false, with the file and the bitmap released.
+            using System.IO.FileStream OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
             xx.Save(OUT, System.Drawing.Imaging.ImageFormat.Bmp);
             OUT.Close();
 
@@ -706,10 +709,9 @@ internal partial class Module1
     {
         try
         {
-            var xx = F2UCToBmp(TR, TG, TB);
+            using var xx = F2UCToBmp(TR, TG, TB);
 
-            System.IO.FileStream OUT = null;
-            OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
+            using System.IO.FileStream OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
             xx.Save(OUT, System.Drawing.Imaging.ImageFormat.Png);
             OUT.Close();
 
@@ -725,10 +727,9 @@ internal partial class Module1
     {
         try
         {
-            var xx = F2UCToBmp(TR, TG, TB);
+            using var xx = F2UCToBmp(TR, TG, TB);
 
-            System.IO.FileStream OUT = null;
-            OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
+            using System.IO.FileStream OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
             xx.Save(OUT, System.Drawing.Imaging.ImageFormat.Tiff);
             OUT.Close();
 
@@ -743,10 +744,9 @@ internal partial class Module1
     {
         try
         {
-            var xx = F2UCToBmp(TR);
+            using var xx = F2UCToBmp(TR);
 
-            System.IO.FileStream OUT = null;
-            OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
+            using System.IO.FileStream OUT = new System.IO.FileStream(fn, System.IO.FileMode.Create);
             xx.Save(OUT, System.Drawing.Imaging.ImageFormat.Bmp);
             OUT.Close();
 
@@ -843,9 +843,11 @@ internal partial class Module1
         g.DrawString(str, Ft, b, (float)(cx + 1), (float)cy);
         g.DrawString(str, Ft, b, (float)cx, (float)(cy - 1));
         g.DrawString(str, Ft, b, (float)cx, (float)(cy + 1));
+        b.Dispose();
 
         b = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(alpha, 235, 235, 235));
         g.DrawString(str, Ft, b, (float)cx, (float)cy);
+        b.Dispose();
         return true;
     }
 
@@ -855,8 +857,8 @@ internal partial class Module1
     /// </summary>
     internal static bool DrawTwoToneLine(System.Drawing.Graphics g, float x1, float y1, float x2, float y2, int t)
     {
-        System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(200, 235, 235, 235), t);
-        System.Drawing.Pen sh = new System.Drawing.Pen(System.Drawing.Color.FromArgb(150, 30, 30, 30), t + 2);
+        using System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(200, 235, 235, 235), t);
+        using System.Drawing.Pen sh = new System.Drawing.Pen(System.Drawing.Color.FromArgb(150, 30, 30, 30), t + 2);
 
         g.DrawLine(sh, x1, y1, x2, y2);
         g.DrawLine(pen, x1, y1, x2, y2);
@@ -865,7 +867,7 @@ internal partial class Module1
 
     internal static bool DrawDashedLine2(System.Drawing.Graphics g, float x1, float y1, float x2, float y2, int t)
     {
-        System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(200, 235, 235, 235), t);
+        using System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(200, 235, 235, 235), t);
         pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
         g.DrawLine(pen, x1, y1, x2, y2);
         return true;

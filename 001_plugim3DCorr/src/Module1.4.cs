@@ -121,10 +121,10 @@ internal partial class Module1
         if ((modeshow==4)||(modeshow==5))
         {
             int p = (int)((float)W * pos12);
-            Pen MyPen2 = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
+            using Pen MyPen2 = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
             MyPen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             g.DrawLine(MyPen2, (float)p, (float)80, (float)p, (float)(FH / 4));
-            Pen MyPen1 = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
+            using Pen MyPen1 = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
             MyPen1.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             g.DrawLine(MyPen1, (float)p, (float)(FH * 3 / 4), (float)p, (float)(FH - 80));
             return true;
@@ -134,7 +134,7 @@ internal partial class Module1
             // Mode 3 always splits at the exact middle, so the line does not follow pos12.
             if (modeshow==3)
             {
-                Pen MyPen = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
+                using Pen MyPen = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
                 MyPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
                 float p = (float)(W / 2);
                 g.DrawLine(MyPen, p, (float)80, p, (float)(FH-80));
@@ -658,8 +658,7 @@ internal partial class Module1
         // the frame. An fAcc above 16 would give 0, so the value is raised to 1.
         int divres = 16/accr;
         if (divres<1) divres = 1;
-        // The Bitmap created here is not disposed in this method.
-        Bitmap smallb = new Bitmap((Image)bmp, bmp.Width/divres, bmp.Height/divres);
+        using Bitmap smallb = new Bitmap((Image)bmp, bmp.Width/divres, bmp.Height/divres);
         Rectangle r1 = new Rectangle(0, 0, FW, FH);
         g.DrawImage(smallb, r1);
         return true;
@@ -718,7 +717,7 @@ internal partial class Module1
     {
         if (sh)
         {
-            SolidBrush MyBrush = new SolidBrush(Color.FromArgb(180, 30, 30, 30));
+            using SolidBrush MyBrush = new SolidBrush(Color.FromArgb(180, 30, 30, 30));
             // This panel is 235 high, ending at 370. The help image starts below it, at 385.
             g.FillRectangle(MyBrush, 90, 135, 775, 235);
             if (HelpImageOK)
@@ -728,8 +727,8 @@ internal partial class Module1
                 double ratiow = (double)im.Width / 775;
                 double ratioh = (double)im.Height / 400;
                 // Fits the image into 775x400 using the larger ratio and never enlarges it.
-                // 1550x400 gives ratios 2 and 1, so it becomes 775x200. When the ratios are equal,
-                // neither branch runs and the size stays 775x400.
+                // 1550x400 gives ratios 2 and 1, so it becomes 775x200. Equal ratios take the
+                // second branch.
                 if (ratiow<ratioh)
                 {
                     if (ratioh>1.0)
@@ -743,7 +742,7 @@ internal partial class Module1
                         h = im.Height;
                     }
                 }
-                if (ratiow>ratioh)
+                if (ratiow>=ratioh)
                 {
                     if (ratiow>1.0)
                     {

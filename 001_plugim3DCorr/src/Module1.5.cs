@@ -343,7 +343,7 @@ partial class Module1
     internal static bool UpdateModuleTRGUI(TRGUI gui, PARAMMODULEOBJ POBJ)
     {
         // Controls are matched to parameters by Id, and the type must also match. Any exception
-        // from SetStringValue is swallowed and counts as not updated.
+        // from SetStringValue is swallowed and counts as not updated, with the callback left on.
         if (POBJ.Id != gui.GetId()) return false;
 
         try
@@ -360,6 +360,7 @@ partial class Module1
 
         catch (Exception)
         {
+            gui.DoACTIONVALCHANGED = true;
         }
 
         return false;

@@ -507,13 +507,14 @@ internal partial class Module1
 		int num3;
 		extension = Path.GetExtension(fn);
 		num = tab.Count;
-		// The name uses the count before any truncation, e.g. with 3 entries a ".png" result
-		// becomes "F3.png".
-		text = GetDir() + "\\Temp\\" + "F" + num.ToString() + extension;
+		// The name is the index the entry gets once the steps after posHistorique are dropped,
+		// e.g. with 3 entries and the last one shown a ".png" result becomes "F3.png"; a dropped
+		// step's file is reused, and a kept step's file never is.
+		text = GetDir() + "\\Temp\\" + "F" + Math.Min(num, posHistorique + 1).ToString() + extension;
 		try
 		{
 			// An existing file of that name is deleted only if it can be opened; a move that then
-			// fails is swallowed and the entry is still added.
+			// fails adds no entry and returns false.
 			if (File.Exists(text) && FileIsAccessible(text))
 			{
 				File.Delete(text);
@@ -522,6 +523,7 @@ internal partial class Module1
 		}
 		catch (Exception ex)
 		{
+			return false;
 		}
 		// When the user had stepped back, the entries after posHistorique are discarded before
 		// appending, e.g. count 5 and position 1 removes 3, leaving 2 before the new one.

@@ -1032,7 +1032,7 @@ internal unsafe partial class Module1
 
     internal static Native.ApIterator* AdvanceApIterator(Native.ApIterator* self, long _Off)
     {
-        *(void**)(self) = ((double**)*(void**)(self) + _Off);
+        *(void**)(self) = ((double*)*(void**)(self) + _Off);
         return ((Native.ApIterator*)(self));
     }
 

@@ -221,12 +221,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DrawTextWithShadow(Graphics g, string str, Font Ft, int cx, int cy)
 	{
-		SolidBrush brush = new SolidBrush(Color.FromArgb(255, 30, 30, 30));
+		using SolidBrush brush = new SolidBrush(Color.FromArgb(255, 30, 30, 30));
 		g.DrawString(str, Ft, brush, (float)(cx - 1), (float)cy);
 		g.DrawString(str, Ft, brush, (float)(cx + 1), (float)cy);
 		g.DrawString(str, Ft, brush, (float)cx, (float)(cy - 1));
 		g.DrawString(str, Ft, brush, (float)cx, (float)(cy + 1));
-		SolidBrush brush2 = new SolidBrush(Color.FromArgb(255, 235, 235, 235));
+		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(255, 235, 235, 235));
 		g.DrawString(str, Ft, brush2, (float)cx, (float)cy);
 		return true;
 	}
@@ -243,7 +243,7 @@ internal partial class Module1
 		float H2 = H;
 		float num = cx;
 		float num2 = cy;
-		SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
+		using SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
 		RectangleF layoutRectangle = new RectangleF((float)(cx - 1), num2, W2, H2);
 		g.DrawString(str, Ft, brush, layoutRectangle);
 		RectangleF layoutRectangle2 = new RectangleF((float)(cx + 1), num2, W2, H2);
@@ -252,7 +252,7 @@ internal partial class Module1
 		g.DrawString(str, Ft, brush, layoutRectangle3);
 		RectangleF layoutRectangle4 = new RectangleF(num, (float)(cy + 1), W2, H2);
 		g.DrawString(str, Ft, brush, layoutRectangle4);
-		SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
+		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
 		RectangleF layoutRectangle5 = new RectangleF(num, num2, W2, H2);
 		g.DrawString(str, Ft, brush2, layoutRectangle5);
 		return true;
@@ -264,12 +264,12 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DrawTextWithShadowAlpha(Graphics g, string str, Font Ft, int alpha, int cx, int cy)
 	{
-		SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
+		using SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
 		g.DrawString(str, Ft, brush, (float)(cx - 1), (float)cy);
 		g.DrawString(str, Ft, brush, (float)(cx + 1), (float)cy);
 		g.DrawString(str, Ft, brush, (float)cx, (float)(cy - 1));
 		g.DrawString(str, Ft, brush, (float)cx, (float)(cy + 1));
-		SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
+		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
 		g.DrawString(str, Ft, brush2, (float)cx, (float)cy);
 		return true;
 	}
@@ -281,8 +281,8 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DrawLineWithShadow(Graphics g, float x1, float y1, float x2, float y2, int t)
 	{
-		Pen penBar = new Pen(Color.FromArgb(200, 235, 235, 235), t);
-		Pen penBar2 = new Pen(Color.FromArgb(150, 30, 30, 30), t + 2);
+		using Pen penBar = new Pen(Color.FromArgb(200, 235, 235, 235), t);
+		using Pen penBar2 = new Pen(Color.FromArgb(150, 30, 30, 30), t + 2);
 		g.DrawLine(penBar2, x1, y1, x2, y2);
 		g.DrawLine(penBar, x1, y1, x2, y2);
 		return true;
@@ -291,7 +291,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DrawDashedLine(Graphics g, float x1, float y1, float x2, float y2, int t)
 	{
-		Pen penBar = new Pen(Color.FromArgb(200, 235, 235, 235), t);
+		using Pen penBar = new Pen(Color.FromArgb(200, 235, 235, 235), t);
 		penBar.DashStyle = DashStyle.Dash;
 		g.DrawLine(penBar, x1, y1, x2, y2);
 		return true;
@@ -300,10 +300,11 @@ internal partial class Module1
 	/// <summary>
 	/// Blends bmp1 into bmp2 by Opacity and writes the result into bmpr. All three must be
 	/// Format32bppArgb and the same size, or 0 is returned with nothing written. Any exception also
-	/// gives 0, and 1 means the blend was written.
+	/// gives 0, with the bitmaps unlocked, and 1 means the blend was written.
 	/// </summary>
 	internal static int AlphaBlendingBMP32ARGB(ref Bitmap bmpr, Bitmap bmp1, Bitmap bmp2, int Opacity)
 	{
+		BitmapData bitmapData = null, bitmapData2 = null;
 		try
 		{
 			if (bmpr.PixelFormat != PixelFormat.Format32bppArgb || bmp1.PixelFormat != PixelFormat.Format32bppArgb || bmp2.PixelFormat != PixelFormat.Format32bppArgb)
@@ -339,13 +340,13 @@ internal partial class Module1
 				}
 				Rectangle rectangle = new Rectangle(0, 0, width, height);
 				Rectangle rect = rectangle;
-				BitmapData bitmapData = bmpr.LockBits(rectangle, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
+				bitmapData = bmpr.LockBits(rectangle, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan = bitmapData.Scan0;
 				IntPtr intPtr = scan;
 				int num2 = bitmapData.Stride * bitmapData.Height;
 				byte[] array = new byte[num2];
 				Marshal.Copy(scan, array, 0, num2);
-				BitmapData bitmapData2 = bmp1.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+				bitmapData2 = bmp1.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan2 = bitmapData2.Scan0;
 				byte[] array2 = new byte[num2];
 				Marshal.Copy(scan2, array2, 0, num2);
@@ -379,6 +380,8 @@ internal partial class Module1
 		}
 		catch (Exception)
 		{
+			if (bitmapData2 != null) bmp1.UnlockBits(bitmapData2);
+			if (bitmapData != null) bmpr.UnlockBits(bitmapData);
 		}
 		return 0;
 	}
@@ -707,7 +710,8 @@ internal partial class Module1
 	internal static double GetDoubleFromStr(string str)
 	{
 		double result = 0.0;
-		bool flag = double.TryParse(str, out result);
+		// The current culture is tried without thousands separators, so "1,5" is not read as 15.
+		bool flag = double.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture, out result);
 		if (!flag)
 		{
 			// NumberStyles.Any also accepts thousands separators, currency symbols and

@@ -191,10 +191,10 @@ internal class PARAMMODULEOBJ
                 CultureInfo myICfr = CultureInfo.CreateSpecificCulture("fr-FR");
                 CultureInfo myICen = CultureInfo.CreateSpecificCulture("en-EN");
                 double a;
-                // First tries the current culture; if that fails, tries French and then English,
-                // each turning a parsed number into the dot form. Text that is not a number is
-                // kept as it is.
-                if (double.TryParse(Value, out a))
+                // First tries the current culture, without thousands separators; if that fails,
+                // tries French and then English, each turning a parsed number into the dot form.
+                // Text that is not a number is kept as it is.
+                if (double.TryParse(Value, NumberStyles.Float, CultureInfo.CurrentCulture, out a))
                 {
                     Value = a.ToString(myICen);
                 }

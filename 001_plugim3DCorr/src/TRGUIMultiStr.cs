@@ -316,6 +316,8 @@ class TRGUIMultiStr : TRGUI
         pos = 0;
         Update();
         InittabText();
+        UpdatePosXtabText();
+        UpdatePosYtabText();
 
         SetVisibletabText(false);
 
@@ -424,6 +426,7 @@ class TRGUIMultiStr : TRGUI
             LabP.SetStr(h[a]);
 
         LabStr2.SetStr(Lab.GetStr());
+        UpdatePosYtabText();
 
         // Any exception thrown by the value-changed callback is swallowed, so a failing handler
         // never breaks stepping or drawing.
@@ -494,6 +497,7 @@ class TRGUIMultiStr : TRGUI
 
 
                     g.DrawLine(pen, x, y1, x, y2);
+                    pen.Dispose();
                 }
             }
 

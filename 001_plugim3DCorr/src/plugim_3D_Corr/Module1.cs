@@ -87,7 +87,6 @@ using System.Threading;
                 {
                     if (DrawOnPB.TabPoint != null && !DrawOnPB.Final)
                     {
-                        Pen p = null;
                         int pw;
                         // The pen width follows the zoom, so a mark of tMark image pixels keeps
                         // its size on screen, and it never drops below 1 pixel.
@@ -97,7 +96,7 @@ using System.Threading;
                             pw = 1;
                         }
 
-                        p = new Pen(DrawOnPB.ColorInUse(), pw);
+                        using Pen p = new Pen(DrawOnPB.ColorInUse(), pw);
                         p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         p.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         p.EndCap = System.Drawing.Drawing2D.LineCap.Round;
@@ -135,8 +134,7 @@ using System.Threading;
                                 }
                                 else if (pts.Length == 1)
                                 {
-                                    SolidBrush b;
-                                    b = new SolidBrush(DrawOnPB.ColorInUse());
+                                    using SolidBrush b = new SolidBrush(DrawOnPB.ColorInUse());
                                     if (pw > 1)
                                     {
                                         // The dot is centred on the point. With pw 5 it spans 5
@@ -176,9 +174,11 @@ using System.Threading;
 
                                             }
                                         }
-                                        // If the array holds a single point, DrawLines throws
-                                        // here, and the empty catch of this block hides that.
-                                        g.DrawLines(p, pts);
+                                        // A single point is mirrored as the same dot as above.
+                                        if (pts.Length > 1) g.DrawLines(p, pts);
+                                        else using (SolidBrush b = new SolidBrush(DrawOnPB.ColorInUse()))
+                                            if (pw > 1) g.FillEllipse(b, pts[0].X - pw / 2, pts[0].Y - pw / 2, pw, pw);
+                                            else g.FillRectangle(b, pts[0].X, pts[0].Y, 1, 1);
                                     }
                                 }
                             }
@@ -199,16 +199,14 @@ using System.Threading;
                 {
                     if (DrawOnPB.DoSketch)
                     {
-                        Pen p2 = null;
-                        p2 = new Pen(System.Drawing.Color.White, 1);
+                        using Pen p2 = new Pen(System.Drawing.Color.White, 1);
                         p2.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         p2.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.DashCap = System.Drawing.Drawing2D.DashCap.Round;
                         p2.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
 
-                        Pen pd = null;
-                        pd = new Pen(System.Drawing.Color.DarkGray, 3);
+                        using Pen pd = new Pen(System.Drawing.Color.DarkGray, 3);
                         pd.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         pd.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         pd.EndCap = System.Drawing.Drawing2D.LineCap.Round;
@@ -255,16 +253,14 @@ using System.Threading;
                 {
                     if (DrawOnPB.DoSketch)
                     {
-                        Pen p2 = null;
-                        p2 = new Pen(System.Drawing.Color.White, 1);
+                        using Pen p2 = new Pen(System.Drawing.Color.White, 1);
                         p2.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         p2.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.DashCap = System.Drawing.Drawing2D.DashCap.Round;
                         p2.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
 
-                        Pen pd = null;
-                        pd = new Pen(System.Drawing.Color.DarkGray, 3);
+                        using Pen pd = new Pen(System.Drawing.Color.DarkGray, 3);
                         pd.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         pd.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         pd.EndCap = System.Drawing.Drawing2D.LineCap.Round;
@@ -308,16 +304,14 @@ using System.Threading;
                 {
                     if (DrawOnPB.DoSketch)
                     {
-                        Pen p2 = null;
-                        p2 = new Pen(System.Drawing.Color.White, 1);
+                        using Pen p2 = new Pen(System.Drawing.Color.White, 1);
                         p2.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         p2.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.EndCap = System.Drawing.Drawing2D.LineCap.Round;
                         p2.DashCap = System.Drawing.Drawing2D.DashCap.Round;
                         p2.LineJoin = System.Drawing.Drawing2D.LineJoin.Round;
 
-                        Pen pd = null;
-                        pd = new Pen(System.Drawing.Color.DarkGray, 3);
+                        using Pen pd = new Pen(System.Drawing.Color.DarkGray, 3);
                         pd.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         pd.StartCap = System.Drawing.Drawing2D.LineCap.Round;
                         pd.EndCap = System.Drawing.Drawing2D.LineCap.Round;
@@ -831,9 +825,9 @@ using System.Threading;
                 name = "Scale";
                 vartmp = doc.CreateElement(name);
                 double zo = head.scale;
-                // The number is formatted with the current culture, so the decimal separator
-                // depends on the machine that writes the file.
-                vartmp.SetAttribute("Value", zo.ToString());
+                // The number takes a dot when the module forces it for its parameters, and the
+                // current culture's separator otherwise.
+                vartmp.SetAttribute("Value", zo.ToString(MemHeaderModulesForceDecimalDotPAR ? CultureInfo.InvariantCulture : CultureInfo.CurrentCulture));
                 doc.DocumentElement.PrependChild(vartmp);
 
                 name = "ScreenW";
@@ -1166,8 +1160,8 @@ using System.Threading;
 
             // Under the current culture "1.5" may be read differently than under French. The first
             // culture that parses the text wins, even if another culture would read it another
-            // way.
-            if (Double.TryParse(A, out res))
+            // way. The current culture takes no thousands separators, so "1,5" is not read as 15.
+            if (Double.TryParse(A, System.Globalization.NumberStyles.Float, CultureInfo.CurrentCulture, out res))
             {
                 return (res);
             }
