@@ -252,11 +252,11 @@ class DrawOnPictureBox
         }
 
         {
-            Graphics g = System.Drawing.Graphics.FromImage(BMPOver);
+            using Graphics g = System.Drawing.Graphics.FromImage(BMPOver);
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
             g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighSpeed;
-            Pen p = new Pen(dcolor, (float)tMark);
+            using Pen p = new Pen(dcolor, (float)tMark);
             p.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
             p.StartCap = LineCap.Round;
             p.EndCap = LineCap.Round;
@@ -266,7 +266,7 @@ class DrawOnPictureBox
             // A single point gives nothing to DrawLines, so it is painted as a dot instead.
             if (aP.Length == 1)
             {
-                SolidBrush brush = new SolidBrush(dcolor);
+                using SolidBrush brush = new SolidBrush(dcolor);
 
                 int markSize = tMark;
                 if (markSize > 1)

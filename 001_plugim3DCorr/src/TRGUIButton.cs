@@ -20,12 +20,12 @@ internal class TRGUIButton
     {
         if (Str == "")
             return -1;
-        Pen p = new Pen(Color.Black, 1);
+        using Pen p = new Pen(Color.Black, 1);
         int r = tBord / 2;
         Module1.DrawTextWithShadow(g, Str, Ft, X + r, Y + r);
         // The 3 px white frame is drawn first and the 1 px black one on top, giving a black line
         // with a white halo.
-        Pen pf = new Pen(Color.White, 3);
+        using Pen pf = new Pen(Color.White, 3);
         g.DrawRectangle(pf, X, Y, W, H);
         g.DrawRectangle(p, X, Y, W, H);
         return 0;

@@ -87,8 +87,8 @@ internal class TRGUIRoundButton : TRGUI
         //Les Contours
         MaJXXYY(g);
         // Light ring 2 px wider on each side, drawn before the fill so the fill covers its centre.
-        g.FillEllipse(new SolidBrush(Color.FromArgb(DALPHA, 235, 235, 235)), XX - 2, YY - 2, R + 4, R + 4);
-        g.FillEllipse(new SolidBrush(CC), XX, YY, R, R);
+        using (SolidBrush ring = new SolidBrush(Color.FromArgb(DALPHA, 235, 235, 235))) g.FillEllipse(ring, XX - 2, YY - 2, R + 4, R + 4);
+        using (SolidBrush fill = new SolidBrush(CC)) g.FillEllipse(fill, XX, YY, R, R);
         Module1.DrawTextWithShadowAlpha(g, Str, Ft, alphastr, XX + DX, YY + DY);
         if (SpecialDraw == "Plus" || SpecialDraw == "Moins")
         {
@@ -126,7 +126,7 @@ internal class TRGUIRoundButton : TRGUI
             // Centred dot of diameter R/2, offset R/4 from the corner.
             int Rond = R / 2;
             int Rond2 = R / 4;
-            g.FillEllipse(new SolidBrush(CRond), XX + Rond2, YY + Rond2, Rond, Rond);
+            using (SolidBrush rond = new SolidBrush(CRond)) g.FillEllipse(rond, XX + Rond2, YY + Rond2, Rond, Rond);
         }
 
         if (SpecialDraw == "Haut")
@@ -267,7 +267,7 @@ internal class TRGUIRoundButton : TRGUI
     [return: MarshalAs(UnmanagedType.U1)]
     public override bool DoMouseDown([MarshalAs(UnmanagedType.U1)]bool isrightbutton)
     {
-        if (visible == false) return false;
+        if (visible == false || enabled == false) return false;
         if (MouseIsOn)
         {
             MouseIsPress = true;
@@ -278,8 +278,8 @@ internal class TRGUIRoundButton : TRGUI
     [return: MarshalAs(UnmanagedType.U1)]
     public override bool DoMouseUp()
     {
-        // A disabled or hidden button does not clear MouseIsPress here, so a later release can
-        // still trigger.
+        // A disabled or hidden button does not clear MouseIsPress here; it records no press
+        // either, so a press made while disabled never triggers.
         if (visible == false || enabled == false)
             return false;
         try

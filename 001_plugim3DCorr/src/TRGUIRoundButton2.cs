@@ -72,10 +72,10 @@ internal class TRGUIRoundButton2 : TRGUI
 		// The outer ring is 4 px wider and starts 2 px up and left, so a 2 px light border
 		// surrounds the dark disc.
 		int num3 = this.R + 4;
-		g.FillEllipse(new SolidBrush(color), this.XX - 2, this.YY - 2, num3, num3);
+		using (SolidBrush ring = new SolidBrush(color)) g.FillEllipse(ring, this.XX - 2, this.YY - 2, num3, num3);
 		Color color2 = Color.FromArgb(num, 30, 30, 30);
 		num2 = this.R;
-		g.FillEllipse(new SolidBrush(color2), this.XX, this.YY, num2, num2);
+		using (SolidBrush fill = new SolidBrush(color2)) g.FillEllipse(fill, this.XX, this.YY, num2, num2);
 		if (!this.enabled)
 		{
 			this.Txt.SetAlpha(150);
@@ -137,7 +137,7 @@ internal class TRGUIRoundButton2 : TRGUI
 			num2 = this.R;
 			int num10 = num2 / 2;
 			int num11 = num2 / 4;
-			g.FillEllipse(new SolidBrush(color3), this.XX + num11, this.YY + num11, num10, num10);
+			using (SolidBrush rond = new SolidBrush(color3)) g.FillEllipse(rond, this.XX + num11, this.YY + num11, num10, num10);
 		}
 		// Up arrow: two strokes meeting 9 px above the centre, from points 8 px below it and 3 px
 		// in from each side.
@@ -240,7 +240,7 @@ internal class TRGUIRoundButton2 : TRGUI
 	[return: MarshalAs(UnmanagedType.U1)]
 	public override bool DoMouseDown([MarshalAs(UnmanagedType.U1)] bool isrightbutton)
 	{
-		if (!this.visible)
+		if (!this.visible || !this.enabled)
 		{
 			return false;
 		}
@@ -260,6 +260,7 @@ internal class TRGUIRoundButton2 : TRGUI
 		}
 		if (!this.enabled)
 		{
+			this.MouseIsPress = false;
 			return false;
 		}
 		try
@@ -278,7 +279,7 @@ internal class TRGUIRoundButton2 : TRGUI
 		catch (NullReferenceException)
 		{
 		}
-		// Press state is cleared on every release. If disabled, the early return leaves it set.
+		// Press state is cleared on every release of a shown button, disabled or not.
 		this.MouseIsPress = false;
 		return false;
 	}

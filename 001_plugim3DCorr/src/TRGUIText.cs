@@ -306,7 +306,7 @@ internal class TRGUIText : TRGUI
             if (isEdit)
             {
                 // Backspace and Return are left to DoKeyUp here.
-                if (e.KeyChar != Convert.ToChar(Keys.Return) && e.KeyChar != Convert.ToChar(Keys.Back) && e.KeyChar != Convert.ToChar(Keys.EraseEof))
+                if (e.KeyChar != Convert.ToChar(Keys.Return) && e.KeyChar != Convert.ToChar(Keys.Back))
                 {
                     Str = Str + e.KeyChar;
                 }
