@@ -490,7 +490,7 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Stores a result file as history step number tab.Count in the Temp folder and records it;
+	/// Stores a result file as the history step after posHistorique in the Temp folder and records it;
 	/// posHistorique is the index of the step being shown.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
