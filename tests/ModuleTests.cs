@@ -121,12 +121,13 @@ public class ModuleTests
         h.OUT = "/data/out.png";
         h.procExecute = true;
         // A comma decimal is written with a dot when the module asks for it, on an English machine too.
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         p[8].Value = "1,5";
         Module1.MemHeaderModulesForceDecimalDotPAR = true;
         Assert.True(Module1.SaveToPARXML(p, h, fn));
         Module1.MemHeaderModulesForceDecimalDotPAR = false;
-        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        Thread.CurrentThread.CurrentCulture = culture;
         Assert.Equal("1.5", p[8].Value);
 
         List<PARAMMODULEOBJ> q = Params(INI);
@@ -174,11 +175,12 @@ public class ModuleTests
     [Fact]
     public void CommaDecimalsReadAsDecimalsOnAnEnglishMachine()
     {
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
         Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
         Assert.Equal(1.5, Module1.GetDoubleFromStr("1,5"));
         Assert.Equal(1.5, Module1.ConvertToDouble("1,5"));
         Assert.Equal(2.25, Module1.GetDoubleFromStr("2.25"));
-        Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        Thread.CurrentThread.CurrentCulture = culture;
     }
 
     [Fact]
