@@ -26,12 +26,12 @@ namespace INE
         ByteSpan* tabVisible;
         // Reads a data file: GetBitmap, whose TIFF path needs WPF.
         internal Func<string, Bitmap> LoadBitmap = Module1.GetBitmap;
-        // J4: the module catalogue, and the Back button shown inside a folder.
+        // The module catalogue, and the Back button shown inside a folder.
         internal List<HEADERMODULEOBJ> tabHeaderModules = new List<HEADERMODULEOBJ>();
         internal List<TRGUI> tabTRGUIHeaderModules = new List<TRGUI>();
         internal TRGUIRoundButton GUIRbtBack = new TRGUIRoundButton();
         bool BackOnClose; // the catalogue was a folder's list when the module opened
-        // J5, J6: the open module, its parameters and their controls, and the panel's own controls.
+        // The open module, its parameters and their controls, and the panel's own controls.
         internal HEADERMODULEOBJ CurrentModule;
         internal List<PARAMMODULEOBJ> tabParam = new List<PARAMMODULEOBJ>();
         internal List<TRGUI> tabTRGUIModule = new List<TRGUI>();
@@ -40,19 +40,19 @@ namespace INE
         internal TRGUIRoundButton GUIRbtExecute = new TRGUIRoundButton();
         internal TRGUIRoundButton GUIRbtClose = new TRGUIRoundButton();
         internal TRGUIBool GUIBooExpert = new TRGUIBool();
-        // J7: the stored steps, their descriptions and the one shown.
+        // The stored steps, their descriptions and the one shown.
         internal List<string> tabHistorique = new List<string>();
         internal List<string> tabHistoriqueDesc = new List<string>();
         internal int posHistorique = -1;
         internal TRGUIText GUITxtHistorique = new TRGUIText();
-        // J8: the overlay drawn on the data, the tool selector and the four sketch controls.
+        // The overlay drawn on the data, the tool selector and the four sketch controls.
         internal DrawOnPictureBox DrawOnPB = new DrawOnPictureBox();
         internal TRGUIMultiStr GUIMstrDrawTool = new TRGUIMultiStr();
         internal TRGUIRoundButtonFonction GUIRbtFDrawOnPBSketch = new TRGUIRoundButtonFonction();
         internal TRGUINumericalSelection GUINudDrawOnPBSketchSize = new TRGUINumericalSelection();
         internal TRGUIMultiStr GUIMstrDrawOnPBSketch = new TRGUIMultiStr();
         internal TRGUIBool GUIBooDrawOnPBSketchHide = new TRGUIBool();
-        // J9: the steps of the help tour, the one shown (-1: none), its image and the flash timer.
+        // The steps of the help tour, the one shown (-1: none), its image and the flash timer.
         internal List<HELPOBJ> tabHelp = new List<HELPOBJ>();
         internal int posHelp = -1;
         string HelpDir = "";

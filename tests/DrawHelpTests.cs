@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
-// Drawing on the data and the help tour (J8, J9), through the window's own handlers, and the rules
+// Drawing on the data and the help tour, through the window's own handlers, and the rules
 // they rest on.
 public class DrawHelpTests
 {

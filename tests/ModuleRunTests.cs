@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using Xunit;
 
-// The module catalogue, the parameter panel, running a module and the history (J4 to J7), through
+// The module catalogue, the parameter panel, running a module and the history, through
 // the window's own handlers, and the rules they rest on.
 public class ModuleRunTests
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
-// Open, view and save (J2, J3, J10) through the window's own handlers, on a data bitmap the test makes.
+// Open, view and save through the window's own handlers, on a data bitmap the test makes.
 public class ViewTests
 {
     internal static INE.Form1 WindowWithData(int w = 80, int h = 60)

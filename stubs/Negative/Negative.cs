@@ -1,5 +1,5 @@
 // Stands in for a processing module, the outside program that the window starts with the path of
-// its PAR.xml (job J6). It reads the parameters and the header of that file, loads IN (a white
+// its PAR.xml. It reads the parameters and the header of that file, loads IN (a white
 // square of Size when there is no data), turns the chosen channels towards their negative by Amount
 // percent, inside the mask when one is given (the Mask parameter when UseMask is on, else the
 // header's MaskPNG), writes Title on it, and saves the result as OUT (execute) or OUTPREV (preview),
