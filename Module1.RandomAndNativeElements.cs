@@ -3,15 +3,17 @@ using System.Windows.Forms;
 
 internal partial class Module1
 {
-    // GenGamma's caches, kept between calls: aap and zp are the last shapes a that reached them.
-    static double aap, abg, zi, aaw, zp, aac, yz, zy, zc, aal, abj;
+    // GenGamma's caches, kept between calls: lastShapeStep1 and lastShapeSqueeze are the last
+    // shapes a that reached them.
+    static double lastShapeStep1, shapeMinusHalf, sqrtShapeMinusHalf, quickAcceptBound, lastShapeSqueeze,
+        inverseShape, q0, candidateCentre, candidateSpread, hatFactor, expDeviate;
     // Ahrens and Dieter (1982), algorithm GD: q1..q9, a1..a9 and e1..e7.
-    const double zs = 0.0416666664, zd = 0.0208333723, zz = 0.0079849875, abi = 0.0015746717, zv = -0.0003349403,
-        aam = 0.0003340332, aax = 0.0006053049, za = -0.0004701849, zu = 0.0001710320;
-    const double abx = 0.333333333, ys = -0.249999949, aad = 0.199999867, abs = -0.166677482, zf = 0.142873973,
-        zb = -0.124385581, aai = 0.110368310, aaa = -0.112750886, zn = 0.104089866;
-    const double abl = 1.000000000, abh = 0.499999994, yq = 0.166666848, abe = 0.041664508, aav = 0.008345522,
-        aas = 0.001353826, aat = 0.000247453;
+    const double q1 = 0.0416666664, q2 = 0.0208333723, q3 = 0.0079849875, q4 = 0.0015746717, q5 = -0.0003349403,
+        q6 = 0.0003340332, q7 = 0.0006053049, q8 = -0.0004701849, q9 = 0.0001710320;
+    const double a1 = 0.333333333, a2 = -0.249999949, a3 = 0.199999867, a4 = -0.166677482, a5 = 0.142873973,
+        a6 = -0.124385581, a7 = 0.110368310, a8 = -0.112750886, a9 = 0.104089866;
+    const double e1 = 1.000000000, e2 = 0.499999994, e3 = 0.166666848, e4 = 0.041664508, e5 = 0.008345522,
+        e6 = 0.001353826, e7 = 0.000247453;
 
     /// <summary>
     /// Gamma variate with shape a and rate lambda, so the mean is a / lambda; for example a = 3 and
@@ -50,14 +52,14 @@ internal partial class Module1
         // Case 1: A >= 1 
         //c        Step 1: Preparations (this is the computation of the C()'s)
 
-        if (a != aap) // test debut si uniquement sur a
+        if (a != lastShapeStep1) // test debut si uniquement sur a
         {
             // These constants depend only on a and live in static fields. They are recomputed only
             // when a differs from the last a that reached this point.
-            aap = a;
-            abg = a - 0.5;
-            zi = Math.Sqrt(abg);
-            aaw = 5.656854249 - zi * 12d;
+            lastShapeStep1 = a;
+            shapeMinusHalf = a - 0.5;
+            sqrtShapeMinusHalf = Math.Sqrt(shapeMinusHalf);
+            quickAcceptBound = 5.656854249 - sqrtShapeMinusHalf * 12d;
         }
         double y, z;
         do  //c repeat until loop for computation of the candidate U
@@ -73,64 +75,65 @@ internal partial class Module1
         f = Math.Sqrt(Math.Log(w) * -2d / w) * s;
 
         z = f * 0.5;
-        t = z + zi;
+        t = z + sqrtShapeMinusHalf;
         k = t * t;
-        // t = f/2 + sqrt(a - 0.5). When f >= 0, t >= zi and t*t is accepted with no further test.
+        // t = f/2 + sqrt(a - 0.5). When f >= 0, t >= sqrtShapeMinusHalf and t*t is accepted with no
+        // further test.
         if (f >= 0d) { return k / lambda; }
         s = rand() / 32767d;
         // Quick acceptance for negative f. The uniform s drawn above is reused by the squeeze test
         // below, so it must not be redrawn in between.
-        if (aaw * s <= f * f * f) { return k / lambda;} //i.e. ACCEPT t*t
+        if (quickAcceptBound * s <= f * f * f) { return k / lambda;} //i.e. ACCEPT t*t
         
         //c        Squeeze acceptance.That is, if k*(ln(w)+C1) is greater than C5*(k-H0), ACCEPT.
         //c        The if statement below performs the squeeze acceptance step.Programers who
         //c        are fine - tuning the generator to a specific compiler can comment - out the
         //c        if and take a chance on rejecting on t*t
-        if (a != zp)
+        if (a != lastShapeSqueeze)
         {
-            // Second cache, keyed by zp rather than aap. The squeeze constants are computed only
-            // when both quick tests above have failed.
-            zp = a;
-            aac = 1d / a;
+            // Second cache, keyed by lastShapeSqueeze rather than lastShapeStep1. The squeeze
+            // constants are computed only when both quick tests above have failed.
+            lastShapeSqueeze = a;
+            inverseShape = 1d / a;
             // Horner evaluation of a polynomial in 1/a, from the innermost coefficient outward;
-            // the result multiplies aac once more at the end.
-            yz = ((((((((zu * aac + za) * aac + aax) * aac + aam) * aac + zv) * aac + abi) * aac + zz) * aac + zd) * aac + zs) * aac;
-            // Three ranges of a pick zy, zc and aal: a above 13.022, a in (3.686, 13.022], and a
-            // at or below 3.686.
+            // the result multiplies inverseShape once more at the end.
+            q0 = ((((((((q9 * inverseShape + q8) * inverseShape + q7) * inverseShape + q6) * inverseShape + q5) * inverseShape + q4) * inverseShape + q3) * inverseShape + q2) * inverseShape + q1) * inverseShape;
+            // Three ranges of a pick candidateCentre, candidateSpread and hatFactor: a above 13.022,
+            // a in (3.686, 13.022], and a at or below 3.686.
             if (a>3.686)
             {
                 if (a >13.022)
                 {
-                    zy = 1.77;
-                    zc = 0.75;
-                    aal = 0.1515 / zi;
+                    candidateCentre = 1.77;
+                    candidateSpread = 0.75;
+                    hatFactor = 0.1515 / sqrtShapeMinusHalf;
                 }
                 else
                 {
-                    zy = abg * 0.0076 + 1.654;
-                    zc = 1.68 / zi + 0.275;
-                    aal = 0.062 / zi + 0.024;
+                    candidateCentre = shapeMinusHalf * 0.0076 + 1.654;
+                    candidateSpread = 1.68 / sqrtShapeMinusHalf + 0.275;
+                    hatFactor = 0.062 / sqrtShapeMinusHalf + 0.024;
                 }
             }
             else
             {
-                zy = zi + 0.463 - abg * 0.178;
-                zc = 1.235;
-                aal = 0.195 / zi - 0.079 + zi * 0.016;
+                candidateCentre = sqrtShapeMinusHalf + 0.463 - shapeMinusHalf * 0.178;
+                candidateSpread = 1.235;
+                hatFactor = 0.195 / sqrtShapeMinusHalf - 0.079 + sqrtShapeMinusHalf * 0.016;
             }
-        }//fin test zp
-        // t > 0 gives f > -2*zi, so b > -1 and Math.Log(b + 1) is finite. For t <= 0 the squeeze
-        // is skipped and step 2 runs.
+        }//fin test lastShapeSqueeze
+        // t > 0 gives f > -2*sqrtShapeMinusHalf, so b > -1 and Math.Log(b + 1) is finite. For t <= 0
+        // the squeeze is skipped and step 2 runs.
         if (t > 0d) {
-            b = f / (zi + zi);
+            b = f / (sqrtShapeMinusHalf + sqrtShapeMinusHalf);
             // For |b| <= 0.25 the Horner series replaces Math.Log(b + 1), which loses precision
             // when b is near zero.
             if(Math.Abs(b)> 0.25)
             {
-                h = Math.Log(b + 1d) * (abg + abg) + (yz - zi * f + f * 0.25 * f);
+                h = Math.Log(b + 1d) * (shapeMinusHalf + shapeMinusHalf) + (q0 - sqrtShapeMinusHalf * f + f * 0.25 * f);
             }
             else 
-            {   h = ((((((((zn * b + aaa) * b + aai) * b + zb) * b + zf) * b + abs) * b + aad) * b + ys) * b + abx) * (z * f) * b + yz;
+            {   h = ((((((((a9 * b + a8) * b + a7) * b + a6) * b + a5) * b + a4) * b + a3) * b + a2) * b + a1) * (z * f) * b + q0;
             }
             // s is the uniform from the second quick test. If s is 1, Math.Log(0) is negative
             // infinity and the candidate is accepted.
@@ -144,34 +147,35 @@ internal partial class Module1
             {
                 do   
                 {
-                    abj = -Math.Log(rand() / 32767d);
+                    expDeviate = -Math.Log(rand() / 32767d);
                     s = rand() / 32767d;
                     s = s + s - 1d;
 
                     // s == 0 counts as negative, so u is -1 in that case.
                     if (s > 0d) { u = 1d; } else { u = -1d; }//u=signe(s)
-                    // Candidate centred on zy with spread zc; u gives it a random sign.
-                    f = abj * zc * u + zy;
+                    // Candidate centred on candidateCentre with spread candidateSpread; u gives it a
+                    // random sign.
+                    f = expDeviate * candidateSpread * u + candidateCentre;
                 } while (f <= -0.718744837717190d);
-                b = f / (zi + zi);
+                b = f / (sqrtShapeMinusHalf + sqrtShapeMinusHalf);
 
                 // Same split as in the squeeze: the series is used for |b| <= 0.25.
                 if (Math.Abs(b) > 0.25)
                 {
-                    h = Math.Log(b + 1d) * (abg + abg) + (yz - zi * f + f * 0.25 * f);
+                    h = Math.Log(b + 1d) * (shapeMinusHalf + shapeMinusHalf) + (q0 - sqrtShapeMinusHalf * f + f * 0.25 * f);
                 }
                 else
                 {
-                    h = ((((((((zn * b + aaa) * b + aai) * b + zb) * b + zf) * b + abs) * b + aad) * b + ys) * b + abx) * (f * 0.5 * f) * b + yz;
+                    h = ((((((((a9 * b + a8) * b + a7) * b + a6) * b + a5) * b + a4) * b + a3) * b + a2) * b + a1) * (f * 0.5 * f) * b + q0;
                 }
             } while (h <= 0d);
             // y stands for exp(h) - 1 in both branches. For h <= 0.5 the series avoids the
             // precision lost by Math.Exp(h) - 1 for small h.
             if (h > 0.5) { y = Math.Exp(h) - 1d; }
-            else { y = ((((((aat * h + aas) * h + aav) * h + abe) * h + yq) * h + abh) * h + abl) * h; }
-        }while(!(aal * s * u <= Math.Exp(abj - f * 0.5 * f) * y));
-        // The accepted value has the same form as k above: (f/2 + zi) squared.
-        t = f * 0.5 + zi;
+            else { y = ((((((e7 * h + e6) * h + e5) * h + e4) * h + e3) * h + e2) * h + e1) * h; }
+        }while(!(hatFactor * s * u <= Math.Exp(expDeviate - f * 0.5 * f) * y));
+        // The accepted value has the same form as k above: (f/2 + sqrtShapeMinusHalf) squared.
+        t = f * 0.5 + sqrtShapeMinusHalf;
         return t * t / lambda;
     }
 
