@@ -222,12 +222,12 @@ internal partial class Module1
 	internal static bool DrawTextWithShadow(Graphics g, string str, Font Ft, int cx, int cy)
 	{
 		using SolidBrush brush = new SolidBrush(Color.FromArgb(255, 30, 30, 30));
-		g.DrawString(str, Ft, brush, (float)(cx - 1), (float)cy);
-		g.DrawString(str, Ft, brush, (float)(cx + 1), (float)cy);
-		g.DrawString(str, Ft, brush, (float)cx, (float)(cy - 1));
-		g.DrawString(str, Ft, brush, (float)cx, (float)(cy + 1));
+		g.DrawString(str, Ft, brush, cx - 1, cy);
+		g.DrawString(str, Ft, brush, cx + 1, cy);
+		g.DrawString(str, Ft, brush, cx, cy - 1);
+		g.DrawString(str, Ft, brush, cx, cy + 1);
 		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(255, 235, 235, 235));
-		g.DrawString(str, Ft, brush2, (float)cx, (float)cy);
+		g.DrawString(str, Ft, brush2, cx, cy);
 		return true;
 	}
 
@@ -239,22 +239,13 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool DrawTextRectWithShadow(Graphics g, string str, Font Ft, int alpha, int cx, int cy, int W, int H)
 	{
-		float W2 = W;
-		float H2 = H;
-		float num = cx;
-		float num2 = cy;
 		using SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
-		RectangleF layoutRectangle = new RectangleF((float)(cx - 1), num2, W2, H2);
-		g.DrawString(str, Ft, brush, layoutRectangle);
-		RectangleF layoutRectangle2 = new RectangleF((float)(cx + 1), num2, W2, H2);
-		g.DrawString(str, Ft, brush, layoutRectangle2);
-		RectangleF layoutRectangle3 = new RectangleF(num, (float)(cy - 1), W2, H2);
-		g.DrawString(str, Ft, brush, layoutRectangle3);
-		RectangleF layoutRectangle4 = new RectangleF(num, (float)(cy + 1), W2, H2);
-		g.DrawString(str, Ft, brush, layoutRectangle4);
+		g.DrawString(str, Ft, brush, new RectangleF(cx - 1, cy, W, H));
+		g.DrawString(str, Ft, brush, new RectangleF(cx + 1, cy, W, H));
+		g.DrawString(str, Ft, brush, new RectangleF(cx, cy - 1, W, H));
+		g.DrawString(str, Ft, brush, new RectangleF(cx, cy + 1, W, H));
 		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
-		RectangleF layoutRectangle5 = new RectangleF(num, num2, W2, H2);
-		g.DrawString(str, Ft, brush2, layoutRectangle5);
+		g.DrawString(str, Ft, brush2, new RectangleF(cx, cy, W, H));
 		return true;
 	}
 
@@ -265,12 +256,12 @@ internal partial class Module1
 	internal static bool DrawTextWithShadowAlpha(Graphics g, string str, Font Ft, int alpha, int cx, int cy)
 	{
 		using SolidBrush brush = new SolidBrush(Color.FromArgb(alpha, 30, 30, 30));
-		g.DrawString(str, Ft, brush, (float)(cx - 1), (float)cy);
-		g.DrawString(str, Ft, brush, (float)(cx + 1), (float)cy);
-		g.DrawString(str, Ft, brush, (float)cx, (float)(cy - 1));
-		g.DrawString(str, Ft, brush, (float)cx, (float)(cy + 1));
+		g.DrawString(str, Ft, brush, cx - 1, cy);
+		g.DrawString(str, Ft, brush, cx + 1, cy);
+		g.DrawString(str, Ft, brush, cx, cy - 1);
+		g.DrawString(str, Ft, brush, cx, cy + 1);
 		using SolidBrush brush2 = new SolidBrush(Color.FromArgb(alpha, 235, 235, 235));
-		g.DrawString(str, Ft, brush2, (float)cx, (float)cy);
+		g.DrawString(str, Ft, brush2, cx, cy);
 		return true;
 	}
 
@@ -319,18 +310,9 @@ internal partial class Module1
 				{
 					Opacity = 0;
 				}
-				else
+				else if (Opacity > 255)
 				{
-					int num;
-					if (Opacity <= 255)
-					{
-						num = Opacity;
-					}
-					else
-					{
-						num = 255;
-					}
-					Opacity = num;
+					Opacity = 255;
 				}
 				int width = bmpr.Width;
 				int height = bmpr.Height;
@@ -339,39 +321,37 @@ internal partial class Module1
 					return 0;
 				}
 				Rectangle rectangle = new Rectangle(0, 0, width, height);
-				Rectangle rect = rectangle;
 				bitmapData = bmpr.LockBits(rectangle, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan = bitmapData.Scan0;
-				IntPtr intPtr = scan;
-				int num2 = bitmapData.Stride * bitmapData.Height;
-				byte[] array = new byte[num2];
-				Marshal.Copy(scan, array, 0, num2);
-				bitmapData2 = bmp1.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+				int length = bitmapData.Stride * bitmapData.Height;
+				byte[] bytes = new byte[length];
+				Marshal.Copy(scan, bytes, 0, length);
+				bitmapData2 = bmp1.LockBits(rectangle, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan2 = bitmapData2.Scan0;
-				byte[] array2 = new byte[num2];
-				Marshal.Copy(scan2, array2, 0, num2);
-				BitmapData bitmapData3 = bmp2.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+				byte[] bytes1 = new byte[length];
+				Marshal.Copy(scan2, bytes1, 0, length);
+				BitmapData bitmapData3 = bmp2.LockBits(rectangle, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan3 = bitmapData3.Scan0;
-				byte[] array3 = new byte[num2];
-				Marshal.Copy(scan3, array3, 0, num2);
-				int num3 = 0;
-				while (num3 < array.Length)
+				byte[] bytes2 = new byte[length];
+				Marshal.Copy(scan3, bytes2, 0, length);
+				int i = 0;
+				while (i < bytes.Length)
 				{
 					// Each colour byte becomes (bmp1 * (255 - Opacity) + bmp2 * Opacity) / 255,
 					// truncated. With Opacity 64, 200 over 100 gives (200*191 + 100*64) / 255 =
 					// 174. Opacity 0 gives bmp1 and 255 gives bmp2.
 					byte b = (byte)(255 - Opacity);
-					array[num3] = (byte)((array2[num3] * b + array3[num3] * Opacity) / 255);
-					num3++;
-					array[num3] = (byte)((array2[num3] * b + array3[num3] * Opacity) / 255);
-					num3++;
-					array[num3] = (byte)((array2[num3] * b + array3[num3] * Opacity) / 255);
+					bytes[i] = (byte)((bytes1[i] * b + bytes2[i] * Opacity) / 255);
+					i++;
+					bytes[i] = (byte)((bytes1[i] * b + bytes2[i] * Opacity) / 255);
+					i++;
+					bytes[i] = (byte)((bytes1[i] * b + bytes2[i] * Opacity) / 255);
 					// Steps past the fourth byte of each pixel, the alpha, so it is never blended
 					// and keeps whatever was copied out of bmpr. The step of 4 relies on every
 					// 32bpp row being a whole number of pixels.
-					num3 += 2;
+					i += 2;
 				}
-				Marshal.Copy(array, 0, intPtr, num2);
+				Marshal.Copy(bytes, 0, scan, length);
 				bmp1.UnlockBits(bitmapData2);
 				bmp2.UnlockBits(bitmapData3);
 				bmpr.UnlockBits(bitmapData);
@@ -404,44 +384,34 @@ internal partial class Module1
 				{
 					Opacity = 0;
 				}
-				else
+				else if (Opacity > 255)
 				{
-					int num;
-					if (Opacity <= 255)
-					{
-						num = Opacity;
-					}
-					else
-					{
-						num = 255;
-					}
-					Opacity = num;
+					Opacity = 255;
 				}
 				int width = bmpr.Width;
 				int height = bmpr.Height;
 				Rectangle rectangle = new Rectangle(0, 0, width, height);
 				BitmapData bitmapData = bmpr.LockBits(rectangle, ImageLockMode.WriteOnly, PixelFormat.Format32bppArgb);
 				IntPtr scan = bitmapData.Scan0;
-				IntPtr ptr = scan;
-				int num2 = bitmapData.Stride * bitmapData.Height;
-				byte[] array = new byte[num2];
-				Marshal.Copy(scan, array, 0, num2);
+				int length = bitmapData.Stride * bitmapData.Height;
+				byte[] bytes = new byte[length];
+				Marshal.Copy(scan, bytes, 0, length);
 				// Starts at the alpha byte of the first pixel. The three bytes before it are that
 				// pixel's colour.
-				int num3 = 3;
-				while (num3 < array.Length)
+				int i = 3;
+				while (i < bytes.Length)
 				{
-					if (array[num3 - 3] == 0 && array[num3 - 2] == 0 && array[num3 - 1] == 0)
+					if (bytes[i - 3] == 0 && bytes[i - 2] == 0 && bytes[i - 1] == 0)
 					{
-						array[num3] = 0;
+						bytes[i] = 0;
 					}
 					else
 					{
-						array[num3] = (byte)Opacity;
+						bytes[i] = (byte)Opacity;
 					}
-					num3 += 4;
+					i += 4;
 				}
-				Marshal.Copy(array, 0, ptr, num2);
+				Marshal.Copy(bytes, 0, scan, length);
 				bmpr.UnlockBits(bitmapData);
 				return 1;
 			}
@@ -462,11 +432,11 @@ internal partial class Module1
 	{
 		if (*XX < 0 && !centerscreenX)
 		{
-			*XX = (int)((float)*XX + (double)g.VisibleClipBounds.Size.Width);
+			*XX = (int)(*XX + g.VisibleClipBounds.Size.Width);
 		}
 		if (*YY < 0 && !centerscreenY)
 		{
-			*YY = (int)((float)*YY + (double)g.VisibleClipBounds.Size.Height);
+			*YY = (int)(*YY + g.VisibleClipBounds.Size.Height);
 		}
 		// Centring is tested separately, so a negative value on a centred axis is never treated as
 		// an edge offset.
@@ -501,14 +471,14 @@ internal partial class Module1
 		}
 		else
 		{
-			double num = ValMax - ValMin;
+			double span = ValMax - ValMin;
 			if (Val < ValMin)
 			{
 				// Runs once per whole span outside the range, so a value far away costs many
 				// passes.
 				do
 				{
-					Val = num + Val;
+					Val = span + Val;
 				}
 				while (Val < ValMin);
 			}
@@ -516,7 +486,7 @@ internal partial class Module1
 			{
 				do
 				{
-					Val = Val - num;
+					Val = Val - span;
 				}
 				while (Val > ValMax);
 			}
@@ -653,15 +623,15 @@ internal partial class Module1
 	/// </summary>
 	internal static XmlNodeList GetTag(XmlDocument doc, string TagName)
 	{
-		XmlNodeList xmlNodeList = null;
+		XmlNodeList nodes = null;
 		try
 		{
-			xmlNodeList = doc.GetElementsByTagName(TagName);
+			nodes = doc.GetElementsByTagName(TagName);
 		}
 		catch (XmlException)
 		{
 		}
-		return xmlNodeList;
+		return nodes;
 	}
 
 	/// <summary>
@@ -691,11 +661,11 @@ internal partial class Module1
 	internal static int GetIntFromStr(string str)
 	{
 		int result = 0;
-		bool flag = int.TryParse(str, out result);
-		if (!flag)
+		bool parsed = int.TryParse(str, out result);
+		if (!parsed)
 		{
-			flag = int.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("fr-FR"), out result);
-			if (!flag)
+			parsed = int.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("fr-FR"), out result);
+			if (!parsed)
 			{
 				int.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("en-EN"), out result);
 			}
@@ -711,13 +681,13 @@ internal partial class Module1
 	{
 		double result = 0.0;
 		// The current culture is tried without thousands separators, so "1,5" is not read as 15.
-		bool flag = double.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture, out result);
-		if (!flag)
+		bool parsed = double.TryParse(str, NumberStyles.Float, CultureInfo.CurrentCulture, out result);
+		if (!parsed)
 		{
 			// NumberStyles.Any also accepts thousands separators, currency symbols and
 			// parentheses.
-			flag = double.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("fr-FR"), out result);
-			if (!flag)
+			parsed = double.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("fr-FR"), out result);
+			if (!parsed)
 			{
 				double.TryParse(str, NumberStyles.Any, CultureInfo.CreateSpecificCulture("en-EN"), out result);
 			}
