@@ -18,42 +18,42 @@ internal partial class Module1
 		// The list is emptied only after the folder is found to exist, so a missing folder leaves
 		// the previous contents in place.
 		tab.Clear();
-		int num;
-		int num2;
+		int k;
+		int i;
 		XmlNodeList tag;
 		HEADERMODULEOBJ item;
 		XmlDocument xmlDocument = new XmlDocument();
 		// With no resolver, external DTDs and entities referenced by a description file are not
 		// fetched while loading.
 		xmlDocument.XmlResolver = null;
-		string[] fileSystemEntries = Directory.GetFileSystemEntries(fndir);
+		string[] entries = Directory.GetFileSystemEntries(fndir);
 		// Sorting the top-level entries fixes the order of modules in the list, which in turn
 		// decides which module of a folder produces the folder button in InitButtonModules.
-		Array.Sort(fileSystemEntries);
-		num2 = 0;
-		while (num2 < fileSystemEntries.Length)
+		Array.Sort(entries);
+		i = 0;
+		while (i < entries.Length)
 		{
-			if (Directory.Exists(fileSystemEntries[num2]))
+			if (Directory.Exists(entries[i]))
 			{
-				string[] fileSystemEntries2 = Directory.GetFileSystemEntries(fileSystemEntries[num2]);
-				int num3 = 0;
-				while (num3 < fileSystemEntries2.Length)
+				string[] folderEntries = Directory.GetFileSystemEntries(entries[i]);
+				int j = 0;
+				while (j < folderEntries.Length)
 				{
-					string fileName = Path.GetFileName(fileSystemEntries2[num3]);
+					string fileName = Path.GetFileName(folderEntries[j]);
 					// Strips the last 7 characters of the file name, the length of "INI.xml", so
 					// "BlurINI.xml" gives the id "Blur"; names shorter than 7 clamp to an empty
 					// id.
-					int num4 = fileName.Length - 7;
-					if (num4 < 0)
+					int idLength = fileName.Length - 7;
+					if (idLength < 0)
 					{
-						num4 = 0;
+						idLength = 0;
 					}
-					fileName = fileName.Substring(0, num4);
-					string text = fileSystemEntries[num2] + "\\" + fileName + ".exe";
+					fileName = fileName.Substring(0, idLength);
+					string exe = entries[i] + "\\" + fileName + ".exe";
 					// Only a file whose name contains "INI.xml" and that has a sibling "<id>.exe"
 					// in the same subfolder becomes a module; the exe path was built before this
 					// test, so it is computed for every entry.
-					if (Path.GetFileName(fileSystemEntries2[num3]).Contains("INI.xml") && File.Exists(text))
+					if (Path.GetFileName(folderEntries[j]).Contains("INI.xml") && File.Exists(exe))
 					{
 						// Any failure while loading or reading one description skips that module
 						// alone and the scan goes on with the next entry.
@@ -61,157 +61,157 @@ internal partial class Module1
 						{
 							item = new HEADERMODULEOBJ();
 							item.Id = fileName;
-							item.Exe = text;
-							item.INI = fileSystemEntries2[num3];
-							item.PAR = fileSystemEntries[num2] + "\\" + fileName + "PAR.xml";
-							item.Path = fileSystemEntries[num2] + "\\";
-							if (File.Exists(fileSystemEntries[num2] + "\\HIDE.txt"))
+							item.Exe = exe;
+							item.INI = folderEntries[j];
+							item.PAR = entries[i] + "\\" + fileName + "PAR.xml";
+							item.Path = entries[i] + "\\";
+							if (File.Exists(entries[i] + "\\HIDE.txt"))
 							{
 								item.Hide = true;
 							}
-							xmlDocument.Load(fileSystemEntries2[num3]);
+							xmlDocument.Load(folderEntries[j]);
 							tag = GetTag(xmlDocument, "Fonction");
-							num = 0;
+							k = 0;
 							// When a tag appears several times, every loop below keeps the values
 							// of the last occurrence.
-							while (num < tag.Count)
+							while (k < tag.Count)
 							{
-								item.Name = GetAttribute(tag[num], "Name");
-								item.Desc = GetAttribute(tag[num], "Desc");
-								item.Author = GetAttribute(tag[num], "Author");
-								item.colR = GetIntFromStr(GetAttribute(tag[num], "colR"));
-								item.colG = GetIntFromStr(GetAttribute(tag[num], "colG"));
-								item.colB = GetIntFromStr(GetAttribute(tag[num], "colB"));
-								num++;
+								item.Name = GetAttribute(tag[k], "Name");
+								item.Desc = GetAttribute(tag[k], "Desc");
+								item.Author = GetAttribute(tag[k], "Author");
+								item.colR = GetIntFromStr(GetAttribute(tag[k], "colR"));
+								item.colG = GetIntFromStr(GetAttribute(tag[k], "colG"));
+								item.colB = GetIntFromStr(GetAttribute(tag[k], "colB"));
+								k++;
 							}
 							tag = GetTag(xmlDocument, "IN");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.TypeIN = GetAttribute(tag[num], "Type");
+								item.TypeIN = GetAttribute(tag[k], "Type");
 							}
 							tag = GetTag(xmlDocument, "OUT");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.TypeOUT = GetAttribute(tag[num], "Type");
+								item.TypeOUT = GetAttribute(tag[k], "Type");
 							}
 							tag = GetTag(xmlDocument, "OUTPREV");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.TypePREV = GetAttribute(tag[num], "Type");
+								item.TypePREV = GetAttribute(tag[k], "Type");
 							}
 							tag = GetTag(xmlDocument, "SpecialAction");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
 								// Each flag is only changed when its attribute holds the literal
 								// text shown; an absent or different value leaves the default set
 								// by HEADERMODULEOBJ.
-								if (GetAttribute(tag[num], "CreateNoWindow") == "false")
+								if (GetAttribute(tag[k], "CreateNoWindow") == "false")
 								{
 									item.CreateNoWindow = false;
 								}
-								if (GetAttribute(tag[num], "SplitModeGraphicAsImage") == "true")
+								if (GetAttribute(tag[k], "SplitModeGraphicAsImage") == "true")
 								{
 									item.Graphicmodeshow45likeimage = true;
 								}
-								if (GetAttribute(tag[num], "Update3Dchange") == "true")
+								if (GetAttribute(tag[k], "Update3Dchange") == "true")
 								{
 									item.Update3Dchange = true;
 								}
-								if (GetAttribute(tag[num], "UpdateLUTchange") == "true")
+								if (GetAttribute(tag[k], "UpdateLUTchange") == "true")
 								{
 									item.UpdateLUTchange = true;
 								}
-								if (GetAttribute(tag[num], "RestartIfUpdate") == "false")
+								if (GetAttribute(tag[k], "RestartIfUpdate") == "false")
 								{
 									item.RestartIfUpdate = false;
 								}
-								if (GetAttribute(tag[num], "RestartIfExecute") == "true")
+								if (GetAttribute(tag[k], "RestartIfExecute") == "true")
 								{
 									item.RestartIfExecute = true;
 								}
-								if (GetAttribute(tag[num], "RestartIfPreview") == "true")
+								if (GetAttribute(tag[k], "RestartIfPreview") == "true")
 								{
 									item.RestartIfPreview = true;
 								}
-								if (GetAttribute(tag[num], "UpdateScalechange") == "true")
+								if (GetAttribute(tag[k], "UpdateScalechange") == "true")
 								{
 									item.UpdateScalechange = true;
 								}
-								if (GetAttribute(tag[num], "UpdateOffsetchange") == "true")
+								if (GetAttribute(tag[k], "UpdateOffsetchange") == "true")
 								{
 									item.UpdateOffsetchange = true;
 								}
-								if (GetAttribute(tag[num], "StopMouseScale") == "true")
+								if (GetAttribute(tag[k], "StopMouseScale") == "true")
 								{
 									item.StopMouseScale = true;
 								}
-								if (GetAttribute(tag[num], "StopMouseMove") == "true")
+								if (GetAttribute(tag[k], "StopMouseMove") == "true")
 								{
 									item.StopMouseMove = true;
 								}
 								// AutoLaunchPreview is the one flag that can be switched both ways
 								// from the file.
-								if (GetAttribute(tag[num], "AutoLaunchPreview") == "true")
+								if (GetAttribute(tag[k], "AutoLaunchPreview") == "true")
 								{
 									item.AutoLaunchPreview = true;
 								}
-								if (GetAttribute(tag[num], "AutoLaunchPreview") == "false")
+								if (GetAttribute(tag[k], "AutoLaunchPreview") == "false")
 								{
 									item.AutoLaunchPreview = false;
 								}
-								if (GetAttribute(tag[num], "ExitIfExecute") == "false")
+								if (GetAttribute(tag[k], "ExitIfExecute") == "false")
 								{
 									item.ExitIfExecute = false;
 								}
-								if (GetAttribute(tag[num], "HideShowMode") == "true")
+								if (GetAttribute(tag[k], "HideShowMode") == "true")
 								{
 									item.HideShowMode = true;
 								}
-								if (GetAttribute(tag[num], "HidePreview") == "true")
+								if (GetAttribute(tag[k], "HidePreview") == "true")
 								{
 									item.HidePreview = true;
 								}
-								if (GetAttribute(tag[num], "FitonPreview") == "true")
+								if (GetAttribute(tag[k], "FitonPreview") == "true")
 								{
 									item.FitonPreview = true;
 								}
-								if (GetAttribute(tag[num], "OneonPreview") == "true")
+								if (GetAttribute(tag[k], "OneonPreview") == "true")
 								{
 									item.OneonPreview = true;
 								}
-								if (GetAttribute(tag[num], "FitonBack") == "true")
+								if (GetAttribute(tag[k], "FitonBack") == "true")
 								{
 									item.FitonBack = true;
 								}
-								if (GetAttribute(tag[num], "OneonBack") == "true")
+								if (GetAttribute(tag[k], "OneonBack") == "true")
 								{
 									item.OneonBack = true;
 								}
-								if (GetAttribute(tag[num], "AlwaysFitonPreview") == "true")
+								if (GetAttribute(tag[k], "AlwaysFitonPreview") == "true")
 								{
 									item.AlwaysFitonPreview = true;
 								}
-								if (GetAttribute(tag[num], "AlwaysOneonPreview") == "true")
+								if (GetAttribute(tag[k], "AlwaysOneonPreview") == "true")
 								{
 									item.AlwaysOneonPreview = true;
 								}
-								if (GetAttribute(tag[num], "AlwaysDefaultParamOnStart") == "true")
+								if (GetAttribute(tag[k], "AlwaysDefaultParamOnStart") == "true")
 								{
 									item.AlwaysDefaultParamOnStart = true;
 								}
-								if (GetAttribute(tag[num], "ForceDecimalDotPAR") == "true")
+								if (GetAttribute(tag[k], "ForceDecimalDotPAR") == "true")
 								{
 									item.ForceDecimalDotPAR = true;
 								}
-								if (GetAttribute(tag[num], "ForceDecimalDotCUR") == "true")
+								if (GetAttribute(tag[k], "ForceDecimalDotCUR") == "true")
 								{
 									item.ForceDecimalDotCUR = true;
 								}
-								if (GetAttribute(tag[num], "FinalResultIsPreview") == "true")
+								if (GetAttribute(tag[k], "FinalResultIsPreview") == "true")
 								{
 									item.FinalResultIsPreview = true;
 								}
-								if (GetAttribute(tag[num], "CheckClipboardImage") == "true")
+								if (GetAttribute(tag[k], "CheckClipboardImage") == "true")
 								{
 									// Checking the clipboard also forces RestartIfPreview on,
 									// whatever RestartIfPreview said earlier in the same tag.
@@ -220,38 +220,38 @@ internal partial class Module1
 								}
 							}
 							tag = GetTag(xmlDocument, "ModeShow");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.ModeShow = GetIntFromStr(GetAttribute(tag[num], "Value"));
+								item.ModeShow = GetIntFromStr(GetAttribute(tag[k], "Value"));
 							}
 							tag = GetTag(xmlDocument, "LUT");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.LUT = GetIntFromStr(GetAttribute(tag[num], "Value"));
+								item.LUT = GetIntFromStr(GetAttribute(tag[k], "Value"));
 							}
 							tag = GetTag(xmlDocument, "Export");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
 								// The export file name from the description is appended directly
 								// to the temp directory, so GetTempDir is expected to end with a
 								// separator.
-								item.FileExport = GetTempDir() + GetAttribute(tag[num], "Value");
+								item.FileExport = GetTempDir() + GetAttribute(tag[k], "Value");
 							}
 							tag = GetTag(xmlDocument, "Folder");
-							for (num = 0; num < tag.Count; num++)
+							for (k = 0; k < tag.Count; k++)
 							{
-								item.Folder = GetAttribute(tag[num], "Name");
+								item.Folder = GetAttribute(tag[k], "Name");
 							}
 							tab.Add(item);
 						}
-						catch (Exception ex2)
+						catch (Exception ex)
 						{
 						}
 					}
-					num3++;
+					j++;
 				}
 			}
-			num2++;
+			i++;
 		}
 		return true;
 	}
@@ -270,44 +270,44 @@ internal partial class Module1
 			{
 				continue;
 			}
-			TRGUIRoundButtonFonction tRGUIRoundButtonFonction = new TRGUIRoundButtonFonction();
+			TRGUIRoundButtonFonction button = new TRGUIRoundButtonFonction();
 			if (tabH[i].Folder == "")
 			{
 				Color color = Color.FromArgb(150, tabH[i].colR, tabH[i].colG, tabH[i].colB);
-				tRGUIRoundButtonFonction.Init(tabH[i].Name, tabH[i].Author, tabH[i].Desc, color);
-				tRGUIRoundButtonFonction.SetId(tabH[i].Id);
+				button.Init(tabH[i].Name, tabH[i].Author, tabH[i].Desc, color);
+				button.SetId(tabH[i].Id);
 				// Buttons start off-screen at (-200, 300); their real placement is left to later
 				// layout code.
-				tRGUIRoundButtonFonction.SetX(-200);
-				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(true);
-				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action1);
-				tgui.Add(tRGUIRoundButtonFonction);
+				button.SetX(-200);
+				button.SetY(300);
+				button.SetVisible(true);
+				button.SetACTIONROUNDBUTTONCLICK(Action1);
+				tgui.Add(button);
 				continue;
 			}
-			// A folder button is added only at the first visible module of that folder: flag stays
-			// true while every earlier module sharing the folder is hidden, so the folder appears
-			// once even with hidden members ahead of it.
-			bool flag = true;
+			// A folder button is added only at the first visible module of that folder:
+			// firstVisibleOfFolder stays true while every earlier module sharing the folder is
+			// hidden, so the folder appears once even with hidden members ahead of it.
+			bool firstVisibleOfFolder = true;
 			for (int j = 0; j < i; j++)
 			{
 				if (tabH[j].Folder == tabH[i].Folder)
 				{
-					flag = flag && tabH[j].Hide;
+					firstVisibleOfFolder = firstVisibleOfFolder && tabH[j].Hide;
 				}
 			}
-			if (flag)
+			if (firstVisibleOfFolder)
 			{
-				Color tColor = Color.FromArgb(150, 150, 150, 150);
-				tRGUIRoundButtonFonction.Init(tabH[i].Folder, "Folder", "Plug-ins folder", tColor);
+				Color grey = Color.FromArgb(150, 150, 150, 150);
+				button.Init(tabH[i].Folder, "Folder", "Plug-ins folder", grey);
 				// The folder button carries the id of that first visible module, not the folder
 				// name; the folder text is passed as its label.
-				tRGUIRoundButtonFonction.SetId(tabH[i].Id);
-				tRGUIRoundButtonFonction.SetX(-200);
-				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(true);
-				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action2);
-				tgui.Add(tRGUIRoundButtonFonction);
+				button.SetId(tabH[i].Id);
+				button.SetX(-200);
+				button.SetY(300);
+				button.SetVisible(true);
+				button.SetACTIONROUNDBUTTONCLICK(Action2);
+				tgui.Add(button);
 			}
 		}
 		return true;
@@ -323,17 +323,17 @@ internal partial class Module1
 		tgui.Clear();
 		for (int i = 0; i < tabH.Count; i++)
 		{
-			TRGUIRoundButtonFonction tRGUIRoundButtonFonction = new TRGUIRoundButtonFonction();
+			TRGUIRoundButtonFonction button = new TRGUIRoundButtonFonction();
 			if (tabH[i].Folder == FolderName && !tabH[i].Hide)
 			{
 				Color color = Color.FromArgb(150, tabH[i].colR, tabH[i].colG, tabH[i].colB);
-				tRGUIRoundButtonFonction.Init(tabH[i].Name, tabH[i].Author, tabH[i].Desc, color);
-				tRGUIRoundButtonFonction.SetId(tabH[i].Id);
-				tRGUIRoundButtonFonction.SetX(-200);
-				tRGUIRoundButtonFonction.SetY(300);
-				tRGUIRoundButtonFonction.SetVisible(true);
-				tRGUIRoundButtonFonction.SetACTIONROUNDBUTTONCLICK(Action1);
-				tgui.Add(tRGUIRoundButtonFonction);
+				button.Init(tabH[i].Name, tabH[i].Author, tabH[i].Desc, color);
+				button.SetId(tabH[i].Id);
+				button.SetX(-200);
+				button.SetY(300);
+				button.SetVisible(true);
+				button.SetACTIONROUNDBUTTONCLICK(Action1);
+				tgui.Add(button);
 			}
 		}
 		return true;
@@ -346,18 +346,18 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool UpdateVisibleHeaderModulesTRGUI(List<TRGUI> tabgui, List<HEADERMODULEOBJ> tabPOBJ)
 	{
-		int num;
-		int num2;
-		for (num = 0; num < tabgui.Count; num++)
+		int i;
+		int j;
+		for (i = 0; i < tabgui.Count; i++)
 		{
-			num2 = 0;
-			while (num2 < tabPOBJ.Count)
+			j = 0;
+			while (j < tabPOBJ.Count)
 			{
-				if (tabgui[num].GetId() == tabPOBJ[num2].Id)
+				if (tabgui[i].GetId() == tabPOBJ[j].Id)
 				{
-					tabgui[num].SetVisible(Data0Compatible(tabPOBJ[num2].TypeIN));
+					tabgui[i].SetVisible(Data0Compatible(tabPOBJ[j].TypeIN));
 				}
-				num2++;
+				j++;
 			}
 		}
 		return true;
@@ -387,46 +387,46 @@ internal partial class Module1
 	/// </summary>
 	internal static int UpdateVisiblePosHeaderModulesTRGUI(List<TRGUI> tabgui, List<HEADERMODULEOBJ> tabPOBJ)
 	{
-		bool flag = false;
-		int num = 0;
-		bool flag2 = false;
-		for (num = 0; num < tabgui.Count; num++)
+		bool above = false;
+		int k = 0;
+		bool below = false;
+		for (k = 0; k < tabgui.Count; k++)
 		{
 			for (int i = 0; i < tabPOBJ.Count; i++)
 			{
-				if (tabgui[num].GetId() != tabPOBJ[i].Id)
+				if (tabgui[k].GetId() != tabPOBJ[i].Id)
 				{
 					continue;
 				}
-				if (tabgui[num].Y < GUIHeaderModulesLimitY0 || tabgui[num].Y > HPB - GUIHeaderModulesLimitY1)
+				if (tabgui[k].Y < GUIHeaderModulesLimitY0 || tabgui[k].Y > HPB - GUIHeaderModulesLimitY1)
 				{
-					tabgui[num].SetVisible(false);
-					if (tabgui[num].Y < GUIHeaderModulesLimitY0)
+					tabgui[k].SetVisible(false);
+					if (tabgui[k].Y < GUIHeaderModulesLimitY0)
 					{
-						flag = true;
+						above = true;
 					}
-					if (tabgui[num].Y > HPB - GUIHeaderModulesLimitY1)
+					if (tabgui[k].Y > HPB - GUIHeaderModulesLimitY1)
 					{
-						flag2 = true;
+						below = true;
 					}
 				}
 				// When the module panel is not visible, every matched button is hidden regardless
 				// of position.
 				if (!TRGUIHEAMODisVisible)
 				{
-					tabgui[num].SetVisible(false);
+					tabgui[k].SetVisible(false);
 				}
 			}
 		}
-		if (flag)
+		if (above)
 		{
-			if (!flag2)
+			if (!below)
 			{
 				return 1;
 			}
 			return 3;
 		}
-		if (flag2)
+		if (below)
 		{
 			return 2;
 		}
@@ -449,16 +449,16 @@ internal partial class Module1
 			}
 			if (tabP[i].MSTRliste == "SPECIALBATCH" || tabP[i].MSTRliste == "SPECIALCONFIGURATION" || tabP[i].MSTRliste == "SPECIALPLUGINLIST")
 			{
-				string text = "";
+				string names = "";
 				for (int j = 0; j < tabH.Count; j++)
 				{
 					if (tabH[j].Name != "Batch Processing" && tabH[j].Name != "Serial Processing" && tabH[j].Name != "Configuration")
 					{
-						if (text != "")
+						if (names != "")
 						{
-							text += "|";
+							names += "|";
 						}
-						text += tabH[j].Name;
+						names += tabH[j].Name;
 					}
 				}
 				// The result reflects only the last special parameter found: true if it was
@@ -468,7 +468,7 @@ internal partial class Module1
 				{
 					result = false;
 				}
-				tabP[i].InitTypeMStr(text, text, false);
+				tabP[i].InitTypeMStr(names, names, false);
 			}
 		}
 		return result;
@@ -500,26 +500,26 @@ internal partial class Module1
 		{
 			return false;
 		}
-		string text;
+		string stored;
 		string extension;
-		int num;
-		int num2;
-		int num3;
+		int count;
+		int step;
+		int toDrop;
 		extension = Path.GetExtension(fn);
-		num = tab.Count;
+		count = tab.Count;
 		// The name is the index the entry gets once the steps after posHistorique are dropped,
 		// e.g. with 3 entries and the last one shown a ".png" result becomes "F3.png"; a dropped
 		// step's file is reused, and a kept step's file never is.
-		text = GetDir() + "\\Temp\\" + "F" + Math.Min(num, posHistorique + 1).ToString() + extension;
+		stored = GetDir() + "\\Temp\\" + "F" + Math.Min(count, posHistorique + 1).ToString() + extension;
 		try
 		{
 			// An existing file of that name is deleted only if it can be opened; a move that then
 			// fails adds no entry and returns false.
-			if (File.Exists(text) && FileIsAccessible(text))
+			if (File.Exists(stored) && FileIsAccessible(stored))
 			{
-				File.Delete(text);
+				File.Delete(stored);
 			}
-			File.Move(fn, text);
+			File.Move(fn, stored);
 		}
 		catch (Exception ex)
 		{
@@ -527,55 +527,54 @@ internal partial class Module1
 		}
 		// When the user had stepped back, the entries after posHistorique are discarded before
 		// appending, e.g. count 5 and position 1 removes 3, leaving 2 before the new one.
-		if (num != posHistorique + 1)
+		if (count != posHistorique + 1)
 		{
-			int num4 = posHistorique + 1;
-			if (num4 < num)
+			int firstDropped = posHistorique + 1;
+			if (firstDropped < count)
 			{
-				num3 = num - num4;
+				toDrop = count - firstDropped;
 				do
 				{
 					tab.RemoveAt(tab.Count - 1);
 					tabdesc.RemoveAt(tabdesc.Count - 1);
-					num3--;
+					toDrop--;
 				}
-				while (num3 > 0);
+				while (toDrop > 0);
 			}
 		}
-		tab.Add(text);
-		num2 = posHistorique + 1;
+		tab.Add(stored);
+		step = posHistorique + 1;
 		// Step numbers in the description are one-based positions: position 1 yields "step 2".
-		tabdesc.Add("Return after " + head.Name + " (step " + num2.ToString() + ").");
+		tabdesc.Add("Return after " + head.Name + " (step " + step.ToString() + ").");
 		return true;
 	}
 
 	/// <summary>
-	/// Despite the name, this uses the last write time and concatenates minute, second and
-	/// millisecond without separators, e.g. 5 min 7 s 30 ms gives "5730"; it returns "" if reading
-	/// fails.
+	/// Concatenates the minute, second and millisecond of the file's last write time without
+	/// separators, e.g. 5 min 7 s 30 ms gives "5730"; it returns "" if reading fails.
 	/// </summary>
-	internal static string FileGetCreationDate(string fn)
+	internal static string FileGetLastWriteStamp(string fn)
 	{
-		int num;
-		int num2;
-		int num3;
+		int millisecond;
+		int second;
+		int minute;
 		string result;
-		string text;
+		string empty;
 		FileInfo fileInfo = new FileInfo(fn);
-		text = "";
+		empty = "";
 		try
 		{
 			DateTime lastWriteTime = fileInfo.LastWriteTime;
-			num = lastWriteTime.Millisecond;
-			num2 = lastWriteTime.Second;
-			num3 = lastWriteTime.Minute;
-			result = num3.ToString() + num2 + num;
+			millisecond = lastWriteTime.Millisecond;
+			second = lastWriteTime.Second;
+			minute = lastWriteTime.Minute;
+			result = minute.ToString() + second + millisecond;
 			return result;
 		}
 		catch (Exception ex)
 		{
 		}
-		return text;
+		return empty;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -591,7 +590,7 @@ internal partial class Module1
 			return false;
 		}
 		tabHobj.Clear();
-		int num;
+		int i;
 		XmlNodeList tag;
 		HELPOBJ item;
 		XmlDocument xmlDocument = new XmlDocument();
@@ -601,31 +600,31 @@ internal partial class Module1
 		// are copied into every step.
 		string title = null;
 		tag = GetTag(xmlDocument, "Title");
-		for (num = 0; num < tag.Count; num++)
+		for (i = 0; i < tag.Count; i++)
 		{
-			title = GetAttribute(tag[num], "Value");
+			title = GetAttribute(tag[i], "Value");
 		}
 		string loadDefault = null;
 		tag = GetTag(xmlDocument, "LoadDefault");
-		for (num = 0; num < tag.Count; num++)
+		for (i = 0; i < tag.Count; i++)
 		{
-			loadDefault = GetAttribute(tag[num], "Value");
+			loadDefault = GetAttribute(tag[i], "Value");
 		}
 		tag = GetTag(xmlDocument, "Step");
-		for (num = 0; num < tag.Count; num++)
+		for (i = 0; i < tag.Count; i++)
 		{
-			string attribute = GetAttribute(tag[num], "Id");
-			string attribute2 = GetAttribute(tag[num], "GoNextIfClick");
-			string attribute3 = GetAttribute(tag[num], "FlashGUI");
-			string attribute4 = GetAttribute(tag[num], "Image");
+			string id = GetAttribute(tag[i], "Id");
+			string goNextIfClick = GetAttribute(tag[i], "GoNextIfClick");
+			string flashGUI = GetAttribute(tag[i], "FlashGUI");
+			string image = GetAttribute(tag[i], "Image");
 			item = new HELPOBJ();
 			item.Title = title;
 			item.LoadDefault = loadDefault;
-			item.GUIId = attribute;
-			item.Image = attribute4;
+			item.GUIId = id;
+			item.Image = image;
 			// GoNextIfClick defaults to false and FlashGUIId defaults to true unless the attribute
 			// says otherwise.
-			if (attribute2 == "true")
+			if (goNextIfClick == "true")
 			{
 				item.GoNextIfClick = true;
 			}
@@ -633,7 +632,7 @@ internal partial class Module1
 			{
 				item.GoNextIfClick = false;
 			}
-			if (attribute3 == "false")
+			if (flashGUI == "false")
 			{
 				item.FlashGUIId = false;
 			}
@@ -641,11 +640,11 @@ internal partial class Module1
 			{
 				item.FlashGUIId = true;
 			}
-			item.Line1 = GetAttribute(tag[num], "Line1");
-			item.Line2 = GetAttribute(tag[num], "Line2");
-			item.Line3 = GetAttribute(tag[num], "Line3");
-			item.Line4 = GetAttribute(tag[num], "Line4");
-			item.Line5 = GetAttribute(tag[num], "Line5");
+			item.Line1 = GetAttribute(tag[i], "Line1");
+			item.Line2 = GetAttribute(tag[i], "Line2");
+			item.Line3 = GetAttribute(tag[i], "Line3");
+			item.Line4 = GetAttribute(tag[i], "Line4");
+			item.Line5 = GetAttribute(tag[i], "Line5");
 			tabHobj.Add(item);
 		}
 		return true;
@@ -658,10 +657,10 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool InitHelpGuiDesc(HELPOBJ Hobj, List<PARAMMODULEOBJ> tabParam, List<HEADERMODULEOBJ> tabHead, List<TRGUI> tabGUIINE)
 	{
-		string gUIId = Hobj.GUIId;
+		string guiId = Hobj.GUIId;
 		for (int i = 0; i < tabHead.Count; i++)
 		{
-			if (gUIId == tabHead[i].Id)
+			if (guiId == tabHead[i].Id)
 			{
 				Hobj.GUIDesc = tabHead[i].Desc;
 				Hobj.GUIName = tabHead[i].Name;
@@ -670,7 +669,7 @@ internal partial class Module1
 		}
 		for (int j = 0; j < tabParam.Count; j++)
 		{
-			if (gUIId == tabParam[j].Id)
+			if (guiId == tabParam[j].Id)
 			{
 				Hobj.GUIDesc = tabParam[j].Desc;
 				Hobj.GUIName = tabParam[j].Name;
@@ -679,7 +678,7 @@ internal partial class Module1
 		}
 		for (int k = 0; k < tabGUIINE.Count; k++)
 		{
-			if (gUIId == tabGUIINE[k].GetId())
+			if (guiId == tabGUIINE[k].GetId())
 			{
 				Hobj.GUIDesc = tabGUIINE[k].GetDesc();
 				Hobj.GUIName = tabGUIINE[k].GetName();
@@ -751,10 +750,10 @@ internal partial class Module1
 	internal unsafe static void FreeCompXBlock(CompXBlock* _This)
 	{
 		// A zero data pointer means nothing was allocated, so nothing is released.
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			delete((void*)num, 16uL);
+			delete((void*)data, 16uL);
 		}
 	}
 
@@ -765,10 +764,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeDoubleBlock(DoubleBlock* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			delete((void*)num, 8uL);
+			delete((void*)data, 8uL);
 		}
 	}
 
@@ -779,10 +778,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeFloatBlock(FloatBlock* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			delete((void*)num, 4uL);
+			delete((void*)data, 4uL);
 		}
 	}
 
@@ -793,10 +792,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeIntBlock(IntBlock* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			delete((void*)num, 4uL);
+			delete((void*)data, 4uL);
 		}
 	}
 
@@ -807,10 +806,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeByteBlock(ByteBlock* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			delete((void*)num, 1uL);
+			delete((void*)data, 1uL);
 		}
 	}
 
@@ -821,10 +820,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeCompXHandle(CompXHandle* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -835,10 +834,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeDoubleHandle(DoubleHandle* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -849,10 +848,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeFloatHandle(FloatHandle* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -863,10 +862,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeIntHandle(IntHandle* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -877,10 +876,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeByteHandle(ByteHandle* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -891,10 +890,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeDoubleSpan(DoubleSpan* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
@@ -905,10 +904,10 @@ internal partial class Module1
 
 	internal unsafe static void FreeByteSpan(ByteSpan* _This)
 	{
-		ulong num = (ulong)(*(long*)_This);
-		if (num != 0)
+		ulong data = (ulong)(*(long*)_This);
+		if (data != 0)
 		{
-			fqu((void*)num);
+			fqu((void*)data);
 		}
 	}
 
