@@ -38,21 +38,17 @@ internal class TRGUIRoundButton : TRGUI
         this.YY = this.Y;
         if (this.X < 0)
             if (!this.centerscreenX)
-                this.XX = (int)(this.XX + (double)g.VisibleClipBounds.Size.Width);
+                this.XX = (int)(this.XX + g.VisibleClipBounds.Size.Width);
         if (this.YY < 0)
             if (!this.centerscreenY)
-                this.YY = (int)(this.YY + (double)g.VisibleClipBounds.Size.Height);
+                this.YY = (int)(this.YY + g.VisibleClipBounds.Size.Height);
         if (this.centerscreenX)
         {
-            double width = g.VisibleClipBounds.Size.Width;
-            width = width * 0.5;
-            this.XX = (int)((double)this.XX + width);
+            this.XX = (int)(this.XX + g.VisibleClipBounds.Size.Width * 0.5);
         }
         if (this.centerscreenY)
         {
-            double height = g.VisibleClipBounds.Size.Height;
-            height = height * 0.5;
-            this.YY = (int)((double)this.YY + height);
+            this.YY = (int)(this.YY + g.VisibleClipBounds.Size.Height * 0.5);
         }
     }
 
@@ -75,8 +71,8 @@ internal class TRGUIRoundButton : TRGUI
         int DY = (R - Siz.Height) / 2;
         int DALPHA = 50;
         // The button is darker under the mouse: alpha 100 against 50.
-        if (!MouseIsOn)
-            DALPHA = 50; else DALPHA = 100;
+        if (MouseIsOn)
+            DALPHA = 100;
         Color CC = Color.FromArgb(DALPHA, 30, 30, 30);
         // "Fonction" buttons shift their label 10 px right and use ColorButton at 50 more alpha.
         if (SpecialDraw == "Fonction")
@@ -93,106 +89,69 @@ internal class TRGUIRoundButton : TRGUI
         if (SpecialDraw == "Plus" || SpecialDraw == "Moins")
         {
             // The horizontal bar is shared by Plus and Moins; Plus adds the vertical bar below.
-            float yyyk = YY + R / 2;
-            int Xcr = this.XX;
-            Module1.DrawLineWithShadow(g, Xcr + 3, yyyk, Xcr + R - 2, yyyk, 2);
+            int y = YY + R / 2;
+            Module1.DrawLineWithShadow(g, XX + 3, y, XX + R - 2, y, 2);
         }
         if (SpecialDraw == "Plus")
         {
-            int aa = this.YY;
-            float yy = this.XX + R / 2;
-            Module1.DrawLineWithShadow(g, yy, aa + 3, yy, aa + R - 2, 2);
+            int x = XX + R / 2;
+            Module1.DrawLineWithShadow(g, x, YY + 3, x, YY + R - 2, 2);
         }
         if (SpecialDraw == "Croix")
         {
             // Cross lines run from 15% to 85% of R, e.g. R = 40 gives a diagonal from +6 to +34.
-            double XckR = R;
-            double CkR = XckR * 0.85;
-            double YcR = YY;
-            double XcR = XX;
-            double DcR = XckR * 0.15;
-            Module1.DrawLineWithShadow(g, (float)(DcR + XcR), (float)(DcR + YcR), (float)(XcR + CkR), (float)(YcR + CkR), 2);
-            double XckRr = R;
-            double CkRr = XckRr * 0.85;
-            double YcRr = YY;
-            double DcRr = XckRr * 0.15;
-            double XcRr = XX;
-            Module1.DrawLineWithShadow(g, (float)(XcRr + CkRr), (float)(DcRr + YcRr), (float)(DcRr + XcRr), (float)(YcRr + CkRr), 2);
+            double outer = R * 0.85;
+            double inner = R * 0.15;
+            Module1.DrawLineWithShadow(g, (float)(inner + XX), (float)(inner + YY), (float)(XX + outer), (float)(YY + outer), 2);
+            Module1.DrawLineWithShadow(g, (float)(XX + outer), (float)(inner + YY), (float)(inner + XX), (float)(YY + outer), 2);
 
         }
         if (SpecialDraw == "Rond")
         {
             Color CRond = Color.FromArgb(255, 235, 235, 235);
             // Centred dot of diameter R/2, offset R/4 from the corner.
-            int Rond = R / 2;
-            int Rond2 = R / 4;
-            using (SolidBrush rond = new SolidBrush(CRond)) g.FillEllipse(rond, XX + Rond2, YY + Rond2, Rond, Rond);
+            int diameter = R / 2;
+            int offset = R / 4;
+            using (SolidBrush rond = new SolidBrush(CRond)) g.FillEllipse(rond, XX + offset, YY + offset, diameter, diameter);
         }
 
         if (SpecialDraw == "Haut")
         {
             // Chevron pointing up: two strokes meet at the centre, 9 px above it, with their ends
             // 8 px below.
-            int Rondy7 = R / 2;
-            int YR7 = YY;
-            int XR7 = XX;
-            Module1.DrawLineWithShadow(g, XR7 + 3, Rondy7 + YR7 + 8, Rondy7 + XR7, Rondy7 + YR7 - 9, 2);
-            int Rondy8 = R;
-            int Rondy7r8 = Rondy8 / 2;
-            int YR7r8 = YY;
-            int XR7r8 = XX;
-            Module1.DrawLineWithShadow(g, Rondy7r8 + XR7r8, Rondy7r8 + YR7r8 - 9, XR7r8 + Rondy8 - 3, Rondy7r8 + YR7r8 + 8, 2);
+            int half = R / 2;
+            Module1.DrawLineWithShadow(g, XX + 3, half + YY + 8, half + XX, half + YY - 9, 2);
+            Module1.DrawLineWithShadow(g, half + XX, half + YY - 9, XX + R - 3, half + YY + 8, 2);
 
         }
         if (SpecialDraw == "Bas")
         {
 
-            int Rockk = R / 2;
-            int YYhh = YY;
-            int XXhh = XX;
-            Module1.DrawLineWithShadow(g, XXhh + 3, Rockk + YYhh - 8, Rockk + XXhh, Rockk + YYhh + 9, 2);
-            int Rzer = R;
-            int Rockrr = Rzer / 2;
-            int YYhhr = YY;
-            int XXhhr = XX;
-            Module1.DrawLineWithShadow(g, Rockrr + XXhhr, Rockrr + YYhhr + 9, XXhhr + Rzer - 3, Rockrr + YYhhr - 8, 2);
+            int half = R / 2;
+            Module1.DrawLineWithShadow(g, XX + 3, half + YY - 8, half + XX, half + YY + 9, 2);
+            Module1.DrawLineWithShadow(g, half + XX, half + YY + 9, XX + R - 3, half + YY - 8, 2);
 
         }
         if (SpecialDraw == "Droite")
         {
-            int Ron77 = R / 2;
-            int YY7 = YY;
-            int XX7 = XX;
-            Module1.DrawLineWithShadow(g, Ron77 + XX7 - 8, YY7 + 3, Ron77 + XX7 + 9, Ron77 + YY7, 2);
-            int YYy7 = YY;
-            int Rzeral7 = R;
-            int Rl7 = Rzeral7 / 2;
-            int XXl7 = XX;
-            Module1.DrawLineWithShadow(g, Rl7 + XXl7 + 9, Rl7 + YYy7, Rl7 + XXl7 - 8, YYy7 + Rzeral7 - 3, 2);
+            int half = R / 2;
+            Module1.DrawLineWithShadow(g, half + XX - 8, YY + 3, half + XX + 9, half + YY, 2);
+            Module1.DrawLineWithShadow(g, half + XX + 9, half + YY, half + XX - 8, YY + R - 3, 2);
         }
         if (SpecialDraw == "Gauche")
         {
-            int Ron778 = R / 2;
-            int YY7r8 = YY;
-            int XX7r8 = XX;
-            Module1.DrawLineWithShadow(g, Ron778 + XX7r8 + 8, YY7r8 + 3, Ron778 + XX7r8 - 9, Ron778 + YY7r8, 2);
-            int YYy7r8 = YY;
-            int Rzeral7r8 = R;
-            int Rl7r8 = Rzeral7r8 / 2;
-            int XXl7r8 = XX;
-            Module1.DrawLineWithShadow(g, Rl7r8 + XXl7r8 - 9, Rl7r8 + YYy7r8, Rl7r8 + XXl7r8 + 8, YYy7r8 + Rzeral7r8 - 3, 2);
+            int half = R / 2;
+            Module1.DrawLineWithShadow(g, half + XX + 8, YY + 3, half + XX - 9, half + YY, 2);
+            Module1.DrawLineWithShadow(g, half + XX - 9, half + YY, half + XX + 8, YY + R - 3, 2);
         }
 
         // A disabled button gets the same 15%–85% cross drawn over whatever it shows.
         if (enabled == false)
         {
-            double rrez = R;
-            int off = (int)(rrez * 0.15);
-            int off2 = (int)(rrez * 0.85);
-            int XXb = XX;
-            int YYb = YY;
-            Module1.DrawLineWithShadow(g, XXb + off, YYb + off, XXb + off2, YYb + off2, 2);
-            Module1.DrawLineWithShadow(g, XXb + off2, YYb + off, XXb + off, YYb + off2, 2);
+            int inner = (int)(R * 0.15);
+            int outer = (int)(R * 0.85);
+            Module1.DrawLineWithShadow(g, XX + inner, YY + inner, XX + outer, YY + outer, 2);
+            Module1.DrawLineWithShadow(g, XX + outer, YY + inner, XX + inner, YY + outer, 2);
         }
         return 0;
     }
@@ -220,11 +179,11 @@ internal class TRGUIRoundButton : TRGUI
             Ft = new Font("Segoe UI", 18, FontStyle.Regular, GraphicsUnit.Pixel);
         }
         Size s = TextRenderer.MeasureText(Str, Ft);
-        int s2 = s.Width * s.Width;
-        int s1 = s.Height * s.Height;
-        int ssss = (int)Math.Sqrt(s1 + s2);
+        int widthSquared = s.Width * s.Width;
+        int heightSquared = s.Height * s.Height;
+        int diagonal = (int)Math.Sqrt(heightSquared + widthSquared);
 
-        R = tBord * 2 + ssss;
+        R = tBord * 2 + diagonal;
 
         MouseIsPress = false;
 
@@ -244,15 +203,12 @@ internal class TRGUIRoundButton : TRGUI
     public override bool DoMouseMove(int MX, int MY)
     {
         if (visible == false) return false;
-        int r = R;
-        int RR = r / 2;
-        int mxx = XX + RR;
-        int myy = YY + RR;
-        int X2 = MX - mxx;
-        int Y2 = MY - myy;
+        int half = R / 2;
+        int dx = MX - (XX + half);
+        int dy = MY - (YY + half);
         // Point-in-circle test against radius R/2, with the centre taken from the last Draw
         // position.
-        if (X2 * X2 + Y2 * Y2 <= (r * r) / 4)
+        if (dx * dx + dy * dy <= (R * R) / 4)
         {
             MouseIsOn = true;
         }

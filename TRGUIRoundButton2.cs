@@ -16,26 +16,25 @@ internal class TRGUIRoundButton2 : TRGUI
 	/// </summary>
 	private void MaJXXYY2(Graphics g)
 	{
-		int num = this.X;
-		this.XX = num;
+		this.XX = this.X;
 		this.YY = this.Y;
 		// Edge-relative placement applies only when not centering, so a negative offset from the
 		// centre is not wrapped a second time.
-		if (num < 0 && !this.centerscreenX)
+		if (this.X < 0 && !this.centerscreenX)
 		{
-			this.XX = (int)(this.XX + (double)g.VisibleClipBounds.Size.Width);
+			this.XX = (int)(this.XX + g.VisibleClipBounds.Size.Width);
 		}
 		if (this.YY < 0 && !this.centerscreenY)
 		{
-			this.YY = (int)(this.YY + (double)g.VisibleClipBounds.Size.Height);
+			this.YY = (int)(this.YY + g.VisibleClipBounds.Size.Height);
 		}
 		if (this.centerscreenX)
 		{
-			this.XX = (int)(this.XX + (double)g.VisibleClipBounds.Size.Width * 0.5);
+			this.XX = (int)(this.XX + g.VisibleClipBounds.Size.Width * 0.5);
 		}
 		if (this.centerscreenY)
 		{
-			this.YY = (int)(this.YY + (double)g.VisibleClipBounds.Size.Height * 0.5);
+			this.YY = (int)(this.YY + g.VisibleClipBounds.Size.Height * 0.5);
 		}
 	}
 
@@ -55,27 +54,20 @@ internal class TRGUIRoundButton2 : TRGUI
 		{
 			return -1;
 		}
-		int num2;
 		// Both fills use alpha 50 at rest and 100 under the mouse, which gives the hover
 		// highlight.
-		int num = (num2 = 50);
+		int alpha = 50;
 		if (this.MouseIsOn)
 		{
-			num = 100;
-		}
-		else
-		{
-			num = num2;
+			alpha = 100;
 		}
 		this.MaJXXYY2(g);
-		Color color = Color.FromArgb(num, 235, 235, 235);
+		Color color = Color.FromArgb(alpha, 235, 235, 235);
 		// The outer ring is 4 px wider and starts 2 px up and left, so a 2 px light border
 		// surrounds the dark disc.
-		int num3 = this.R + 4;
-		using (SolidBrush ring = new SolidBrush(color)) g.FillEllipse(ring, this.XX - 2, this.YY - 2, num3, num3);
-		Color color2 = Color.FromArgb(num, 30, 30, 30);
-		num2 = this.R;
-		using (SolidBrush fill = new SolidBrush(color2)) g.FillEllipse(fill, this.XX, this.YY, num2, num2);
+		using (SolidBrush ring = new SolidBrush(color)) g.FillEllipse(ring, this.XX - 2, this.YY - 2, this.R + 4, this.R + 4);
+		Color color2 = Color.FromArgb(alpha, 30, 30, 30);
+		using (SolidBrush fill = new SolidBrush(color2)) g.FillEllipse(fill, this.XX, this.YY, this.R, this.R);
 		if (!this.enabled)
 		{
 			this.Txt.SetAlpha(150);
@@ -93,10 +85,9 @@ internal class TRGUIRoundButton2 : TRGUI
 		}
 		else
 		{
-			int specialLength = this.SpecialLength;
-			if (specialLength > 0)
+			if (this.SpecialLength > 0)
 			{
-				this.Txt.Setlengthmax(specialLength);
+				this.Txt.Setlengthmax(this.SpecialLength);
 			}
 			else
 			{
@@ -107,77 +98,51 @@ internal class TRGUIRoundButton2 : TRGUI
 		// Plus and Moins share this horizontal bar. Plus adds the vertical bar just below.
 		if (this.SpecialDraw == "Plus" || this.SpecialDraw == "Moins")
 		{
-			num2 = this.YY + this.R / 2;
-			int xx = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(xx + 3), (float)num2, (float)(xx + this.R - 2), (float)num2, 2);
+			int y = this.YY + this.R / 2;
+			Module1.DrawLineWithShadow(g, this.XX + 3, y, this.XX + this.R - 2, y, 2);
 		}
 		if (this.SpecialDraw == "Plus")
 		{
-			int num4 = this.YY;
-			num2 = this.XX + this.R / 2;
-			Module1.DrawLineWithShadow(g, (float)num2, (float)(num4 + 3), (float)num2, (float)(num4 + this.R - 2), 2);
+			int x = this.XX + this.R / 2;
+			Module1.DrawLineWithShadow(g, x, this.YY + 3, x, this.YY + this.R - 2, 2);
 		}
 		if (this.SpecialDraw == "Croix")
 		{
 			// The cross runs from 15% to 85% of R on both axes, so it stays inside the circle.
-			double num5 = (double)this.R;
-			double num6 = num5 * 0.85;
-			double num7 = (double)this.YY;
-			double num8 = (double)this.XX;
-			double num9 = num5 * 0.15;
-			Module1.DrawLineWithShadow(g, (float)(num9 + num8), (float)(num9 + num7), (float)(num8 + num6), (float)(num7 + num6), 2);
-			num6 = num5 * 0.85;
-			num9 = num5 * 0.15;
-			num8 = (double)this.XX;
-			Module1.DrawLineWithShadow(g, (float)(num8 + num6), (float)(num9 + num7), (float)(num9 + num8), (float)(num7 + num6), 2);
+			double outer = this.R * 0.85;
+			double inner = this.R * 0.15;
+			Module1.DrawLineWithShadow(g, (float)(inner + this.XX), (float)(inner + this.YY), (float)(this.XX + outer), (float)(this.YY + outer), 2);
+			Module1.DrawLineWithShadow(g, (float)(this.XX + outer), (float)(inner + this.YY), (float)(inner + this.XX), (float)(this.YY + outer), 2);
 		}
 		if (this.SpecialDraw == "Rond")
 		{
-			Color color3 = Color.FromArgb(num, 235, 235, 235);
-			num2 = this.R;
-			int num10 = num2 / 2;
-			int num11 = num2 / 4;
-			using (SolidBrush rond = new SolidBrush(color3)) g.FillEllipse(rond, this.XX + num11, this.YY + num11, num10, num10);
+			Color color3 = Color.FromArgb(alpha, 235, 235, 235);
+			int diameter = this.R / 2;
+			int offset = this.R / 4;
+			using (SolidBrush rond = new SolidBrush(color3)) g.FillEllipse(rond, this.XX + offset, this.YY + offset, diameter, diameter);
 		}
 		// Up arrow: two strokes meeting 9 px above the centre, from points 8 px below it and 3 px
 		// in from each side.
 		if (this.SpecialDraw == "Haut")
 		{
-			int num12 = this.R / 2;
-			int num13 = this.YY;
-			int xx2 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(xx2 + 3), (float)(num12 + num13 + 8), (float)(num12 + xx2), (float)(num12 + num13 - 9), 2);
-			num2 = this.R;
-			int num14 = num2 / 2;
-			int num15 = this.YY;
-			xx2 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(num14 + xx2), (float)(num14 + num15 - 9), (float)(xx2 + num2 - 3), (float)(num14 + num15 + 8), 2);
+			int half = this.R / 2;
+			Module1.DrawLineWithShadow(g, this.XX + 3, half + this.YY + 8, half + this.XX, half + this.YY - 9, 2);
+			Module1.DrawLineWithShadow(g, half + this.XX, half + this.YY - 9, this.XX + this.R - 3, half + this.YY + 8, 2);
 		}
 		// Down arrow: the mirror of Haut, meeting 9 px below the centre.
 		if (this.SpecialDraw == "Bas")
 		{
-			int num16 = this.R / 2;
-			int num17 = this.YY;
-			int xx3 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(xx3 + 3), (float)(num16 + num17 - 8), (float)(num16 + xx3), (float)(num16 + num17 + 9), 2);
-			num2 = this.R;
-			int num18 = num2 / 2;
-			int num19 = this.YY;
-			xx3 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(num18 + xx3), (float)(num18 + num19 + 9), (float)(xx3 + num2 - 3), (float)(num18 + num19 - 8), 2);
+			int half = this.R / 2;
+			Module1.DrawLineWithShadow(g, this.XX + 3, half + this.YY - 8, half + this.XX, half + this.YY + 9, 2);
+			Module1.DrawLineWithShadow(g, half + this.XX, half + this.YY + 9, this.XX + this.R - 3, half + this.YY - 8, 2);
 		}
 		// Disabled state adds the same 15%–85% cross over whatever sign is shown.
 		if (!this.enabled)
 		{
-			double num5 = (double)this.R;
-			int num20 = (int)(num5 * 0.15);
-			int num21 = (int)(num5 * 0.85);
-			num2 = this.YY;
-			int xx4 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(xx4 + num20), (float)(num2 + num20), (float)(xx4 + num21), (float)(num2 + num21), 2);
-			num2 = this.YY;
-			xx4 = this.XX;
-			Module1.DrawLineWithShadow(g, (float)(xx4 + num21), (float)(num2 + num20), (float)(xx4 + num20), (float)(num2 + num21), 2);
+			int inner = (int)(this.R * 0.15);
+			int outer = (int)(this.R * 0.85);
+			Module1.DrawLineWithShadow(g, this.XX + inner, this.YY + inner, this.XX + outer, this.YY + outer, 2);
+			Module1.DrawLineWithShadow(g, this.XX + outer, this.YY + inner, this.XX + inner, this.YY + outer, 2);
 		}
 		return 0;
 	}
@@ -219,14 +184,12 @@ internal class TRGUIRoundButton2 : TRGUI
 		{
 			return false;
 		}
-		int r = this.R;
-		int num = r / 2;
-		int xx = this.XX + num;
-		int num2 = this.YY + num;
-		int num3 = MY - num2;
+		int half = this.R / 2;
+		int dx = MX - (this.XX + half);
+		int dy = MY - (this.YY + half);
 		// Hit test against the circle: the squared distance to the centre must be within (R/2)^2.
 		// Integer division makes it slightly conservative for odd R.
-		if ((MX - xx) * (MX - xx) + num3 * num3 <= r * r / 4)
+		if (dx * dx + dy * dy <= this.R * this.R / 4)
 		{
 			this.MouseIsOn = true;
 		}
@@ -337,20 +300,19 @@ internal class TRGUIRoundButton2 : TRGUI
 		{
 			// NameOnLeft places the caption so it ends at the button's right edge (X + R), using
 			// the measured width capped to SpecialLength, or to 300 when that is zero or less.
-			int num = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Width;
-			int specialLength = this.SpecialLength;
-			if (specialLength > 0)
+			int width = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Width;
+			if (this.SpecialLength > 0)
 			{
-				if (num > specialLength)
+				if (width > this.SpecialLength)
 				{
-					num = specialLength;
+					width = this.SpecialLength;
 				}
 			}
 			else
 			{
-				num = ((num <= 300) ? num : 300);
+				width = ((width <= 300) ? width : 300);
 			}
-			this.Txt.X = this.R + (_X - num);
+			this.Txt.X = this.R + (_X - width);
 			this.Txt.centertext = false;
 		}
 	}
@@ -358,10 +320,10 @@ internal class TRGUIRoundButton2 : TRGUI
 	public override void SetY(int _Y)
 	{
 		this.Y = _Y;
-		int num = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Height;
+		int height = TextRenderer.MeasureText(this.Txt.GetStr(), this.Txt.GetFt()).Height;
 		// Centres the caption vertically on the circle using the measured text height, so the font
 		// and text must be set before SetY.
-		this.Txt.Y = this.R / 2 - num / 2 + _Y;
+		this.Txt.Y = this.R / 2 - height / 2 + _Y;
 		this.Txt.centerscreenY = this.centerscreenY;
 	}
 
