@@ -16,16 +16,14 @@ internal class TRGUINumericalSelection : TRGUI
 	/// </summary>
 	private void OnTimeCounter(object sender, EventArgs e)
 	{
-		int num2;
-		int num = (num2 = this.CountTimer + 1);
-		this.CountTimer = num2;
+		this.CountTimer = this.CountTimer + 1;
 		// Linear mode pins the counter at 10, so the step stays at 1 × Incr.
-		if (this.IncrIsLinear && num > 10)
+		if (this.IncrIsLinear && this.CountTimer > 10)
 		{
 			this.CountTimer = 10;
 		}
-		num2 = this.CountTimer;
-		if (num2 > 5)
+		int ticks = this.CountTimer;
+		if (ticks > 5)
 		{
 			if (this.DirIncrTimer == 1)
 			{
@@ -36,7 +34,7 @@ internal class TRGUINumericalSelection : TRGUI
 				this.Value -= this.Incr;
 			}
 		}
-		if (num2 > 25)
+		if (ticks > 25)
 		{
 			if (this.DirIncrTimer == 1)
 			{
@@ -47,7 +45,7 @@ internal class TRGUINumericalSelection : TRGUI
 				this.Value -= this.Incr * 10.0;
 			}
 		}
-		if (num2 > 45)
+		if (ticks > 45)
 		{
 			if (this.DirIncrTimer == 1)
 			{
@@ -58,7 +56,7 @@ internal class TRGUINumericalSelection : TRGUI
 				this.Value -= this.Incr * 20.0;
 			}
 		}
-		if (num2 > 65)
+		if (ticks > 65)
 		{
 			if (this.DirIncrTimer == 1)
 			{
@@ -69,7 +67,7 @@ internal class TRGUINumericalSelection : TRGUI
 				this.Value -= this.Incr * 35.0;
 			}
 		}
-		if (num2 > 85)
+		if (ticks > 85)
 		{
 			if (this.DirIncrTimer == 1)
 			{
@@ -80,7 +78,7 @@ internal class TRGUINumericalSelection : TRGUI
 				this.Value -= this.Incr * 50.0;
 			}
 		}
-		if (num2 > 5)
+		if (ticks > 5)
 		{
 			this.optionAff = 1;
 			// Skips the display refresh while one is already running, to avoid re-entering MajAff
@@ -139,16 +137,16 @@ internal class TRGUINumericalSelection : TRGUI
 			this.MaJAffIsInProgress = true;
 			double valueMax = this.ValueMax;
 			double valueMin = this.ValueMin;
-			double num = this.Value;
+			double value = this.Value;
 			if (!this.Periodic)
 			{
-				if (num < valueMin)
+				if (value < valueMin)
 				{
-					num = valueMin;
+					value = valueMin;
 				}
-				if (num > valueMax)
+				if (value > valueMax)
 				{
-					num = valueMax;
+					value = valueMax;
 				}
 			}
 			else
@@ -156,28 +154,26 @@ internal class TRGUINumericalSelection : TRGUI
 				// Wrap by whole spans. With min 0 and max 360, 370 becomes 10 and -10 becomes 350.
 				// If min equals max, the span is zero, and an out-of-range value never terminates
 				// these loops.
-				double num2 = valueMax - valueMin;
-				while (num < valueMin)
+				double span = valueMax - valueMin;
+				while (value < valueMin)
 				{
-					num = num2 + num;
+					value = span + value;
 				}
-				while (num > valueMax)
+				while (value > valueMax)
 				{
-					num -= num2;
+					value -= span;
 				}
 			}
-			this.Value = num;
+			this.Value = value;
 			if (this.nbdec == 0)
 			{
 				// With no decimals the value is truncated toward zero for display. The stored
 				// Value keeps its fraction.
-				int num3 = (int)num;
-				this.Lab.SetStr(num3.ToString());
+				this.Lab.SetStr(((int)value).ToString());
 			}
 			else
 			{
-				double num4 = num;
-				this.Lab.SetStr(num4.ToString(this.decformat));
+				this.Lab.SetStr(value.ToString(this.decformat));
 			}
 			if (this.ForceMaJAff && this.DoACTIONVALCHANGED)
 			{
@@ -227,9 +223,9 @@ internal class TRGUINumericalSelection : TRGUI
 			this.Lab.Y = this.Y;
 		}
 		this.Txt.Y = this.Y - 10;
-		int num = _Y - 5;
-		this.BtM.Y = num;
-		this.BtP.Y = num;
+		int buttonsY = _Y - 5;
+		this.BtM.Y = buttonsY;
+		this.BtP.Y = buttonsY;
 		this.Lab.centerscreenY = this.centerscreenY;
 		this.Txt.centerscreenY = this.centerscreenY;
 		this.BtM.centerscreenY = this.centerscreenY;
@@ -287,12 +283,12 @@ internal class TRGUINumericalSelection : TRGUI
 	{
 		// The default step is 1% of the range, but never below 1, so with no decimals a click
 		// always changes the shown integer.
-		double num = Math.Abs(_ValueMin - _ValueMax) / 100.0;
-		if (num < 1.0)
+		double incr = Math.Abs(_ValueMin - _ValueMax) / 100.0;
+		if (incr < 1.0)
 		{
-			num = 1.0;
+			incr = 1.0;
 		}
-		this.Init(_Value, _ValueMin, _ValueMax, 0, num);
+		this.Init(_Value, _ValueMin, _ValueMax, 0, incr);
 	}
 
 	public void Init(double _Value, double _ValueMin, double _ValueMax, int nbDec)
@@ -318,13 +314,13 @@ internal class TRGUINumericalSelection : TRGUI
 			// Builds "0." followed by nbDec zeros, e.g. nbDec 2 gives "0.00". The format is not
 			// reset when nbDec is 0 later, but the integer path ignores it.
 			this.decformat = "0.";
-			int num = nbDec;
+			int zeros = nbDec;
 			do
 			{
 				this.decformat += "0";
-				num--;
+				zeros--;
 			}
-			while (num > 0);
+			while (zeros > 0);
 		}
 		this.MajAff();
 	}
@@ -446,12 +442,11 @@ internal class TRGUINumericalSelection : TRGUI
 			this.optionAff = 0;
 			this.TimeCounter.Enabled = false;
 			this.CountTimer = 0;
-			int num = dirIncrTimer;
-			if (num == 1)
+			if (dirIncrTimer == 1)
 			{
 				this.Value += this.Incr;
 			}
-			if (num == 2)
+			if (dirIncrTimer == 2)
 			{
 				this.Value -= this.Incr;
 			}
@@ -468,37 +463,20 @@ internal class TRGUINumericalSelection : TRGUI
 		{
 			return false;
 		}
-		bool flag = false;
-		bool flag2;
-		if (!this.BtM.GetIsMouseOn())
+		bool isOn = false;
+		if (this.BtM.GetIsMouseOn())
 		{
-			flag2 = flag;
+			isOn = true;
 		}
-		else
+		if (this.BtP.GetIsMouseOn())
 		{
-			flag2 = true;
+			isOn = true;
 		}
-		flag = flag2;
-		bool flag3;
-		if (!this.BtP.GetIsMouseOn())
+		if (this.Lab.GetIsMouseOn())
 		{
-			flag3 = flag;
+			isOn = true;
 		}
-		else
-		{
-			flag3 = true;
-		}
-		flag = flag3;
-		bool flag4;
-		if (!this.Lab.GetIsMouseOn())
-		{
-			flag4 = flag;
-		}
-		else
-		{
-			flag4 = true;
-		}
-		return flag4;
+		return isOn;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -627,8 +605,7 @@ internal class TRGUINumericalSelection : TRGUI
 
 	public override string GetStringValue()
 	{
-		double num = this.Value;
-		return num.ToString();
+		return this.Value.ToString();
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
