@@ -69,12 +69,9 @@ class DrawOnPictureBox
         // Only TypeMark 2 and 3 select cMark2 and cMark3; any other value, including 0 and 1,
         // falls back to cMark1.
         TypeMark = 0; // 0 1 2 3
-        Color color = Color.Red;
-        cMark1 = color;
-        Color color2 = Color.Blue;
-        cMark2 = color2;
-        Color color3 = Color.Black;
-        cMark3 = color3;
+        cMark1 = Color.Red;
+        cMark2 = Color.Blue;
+        cMark3 = Color.Black;
         tMark = 20;
         Final = false;
         hidesketch = true;
@@ -88,32 +85,11 @@ class DrawOnPictureBox
 
     public bool InitDrawSketch()
     {
-        Color color = Color.OrangeRed;
-        Color color2 = Color.OrangeRed;
-        Color color3 = Color.OrangeRed;
-        byte r = color.R;
-        byte g = color2.G;
-        byte b = color3.B;
-        Color color4 = Color.FromArgb(255, r, g, b);
-        cMark1 = color4;
-        Color color5 = Color.Indigo;
-        Color color6 = Color.Indigo;
-        Color color7 = Color.Indigo;
-        byte r2 = color5.R;
-        byte g2 = color6.G;
-        byte b2 = color7.B;
-        Color color8 = Color.FromArgb(255, r2, g2, b2);
-        cMark2 = color8;
-        Color color9 = Color.Black;
-        Color color10 = Color.Black;
-        Color color11 = Color.Black;
-        byte r3 = color9.R;
-        byte g3 = color10.G;
-        byte b3 = color11.B;
+        cMark1 = Color.FromArgb(255, Color.OrangeRed.R, Color.OrangeRed.G, Color.OrangeRed.B);
+        cMark2 = Color.FromArgb(255, Color.Indigo.R, Color.Indigo.G, Color.Indigo.B);
         // Black plus one on each channel, so this mark colour is never pure black, which the alpha
         // pass in DrawOnOverTabPoint treats specially.
-        Color color12 = Color.FromArgb(255, r3 + 1, g3 + 1, b3 + 1);
-        cMark3 = color12;
+        cMark3 = Color.FromArgb(255, Color.Black.R + 1, Color.Black.G + 1, Color.Black.B + 1);
         TypeMark = 1;
         tMark = 5;
         DoSketch = false;
@@ -139,30 +115,9 @@ class DrawOnPictureBox
         // Format32bppArgb keeps an alpha channel, so unpainted pixels stay transparent over the
         // picture.
         BMPOver = new Bitmap(W, H, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-        Color color = Color.OrangeRed;
-        Color color2 = Color.OrangeRed;
-        Color color3 = Color.OrangeRed;
-        byte r = color.R;
-        byte g = color2.G;
-        byte b = color3.B;
-        Color color4 = Color.FromArgb(255, r, g, b);
-        cMark1 = color4;
-        Color color5 = Color.Indigo;
-        Color color6 = Color.Indigo;
-        Color color7 = Color.Indigo;
-        byte r2 = color5.R;
-        byte g2 = color6.G;
-        byte b2 = color7.B;
-        Color color8 = Color.FromArgb(255, r2, g2, b2);
-        cMark2 = color8;
-        Color color9 = Color.Black;
-        Color color10 = Color.Black;
-        Color color11 = Color.Black;
-        byte r3 = color9.R;
-        byte g3 = color10.G;
-        byte b3 = color11.B;
-        Color color12 = Color.FromArgb(255, r3 + 1, g3 + 1, b3 + 1);
-        cMark3 = color12;
+        cMark1 = Color.FromArgb(255, Color.OrangeRed.R, Color.OrangeRed.G, Color.OrangeRed.B);
+        cMark2 = Color.FromArgb(255, Color.Indigo.R, Color.Indigo.G, Color.Indigo.B);
+        cMark3 = Color.FromArgb(255, Color.Black.R + 1, Color.Black.G + 1, Color.Black.B + 1);
         TypeMark = 1;
         tMark = 5;
         DoSketch = false;
