@@ -223,21 +223,19 @@ using System.Threading;
                         Point pm = new Point(mx, my);
 
                         g.DrawLine(pd, p0, pm);
-                        int xc1, yc1;
-                        // The names are swapped, since xc1 holds a y and yc1 holds an x. The
-                        // arguments are swapped to match, so each 20-pixel circle is still centred
-                        // on its point.
-                        xc1 = pyis - 10;
-                        yc1 = pxis - 10;
-                        g.DrawEllipse(pd, yc1, xc1, 20, 20);
-                        int xc2, yc2;
-                        xc2 = my - 10;
-                        yc2 = mx - 10;
-                        g.DrawEllipse(pd, yc2, xc2, 20, 20);
+                        int yc1, xc1;
+                        // Each 20-pixel circle is centred on its point.
+                        yc1 = pyis - 10;
+                        xc1 = pxis - 10;
+                        g.DrawEllipse(pd, xc1, yc1, 20, 20);
+                        int yc2, xc2;
+                        yc2 = my - 10;
+                        xc2 = mx - 10;
+                        g.DrawEllipse(pd, xc2, yc2, 20, 20);
 
                         g.DrawLine(p2, p0, pm);
-                        g.DrawEllipse(p2, yc1, xc1, 20, 20);
-                        g.DrawEllipse(p2, yc2, xc2, 20, 20);
+                        g.DrawEllipse(p2, xc1, yc1, 20, 20);
+                        g.DrawEllipse(p2, xc2, yc2, 20, 20);
                     }
                 }
             }
@@ -279,17 +277,15 @@ using System.Threading;
                         // This is the Euclidean distance in screen pixels, truncated to an int.
                         // For example, a cursor offset of (3,4) gives a radius of 5 and a circle
                         // of diameter 10.
-                        double nd = Math.Sqrt((double)((mx - pxis) * (mx - pxis) + (my - pyis) * (my - pyis)));
-                        int rd = (int)nd;
+                        double distance = Math.Sqrt((double)((mx - pxis) * (mx - pxis) + (my - pyis) * (my - pyis)));
+                        int radius = (int)distance;
 
-                        int wd = rd * 2;
-                        // As in mode 1, xr holds a y and yr holds an x, and the DrawEllipse
-                        // arguments are swapped to match.
-                        int xr = pyis - rd;
-                        int yr = pxis - rd;
+                        int diameter = radius * 2;
+                        int yr = pyis - radius;
+                        int xr = pxis - radius;
 
-                        g.DrawEllipse(pd, yr, xr, wd, wd);
-                        g.DrawEllipse(p2, yr, xr, wd, wd);
+                        g.DrawEllipse(pd, xr, yr, diameter, diameter);
+                        g.DrawEllipse(p2, xr, yr, diameter, diameter);
                     }
                 }
             }
