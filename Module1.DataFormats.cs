@@ -18,10 +18,10 @@ internal partial class Module1
 
         sw.WriteLine("NEW");
 
-        int tt = _tt;
-        if (_tt==0) tt = 1;
+        int thickness = _tt;
+        if (_tt==0) thickness = 1;
 
-        sw.WriteLine(tt.ToString());
+        sw.WriteLine(thickness.ToString());
         sw.WriteLine(tR.ToString());
         sw.WriteLine(tG.ToString());
         sw.WriteLine(tB.ToString());
@@ -29,13 +29,13 @@ internal partial class Module1
 
         // Each arm extends half its size on each side. Example: sizes 4 and 2 at (10, 5) give 8 5,
         // 12 5, 10 5, 10 6, 10 4.
-        double SCS=crosssizeX* 0.5;
-        double tcs=crosssizeY* 0.5;
-        sw.WriteLine((Minute - SCS).ToString(ci) + " " + Intensity.ToString(ci));
-        sw.WriteLine((Minute + SCS).ToString(ci) + " " + Intensity.ToString(ci));
+        double halfcrossX=crosssizeX* 0.5;
+        double halfcrossY=crosssizeY* 0.5;
+        sw.WriteLine((Minute - halfcrossX).ToString(ci) + " " + Intensity.ToString(ci));
+        sw.WriteLine((Minute + halfcrossX).ToString(ci) + " " + Intensity.ToString(ci));
         sw.WriteLine(Minute.ToString(ci) + " " + Intensity.ToString(ci));
-        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity + tcs).ToString(ci));
-        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity - tcs).ToString(ci));
+        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity + halfcrossY).ToString(ci));
+        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity - halfcrossY).ToString(ci));
 
         sw.Close();
     }
@@ -50,22 +50,22 @@ internal partial class Module1
 
         sw.WriteLine("NEW");
 
-        int tt = _tt;
-        if (_tt == 0) tt = 1;
+        int thickness = _tt;
+        if (_tt == 0) thickness = 1;
 
-        sw.WriteLine(tt.ToString());
+        sw.WriteLine(thickness.ToString());
         sw.WriteLine(tR.ToString());
         sw.WriteLine(tG.ToString());
         sw.WriteLine(tB.ToString());
         sw.WriteLine(tA.ToString());
 
-        double SCS = crosssizeX * 0.5;
-        double tcs = crosssizeY * 0.5;
-        sw.WriteLine((Minute - SCS).ToString(ci) + " " + Intensity.ToString(ci));
-        sw.WriteLine((Minute + SCS).ToString(ci) + " " + Intensity.ToString(ci));
+        double halfcrossX = crosssizeX * 0.5;
+        double halfcrossY = crosssizeY * 0.5;
+        sw.WriteLine((Minute - halfcrossX).ToString(ci) + " " + Intensity.ToString(ci));
+        sw.WriteLine((Minute + halfcrossX).ToString(ci) + " " + Intensity.ToString(ci));
         sw.WriteLine(Minute.ToString(ci) + " " + Intensity.ToString(ci));
-        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity + tcs).ToString(ci));
-        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity - tcs).ToString(ci));
+        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity + halfcrossY).ToString(ci));
+        sw.WriteLine(Minute.ToString(ci) + " " + (Intensity - halfcrossY).ToString(ci));
     }
     internal static void SauvegardeForceDotCUR(System.IO.StreamWriter sw, double crosssize, double Minute, double Intensity, int _tt, byte tR, byte tG, byte tB, byte tA)
     {
@@ -104,7 +104,6 @@ internal partial class Module1
     internal static void SauvegardeCUR(string fn, double val, bool notnew)
     {
         StreamWriter sw = new StreamWriter(fn, notnew);
-        System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.CreateSpecificCulture("fr-FR");
 
         sw.WriteLine(val.ToString());
         sw.Close();

@@ -442,8 +442,7 @@ using System.Runtime.InteropServices;
               
 
             sw.WriteLine("NEWTITRE");
-            string tmand = new string(titre);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(titre));
             
             
             sw.Close();
@@ -454,10 +453,10 @@ using System.Runtime.InteropServices;
             // The string is copied into unmanaged memory as null-terminated ANSI so the sbyte*
             // overload can write it. Characters outside the system code page may be replaced on
             // the way.
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCUR(fn, pt, notnew);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
 
         /// <summary>
@@ -468,16 +467,15 @@ using System.Runtime.InteropServices;
         {
 
             sw.WriteLine("NEWTITRE");
-            string tmand = new string(titre);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(titre));
         }
         static internal void SauvegardeCUR(System.IO.StreamWriter sw, string titre)
         {
             sbyte* pt;
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(titre);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCUR(sw, pt);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
         static internal void SauvegardeCURXLegend(string fn, sbyte* legendx, bool notnew, bool center)
         {
@@ -489,8 +487,7 @@ using System.Runtime.InteropServices;
                 sw.WriteLine("NEWLEGENDXCENTER");
             else
                 sw.WriteLine("NEWLEGENDX");
-            string tmand = new string(legendx);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(legendx));
 
 
             
@@ -503,25 +500,24 @@ using System.Runtime.InteropServices;
                 sw.WriteLine("NEWLEGENDXCENTER");
             else
                 sw.WriteLine("NEWLEGENDX");
-            string tmand = new string(legendx);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(legendx));
 
         }
         static internal void SauvegardeCURXLegend(string fn, string legendx, bool notnew, bool center)
         {
             sbyte* pt;
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCURXLegend(fn, pt, notnew, center);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
         static internal void SauvegardeCURXLegend(System.IO.StreamWriter sw, string legendx, bool center)
         {
             sbyte* pt;
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendx);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCURXLegend(sw, pt, center);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
         static internal void SauvegardeCURYLegend(string fn, sbyte* legendy, bool notnew, bool center)
         {
@@ -533,8 +529,7 @@ using System.Runtime.InteropServices;
                 sw.WriteLine("NEWLEGENDYCENTER");
             else
                 sw.WriteLine("NEWLEGENDY");
-            string tmand = new string(legendy);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(legendy));
 
 
 
@@ -546,25 +541,24 @@ using System.Runtime.InteropServices;
                 sw.WriteLine("NEWLEGENDYCENTER");
             else
                 sw.WriteLine("NEWLEGENDY");
-            string tmand = new string(legendy);
-            sw.WriteLine(tmand);
+            sw.WriteLine(new string(legendy));
 
         }
         static internal void SauvegardeCURYLegend(string fn, string legendy, bool notnew, bool center)
         {
             sbyte* pt;
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCURYLegend(fn, pt, notnew, center);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
         static internal void SauvegardeCURYLegend(System.IO.StreamWriter sw, string legendy, bool center)
         {
             sbyte* pt;
-            System.IntPtr ptmp = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
-            pt = (sbyte*)ptmp.ToPointer();
+            System.IntPtr ansi = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(legendy);
+            pt = (sbyte*)ansi.ToPointer();
             SauvegardeCURYLegend(sw, pt, center);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(ptmp);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(ansi);
         }
         /// <summary>
         /// A text record is written one item per line: NEWTEXT, size, R, G, B, A, type, "x y", then
@@ -576,42 +570,27 @@ using System.Runtime.InteropServices;
 
             System.IO.StreamWriter sw = new System.IO.StreamWriter(fn, notnew);
             
-            System.Globalization.CultureInfo.CreateSpecificCulture("fr-FR");
             
 
                 sw.WriteLine("NEWTEXT");
 
-                double ttt = _tt;
+                double size = _tt;
                 // Sizes at or below 6 are written as 6. For example, 4 becomes 6 while 6.5 stays
                 // as it is.
                 if (_tt <= 6)
-                    ttt = 6;
+                    size = 6;
                 // ToString with no culture follows the thread's current culture, so the decimal
                 // separator in the size and position depends on machine settings.
-                sw.WriteLine(ttt.ToString());
+                sw.WriteLine(size.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
+                sw.WriteLine(type.ToString());
 
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
-
-                int tmptype = type;
-                sw.WriteLine(tmptype.ToString());
-
-                double tmpy = posY;
-                double tmpx = posX;
                 // X and Y share one line with a single space between them.
-                sw.WriteLine((tmpx.ToString() + ' ' + tmpy.ToString()));
-
-                string tmand = new string(TX);
-                sw.WriteLine(tmand);
+                sw.WriteLine((posX.ToString() + ' ' + posY.ToString()));
+                sw.WriteLine(new string(TX));
                 sw.Close();
             
         }
@@ -620,32 +599,17 @@ using System.Runtime.InteropServices;
 
                 sw.WriteLine("NEWTEXT");
 
-                double ttt = _tt;
+                double size = _tt;
                 if (_tt <= 6)
-                    ttt = 6;
-                sw.WriteLine(ttt.ToString());
-
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
-
-                int tmptype = type;
-                sw.WriteLine(tmptype.ToString());
-
-                double tmpy = posY;
-                double tmpx = posX;
-                sw.WriteLine((tmpx.ToString() + ' ' + tmpy.ToString()));
-
-                string tmand = new string(TX);
-                sw.WriteLine(tmand);
+                    size = 6;
+                sw.WriteLine(size.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
+                sw.WriteLine(type.ToString());
+                sw.WriteLine((posX.ToString() + ' ' + posY.ToString()));
+                sw.WriteLine(new string(TX));
             
         }
         static internal void SauvegardeForceDotCUR(string fn, sbyte* TX, double _tt, byte tR, byte tG, byte tB, byte tA, int type, double posX, double posY, bool notnew)
@@ -661,33 +625,19 @@ using System.Runtime.InteropServices;
 
                 sw.WriteLine("NEWTEXT");
 
-                double ttt = _tt;
+                double size = _tt;
                 if (_tt <= 6)
-                    ttt = 6;
-                sw.WriteLine(ttt.ToString(ci));
+                    size = 6;
+                sw.WriteLine(size.ToString(ci));
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
+                sw.WriteLine(type.ToString());
 
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
-
-                int tmptype = type;
-                sw.WriteLine(tmptype.ToString());
-
-                double tmpy = posY;
-                double tmpx = posX;
                 // The size and the coordinate pair are formatted with ci.
-                sw.WriteLine((tmpx.ToString(ci) + ' ' + tmpy.ToString(ci)));
-
-                string tmand = new string(TX);
-                sw.WriteLine(tmand);
+                sw.WriteLine((posX.ToString(ci) + ' ' + posY.ToString(ci)));
+                sw.WriteLine(new string(TX));
                 sw.Close();
 
                 
@@ -705,32 +655,17 @@ using System.Runtime.InteropServices;
 
                 sw.WriteLine("NEWTEXT");
 
-                double ttt = _tt;
+                double size = _tt;
                 if (_tt <= 6)
-                    ttt = 6;
-                sw.WriteLine(ttt.ToString(ci));
-
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
-
-                int tmptype = type;
-                sw.WriteLine(tmptype.ToString());
-
-                double tmpy = posY;
-                double tmpx = posX;
-                sw.WriteLine((tmpx.ToString(ci) + ' ' + tmpy.ToString(ci)));
-
-                string tmand = new string(TX);
-                sw.WriteLine(tmand);
+                    size = 6;
+                sw.WriteLine(size.ToString(ci));
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
+                sw.WriteLine(type.ToString());
+                sw.WriteLine((posX.ToString(ci) + ' ' + posY.ToString(ci)));
+                sw.WriteLine(new string(TX));
                 
             
 
@@ -744,51 +679,43 @@ using System.Runtime.InteropServices;
         {
             System.IO.StreamWriter sw = new System.IO.StreamWriter(fn, notnew);
                 
-            System.Globalization.CultureInfo.CreateSpecificCulture("fr-FR");
             
 
                 sw.WriteLine("NEW");
 
-                int ttt = _tt;
+                int thickness = _tt;
                 // Only zero is replaced by 1; negative thicknesses are written unchanged.
-                if (ttt == 0)
-                    ttt = 1;
-                sw.WriteLine(ttt.ToString());
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
+                if (thickness == 0)
+                    thickness = 1;
+                sw.WriteLine(thickness.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
 
                 // With crosssize 4 at Minute 10 and Intensity 50, the points are 8 50, 12 50, 10
                 // 50, 10 52 and 10 48.
                 double halfcross = crosssize / 2;
 
-                double tmpi = Intensity;
-                double tmpm = Minute - halfcross;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                double pointIntensity = Intensity;
+                double pointMinute = Minute - halfcross;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = halfcross + Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = halfcross + Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = halfcross + Intensity;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = halfcross + Intensity;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = Intensity - halfcross;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = Intensity - halfcross;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
                 sw.Close();
         }
         /// <summary>
@@ -800,49 +727,41 @@ using System.Runtime.InteropServices;
         {
             System.IO.StreamWriter sw = new System.IO.StreamWriter(fn, notnew);
 
-            System.Globalization.CultureInfo _cultureInfo = System.Globalization.CultureInfo.CreateSpecificCulture("fr-FR");
     
 
                 sw.WriteLine("NEW");
 
-                int ttt = _tt;
-                if (ttt == 0)
-                    ttt = 1;
-                sw.WriteLine(ttt.ToString());
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
+                int thickness = _tt;
+                if (thickness == 0)
+                    thickness = 1;
+                sw.WriteLine(thickness.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
 
                 double halfcrossX = crosssizeX / 2;
                 double halfcrossY = crosssizeY / 2;
 
-                double tmpi = Intensity;
-                double tmpm = Minute - halfcrossX;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                double pointIntensity = Intensity;
+                double pointMinute = Minute - halfcrossX;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = halfcrossX + Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = halfcrossX + Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = halfcrossY + Intensity;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = halfcrossY + Intensity;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = Intensity - halfcrossY;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = Intensity - halfcrossY;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
                 sw.Close();
                 
         }
@@ -851,44 +770,37 @@ using System.Runtime.InteropServices;
 
                 sw.WriteLine("NEW");
 
-                int ttt = _tt;
-                if (ttt == 0)
-                    ttt = 1;
-                sw.WriteLine(ttt.ToString());
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
+                int thickness = _tt;
+                if (thickness == 0)
+                    thickness = 1;
+                sw.WriteLine(thickness.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
 
                 double halfcrossX = crosssizeX / 2;
                 double halfcrossY = crosssizeY / 2;
 
-                double tmpi = Intensity;
-                double tmpm = Minute - halfcrossX;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                double pointIntensity = Intensity;
+                double pointMinute = Minute - halfcrossX;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = halfcrossX + Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = halfcrossX + Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpi = Intensity;
-                tmpm = Minute;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointIntensity = Intensity;
+                pointMinute = Minute;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = halfcrossY + Intensity;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = halfcrossY + Intensity;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
-                tmpm = Minute;
-                tmpi = Intensity - halfcrossY;
-                sw.WriteLine((tmpm.ToString() + ' ' + tmpi.ToString()));
+                pointMinute = Minute;
+                pointIntensity = Intensity - halfcrossY;
+                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
 
 
         }
@@ -913,43 +825,36 @@ using System.Runtime.InteropServices;
 
                 sw.WriteLine("NEW");
 
-                int ttt = _tt;
-                if (ttt == 0)
-                    ttt = 1;
-                sw.WriteLine(ttt.ToString());
-                byte tmpR = tR;
-                sw.WriteLine(tmpR.ToString());
-
-                byte tmpG = tG;
-                sw.WriteLine(tmpG.ToString());
-
-                byte tmpB = tB;
-                sw.WriteLine(tmpB.ToString());
-
-                byte tmpA = tA;
-                sw.WriteLine(tmpA.ToString());
+                int thickness = _tt;
+                if (thickness == 0)
+                    thickness = 1;
+                sw.WriteLine(thickness.ToString());
+                sw.WriteLine(tR.ToString());
+                sw.WriteLine(tG.ToString());
+                sw.WriteLine(tB.ToString());
+                sw.WriteLine(tA.ToString());
 
                 double halfcross = crosssize / 2;
 
-                double tmpi = Intensity;
-                double tmpm = Minute - halfcross;
-                sw.WriteLine((tmpm.ToString(ci) + ' ' + tmpi.ToString(ci)));
+                double pointIntensity = Intensity;
+                double pointMinute = Minute - halfcross;
+                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
 
-                tmpi = Intensity;
-                tmpm = halfcross + Minute;
-                sw.WriteLine((tmpm.ToString(ci) + ' ' + tmpi.ToString(ci)));
+                pointIntensity = Intensity;
+                pointMinute = halfcross + Minute;
+                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
 
-                tmpi = Intensity;
-                tmpm = Minute;
-                sw.WriteLine((tmpm.ToString(ci) + ' ' + tmpi.ToString(ci)));
+                pointIntensity = Intensity;
+                pointMinute = Minute;
+                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
 
-                tmpm = Minute;
-                tmpi = halfcross + Intensity;
-                sw.WriteLine((tmpm.ToString(ci) + ' ' + tmpi.ToString(ci)));
+                pointMinute = Minute;
+                pointIntensity = halfcross + Intensity;
+                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
 
-                tmpm = Minute;
-                tmpi = Intensity - halfcross;
-                sw.WriteLine((tmpm.ToString(ci) + ' ' + tmpi.ToString(ci)));
+                pointMinute = Minute;
+                pointIntensity = Intensity - halfcross;
+                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
                 sw.Close();
                
         }
