@@ -558,22 +558,22 @@ partial class Module1
 
 
             // vérifier si la valeur du numeric n'est pas plus grande que le nb de modules et aussi les valeurs du step and limit utilisés
-            int isModuleToSelect_j = tabPOBJ.Count;
-            int LimitNbItem2_j = tabPOBJ.Count;
+            int firstHidden = tabPOBJ.Count;
+            int hiddenEnd = tabPOBJ.Count;
             // Bounds that are zero or negative, or that go past the list, are clamped to the list
             // size. In that case nothing is hidden by the counter.
             if (LimitNbItem > 0)
                 if (LimitNbItem < tabPOBJ.Count)
-                    isModuleToSelect_j = LimitNbItem;
+                    firstHidden = LimitNbItem;
 
             if (LimitNbItem2 > 0)
                 if (LimitNbItem2 < tabPOBJ.Count)
-                    LimitNbItem2_j = LimitNbItem2;
+                    hiddenEnd = LimitNbItem2;
 
             // Items from the current count up to the maximum are hidden and disabled. Items past
             // the maximum keep the visibility set by expert mode.
-            cont = isModuleToSelect_j;
-            while (cont < LimitNbItem2_j)
+            cont = firstHidden;
+            while (cont < hiddenEnd)
             {
 
                 if (cont >= tabPOBJ.Count)
@@ -587,7 +587,7 @@ partial class Module1
                 }
 
                 cont++;
-                if (cont >= LimitNbItem2_j) break;
+                if (cont >= hiddenEnd) break;
             }
 
         } while (!ContLimitNbItem);

@@ -8,7 +8,7 @@ using System.Runtime.ConstrainedExecution;
 using System.Runtime.InteropServices;
 using System.Security;
 using System.Xml;
-using d;
+using CrtImplementationDetails;
 using Native;
 
 internal partial class Module1

@@ -77,7 +77,7 @@ internal struct fv { }
 internal struct fw { }
 internal struct fx { }
 
-namespace d
+namespace CrtImplementationDetails
 {
     internal enum Progress { }
 }
