@@ -44,29 +44,24 @@ class TRGUIMultiStr : TRGUI
 
     bool SetVisibletabText(bool val)
     {
-        TRGUIText[] e;
         int i;
 
         if (tabText == null) return false;
-        e = tabText;
 
-        for (i = 0; i < e.Length; i++)
-            e[i].visible = val;
+        for (i = 0; i < tabText.Length; i++)
+            tabText[i].visible = val;
         return true;
     }
 
     void InittabText()
     {
-        String[] e;
-        TRGUIText obj;
+        TRGUIText text;
         int i;
         int PY;
         int PX;
 
 
-        e = TabStrgui;
-
-        tabText = new TRGUIText[e.Length];
+        tabText = new TRGUIText[TabStrgui.Length];
 
         PY = 20;
         PX = -50 - lengthmax / 2 + X;
@@ -74,18 +69,18 @@ class TRGUIMultiStr : TRGUI
         for (i = 0; i < TabStrgui.Length; i++)
         {
 
-            obj = new TRGUIText();
+            text = new TRGUIText();
 
-            obj.centerscreenX = centerscreenX;
-            obj.centerscreenY = centerscreenY;
+            text.centerscreenX = centerscreenX;
+            text.centerscreenY = centerscreenY;
 
-            obj.X = PX;
-            obj.Y = Y + PY;
+            text.X = PX;
+            text.Y = Y + PY;
 
-            obj.SetStr(TabStrgui[i]);
-            obj.visible = false;
+            text.SetStr(TabStrgui[i]);
+            text.visible = false;
 
-            tabText[i] = obj; PY += 20;
+            tabText[i] = text; PY += 20;
         }
     }
 
@@ -97,12 +92,10 @@ class TRGUIMultiStr : TRGUI
     /// </summary>
     void MaJXXYY(Graphics g)
     {
-        int a;
+        XX = X; YY = Y;
 
-        a = X; XX = a; YY = Y;
-
-        if ((a < 0) && (!centerscreenX)) XX = (int)(XX + (double)g.VisibleClipBounds.Size.Width);
-        if ((YY < 0) && (!centerscreenY)) YY = (int)(YY + (double)g.VisibleClipBounds.Size.Height);
+        if ((X < 0) && (!centerscreenX)) XX = (int)(XX + g.VisibleClipBounds.Size.Width);
+        if ((YY < 0) && (!centerscreenY)) YY = (int)(YY + g.VisibleClipBounds.Size.Height);
 
         if (centerscreenX) XX = (int)(XX + g.VisibleClipBounds.Size.Width * 0.5);
         if (centerscreenY) YY = (int)(YY + g.VisibleClipBounds.Size.Height * 0.5);
@@ -118,21 +111,17 @@ class TRGUIMultiStr : TRGUI
     /// </summary>
     bool UpdatePosXtabText()
     {
-        TRGUIText[] e;
         int i;
         int PX;
-        int NX;
 
         if (tabText == null) return false;
-        e = tabText;
 
         PX = -50 - lengthmax / 2 + X;
-        for (i = 0; i < e.Length; i++)
+        for (i = 0; i < tabText.Length; i++)
         {
-            e[i].centerscreenX = centerscreenX;
+            tabText[i].centerscreenX = centerscreenX;
 
-            NX = PX - TextRenderer.MeasureText(TabStrgui[i], Lab.GetFt()).Width;
-            tabText[i].X = NX;
+            tabText[i].X = PX - TextRenderer.MeasureText(TabStrgui[i], Lab.GetFt()).Width;
         }
         return true;
     }
@@ -145,18 +134,16 @@ class TRGUIMultiStr : TRGUI
     /// </summary>
     bool UpdatePosYtabText()
     {
-        TRGUIText[] e;
         int i;
         int PY;
 
         if (tabText == null) return false;
-        e = tabText;
 
         PY = Y - ((pos) * 20);
-        for (i = 0; i < e.Length; i++)
+        for (i = 0; i < tabText.Length; i++)
         {
 
-            e[i].centerscreenY = centerscreenY;
+            tabText[i].centerscreenY = centerscreenY;
 
             tabText[i].Y = PY;
             tabText[i].SetAlpha(100);
@@ -368,11 +355,7 @@ class TRGUIMultiStr : TRGUI
 
     public String GetValue()
     {
-        String[] e;
-        int i;
-
-        e = TabStr; i = pos;
-        if ((i < e.Length) && (i >= 0)) return e[i];
+        if ((pos < TabStr.Length) && (pos >= 0)) return TabStr[pos];
         return "";
     }
     public int GetPos() { return pos; }
@@ -390,40 +373,35 @@ class TRGUIMultiStr : TRGUI
     /// </summary>
     public void Update()
     {
-        int a, b;
-        String[] e, g;
+        int previous, next;
         ActionValueChanged f;
-        String[] h;
-        int i;
-        int o;
+        int count;
 
 
-        g = TabStrgui; o = pos;
-        if ((o < g.Length) && (o >= 0)) Lab.SetStr(g[o]);
+        if ((pos < TabStrgui.Length) && (pos >= 0)) Lab.SetStr(TabStrgui[pos]);
 
 
-        b = pos + 1;
+        next = pos + 1;
 
-        e = TabStrgui; i = e.Length;
-        if (b >= i) b = 0;
+        count = TabStrgui.Length;
+        if (next >= count) next = 0;
         else
-            if (b < 0) b = i - 1;
+            if (next < 0) next = count - 1;
 
-        if ((b < i) && (b >= 0))
-            LabM.SetStr(e[b]);
+        if ((next < count) && (next >= 0))
+            LabM.SetStr(TabStrgui[next]);
 
 
 
-        a = pos - 1;
+        previous = pos - 1;
 
-        h = TabStrgui; i = h.Length;
-        if (a >= i) a = 0;
+        if (previous >= count) previous = 0;
         else
-            if (a < 0) a = i - 1;
+            if (previous < 0) previous = count - 1;
 
 
-        if ((a < i) && (a >= 0))
-            LabP.SetStr(h[a]);
+        if ((previous < count) && (previous >= 0))
+            LabP.SetStr(TabStrgui[previous]);
 
         LabStr2.SetStr(Lab.GetStr());
         UpdatePosYtabText();
@@ -446,7 +424,6 @@ class TRGUIMultiStr : TRGUI
     {
         Pen pen;
         int x;
-        TRGUIText[] e;
         int i;
 
 
@@ -526,11 +503,10 @@ class TRGUIMultiStr : TRGUI
         }
 
 
-        e = tabText;
-        if (e != null) 
-        { 
-            for (i = 0; i < e.Length; i++) e[i].Draw(g);
-         }
+        if (tabText != null)
+        {
+            for (i = 0; i < tabText.Length; i++) tabText[i].Draw(g);
+        }
 
 
         return 1;
@@ -743,14 +719,9 @@ class TRGUIMultiStr : TRGUI
     {
 
 
-        int i;
-        String[] e;
-
-        i = pos;
-        if (i >= 0)
+        if (pos >= 0)
         {
-            e = TabStr;
-            if (i < e.Length) return e[i];
+            if (pos < TabStr.Length) return TabStr[pos];
         }
 
 
