@@ -34,12 +34,10 @@ class TRGUIRoundButtonFonction : TRGUI
     /// </summary>
     void MaJXXYY(Graphics g)
     {
-        int a;
+        XX = X; YY = Y;
 
-        a = X; XX = a; YY = Y;
-
-        if ((a < 0) && (!centerscreenX)) XX = (int)(XX + (double)g.VisibleClipBounds.Size.Width);
-        if ((YY < 0) && (!centerscreenY)) YY = (int)(YY + (double)g.VisibleClipBounds.Size.Height);
+        if ((X < 0) && (!centerscreenX)) XX = (int)(XX + g.VisibleClipBounds.Size.Width);
+        if ((YY < 0) && (!centerscreenY)) YY = (int)(YY + g.VisibleClipBounds.Size.Height);
 
         if (centerscreenX) XX = (int)(XX + g.VisibleClipBounds.Size.Width * 0.5);
         if (centerscreenY) YY = (int)(YY + g.VisibleClipBounds.Size.Height * 0.5);

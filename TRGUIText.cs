@@ -64,13 +64,12 @@ internal class TRGUIText : TRGUI
         int W = size.Width;
         int H = size.Height;
         //on ecrit au max pour lengthmax
-        int leng = lengthmax;
         // A lengthmax of 0 or less means no width limit.
-        if (leng > 0)
+        if (lengthmax > 0)
         {
-            if (leng < W)
+            if (lengthmax < W)
             {
-                W = leng;
+                W = lengthmax;
             }
         }
         XX = X;
@@ -101,9 +100,9 @@ internal class TRGUIText : TRGUI
 
 
 
-    private void DoTimer([MarshalAs(UnmanagedType.U1)]bool doti)
+    private void DoTimer([MarshalAs(UnmanagedType.U1)]bool enable)
     {
-        TimeClavier.Enabled = doti;
+        TimeClavier.Enabled = enable;
     }
 
     public TRGUIText()
@@ -146,10 +145,10 @@ internal class TRGUIText : TRGUI
                 // When the text is too wide, it is clipped to lengthmax minus the width of "..."
                 // and the ellipsis is drawn in the remaining space. For example, lengthmax 200 and
                 // an ellipsis 20 wide gives 180 px of text plus the ellipsis at XX+180.
-                Size sconti = TextRenderer.MeasureText("...", Ft);
-                int daf = sconti.Width;
-                Module1.DrawTextRectWithShadow(g, Str, Ft, alpha, XX, YY, lengthmax - daf, H);
-                Module1.DrawTextRectWithShadow(g, "...", Ft, alpha, XX - daf + lengthmax, YY, daf, H);
+                Size ellipsisSize = TextRenderer.MeasureText("...", Ft);
+                int ellipsisWidth = ellipsisSize.Width;
+                Module1.DrawTextRectWithShadow(g, Str, Ft, alpha, XX, YY, lengthmax - ellipsisWidth, H);
+                Module1.DrawTextRectWithShadow(g, "...", Ft, alpha, XX - ellipsisWidth + lengthmax, YY, ellipsisWidth, H);
             }
         }
         return 0;
