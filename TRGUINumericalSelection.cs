@@ -135,18 +135,16 @@ internal class TRGUINumericalSelection : TRGUI
 		try
 		{
 			this.MaJAffIsInProgress = true;
-			double valueMax = this.ValueMax;
-			double valueMin = this.ValueMin;
 			double value = this.Value;
 			if (!this.Periodic)
 			{
-				if (value < valueMin)
+				if (value < this.ValueMin)
 				{
-					value = valueMin;
+					value = this.ValueMin;
 				}
-				if (value > valueMax)
+				if (value > this.ValueMax)
 				{
-					value = valueMax;
+					value = this.ValueMax;
 				}
 			}
 			else
@@ -154,12 +152,12 @@ internal class TRGUINumericalSelection : TRGUI
 				// Wrap by whole spans. With min 0 and max 360, 370 becomes 10 and -10 becomes 350.
 				// If min equals max, the span is zero, and an out-of-range value never terminates
 				// these loops.
-				double span = valueMax - valueMin;
-				while (value < valueMin)
+				double span = this.ValueMax - this.ValueMin;
+				while (value < this.ValueMin)
 				{
 					value = span + value;
 				}
-				while (value > valueMax)
+				while (value > this.ValueMax)
 				{
 					value -= span;
 				}
@@ -436,17 +434,16 @@ internal class TRGUINumericalSelection : TRGUI
 		this.Lab.DoMouseUp();
 		// A release that follows a short press applies a single step, even if the timer already
 		// stepped during the hold.
-		int dirIncrTimer = this.DirIncrTimer;
-		if (dirIncrTimer > 0)
+		if (this.DirIncrTimer > 0)
 		{
 			this.optionAff = 0;
 			this.TimeCounter.Enabled = false;
 			this.CountTimer = 0;
-			if (dirIncrTimer == 1)
+			if (this.DirIncrTimer == 1)
 			{
 				this.Value += this.Incr;
 			}
-			if (dirIncrTimer == 2)
+			if (this.DirIncrTimer == 2)
 			{
 				this.Value -= this.Incr;
 			}
