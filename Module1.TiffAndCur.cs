@@ -697,25 +697,11 @@ using System.Runtime.InteropServices;
                 // 50, 10 52 and 10 48.
                 double halfcross = crosssize / 2;
 
-                double pointIntensity = Intensity;
-                double pointMinute = Minute - halfcross;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = halfcross + Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = halfcross + Intensity;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = Intensity - halfcross;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
+                sw.WriteLine((Minute - halfcross).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine((halfcross + Minute).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (halfcross + Intensity).ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (Intensity - halfcross).ToString());
                 sw.Close();
         }
         /// <summary>
@@ -743,25 +729,11 @@ using System.Runtime.InteropServices;
                 double halfcrossX = crosssizeX / 2;
                 double halfcrossY = crosssizeY / 2;
 
-                double pointIntensity = Intensity;
-                double pointMinute = Minute - halfcrossX;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = halfcrossX + Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = halfcrossY + Intensity;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = Intensity - halfcrossY;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
+                sw.WriteLine((Minute - halfcrossX).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine((halfcrossX + Minute).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (halfcrossY + Intensity).ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (Intensity - halfcrossY).ToString());
                 sw.Close();
                 
         }
@@ -782,25 +754,11 @@ using System.Runtime.InteropServices;
                 double halfcrossX = crosssizeX / 2;
                 double halfcrossY = crosssizeY / 2;
 
-                double pointIntensity = Intensity;
-                double pointMinute = Minute - halfcrossX;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = halfcrossX + Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointIntensity = Intensity;
-                pointMinute = Minute;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = halfcrossY + Intensity;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
-
-                pointMinute = Minute;
-                pointIntensity = Intensity - halfcrossY;
-                sw.WriteLine((pointMinute.ToString() + ' ' + pointIntensity.ToString()));
+                sw.WriteLine((Minute - halfcrossX).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine((halfcrossX + Minute).ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + Intensity.ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (halfcrossY + Intensity).ToString());
+                sw.WriteLine(Minute.ToString() + ' ' + (Intensity - halfcrossY).ToString());
 
 
         }
@@ -836,25 +794,11 @@ using System.Runtime.InteropServices;
 
                 double halfcross = crosssize / 2;
 
-                double pointIntensity = Intensity;
-                double pointMinute = Minute - halfcross;
-                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
-
-                pointIntensity = Intensity;
-                pointMinute = halfcross + Minute;
-                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
-
-                pointIntensity = Intensity;
-                pointMinute = Minute;
-                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
-
-                pointMinute = Minute;
-                pointIntensity = halfcross + Intensity;
-                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
-
-                pointMinute = Minute;
-                pointIntensity = Intensity - halfcross;
-                sw.WriteLine((pointMinute.ToString(ci) + ' ' + pointIntensity.ToString(ci)));
+                sw.WriteLine((Minute - halfcross).ToString(ci) + ' ' + Intensity.ToString(ci));
+                sw.WriteLine((halfcross + Minute).ToString(ci) + ' ' + Intensity.ToString(ci));
+                sw.WriteLine(Minute.ToString(ci) + ' ' + Intensity.ToString(ci));
+                sw.WriteLine(Minute.ToString(ci) + ' ' + (halfcross + Intensity).ToString(ci));
+                sw.WriteLine(Minute.ToString(ci) + ' ' + (Intensity - halfcross).ToString(ci));
                 sw.Close();
                
         }
