@@ -317,23 +317,21 @@ internal partial class Module1
 
 
         // The factors use the unrounded mean, while L itself is stored truncated to a byte.
-        double _L = ill;
+        *L = (byte)ill;
+        double squaredMean = ill * ill;
+        double denominator = ill * 256.0 - squaredMean;
 
-        *L = (byte)_L;
-        double _L1 = _L * _L;
-        double ff2 = _L * 256.0 - _L1;
-
-        double _FR = ((uint)IR * 256.0 - _L1) / ff2;
+        double _FR = (IR * 256.0 - squaredMean) / denominator;
         *FR = _FR;
         // Clamping negative factors to 0 loses information: with L = 100, a blue of 0 comes back
         // from NVGRGBConvert as 39.
         if (_FR < 0) *FR = 0.0;
 
-        double _FG = ((uint)IG * 256.0 - _L1) / ff2;
+        double _FG = (IG * 256.0 - squaredMean) / denominator;
         *FG = _FG;
         if (_FG < 0) *FG = 0.0;
 
-        double _FB = ((uint)IB * 256.0 - _L1) / ff2;
+        double _FB = (IB * 256.0 - squaredMean) / denominator;
         *FB = _FB;
         if (_FB < 0) *FB = 0.0;
 
@@ -838,14 +836,14 @@ internal partial class Module1
     {
         System.Drawing.SolidBrush b = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(alpha, 30, 30, 30));
 
-        g.DrawString(str, Ft, b, (float)(cx - 1), (float)cy);
-        g.DrawString(str, Ft, b, (float)(cx + 1), (float)cy);
-        g.DrawString(str, Ft, b, (float)cx, (float)(cy - 1));
-        g.DrawString(str, Ft, b, (float)cx, (float)(cy + 1));
+        g.DrawString(str, Ft, b, cx - 1, cy);
+        g.DrawString(str, Ft, b, cx + 1, cy);
+        g.DrawString(str, Ft, b, cx, cy - 1);
+        g.DrawString(str, Ft, b, cx, cy + 1);
         b.Dispose();
 
         b = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(alpha, 235, 235, 235));
-        g.DrawString(str, Ft, b, (float)cx, (float)cy);
+        g.DrawString(str, Ft, b, cx, cy);
         b.Dispose();
         return true;
     }
