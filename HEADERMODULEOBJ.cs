@@ -1,39 +1,33 @@
 using System.Resources;
 using System.Runtime.CompilerServices;
 
-    // Class: HEADERMODULEOBJ
 internal class HEADERMODULEOBJ
     {
-        // Methods
         public HEADERMODULEOBJ()
         {
-            string empty = "";
-            Id = empty;
-            Author = empty;
-            Name = empty;
-            Desc = empty;
-            TypeIN = empty;
-            TypeOUT = empty;
-            TypePREV = empty;
-            Exe = empty;
-            INI = empty;
-            PAR = empty;
-            Path = empty;
-            string falsestr;
+            Id = "";
+            Author = "";
+            Name = "";
+            Desc = "";
+            TypeIN = "";
+            TypeOUT = "";
+            TypePREV = "";
+            Exe = "";
+            INI = "";
+            PAR = "";
+            Path = "";
             // The string flags and the bool flags below are set separately and are not linked, so
             // changing one does not change the other.
-            string truestr2 = "true";
-            RestartifUpdate = truestr2;
-            falsestr = "false";
-            RestartifExecute = falsestr;
-            RestartifPreview = falsestr;
-            AutoStart = truestr2;
-            MessageCalculEnCours = empty;
+            RestartifUpdate = "true";
+            RestartifExecute = "false";
+            RestartifPreview = "false";
+            AutoStart = "true";
+            MessageCalculEnCours = "";
             ShowMode = "2";
-            ScaleToOneOnce = falsestr;
-            ScaleToOne = falsestr;
-            ScaleToFitOnce = falsestr;
-            ScaleToFit = falsestr;
+            ScaleToOneOnce = "false";
+            ScaleToOne = "false";
+            ScaleToFitOnce = "false";
+            ScaleToFit = "false";
             colR = 220;
             colG = 20;
             colB = 50;
@@ -49,21 +43,21 @@ internal class HEADERMODULEOBJ
             UpdateScalechange = false;
             StopMouseScale = false;
             StopMouseMove = false;
-            FileDir = empty;
-            FileName = empty;
-            FileNameFull = empty;
+            FileDir = "";
+            FileName = "";
+            FileNameFull = "";
             Axe3D = 1;
             Plan3D = 0;
             // LUT starts at -1, while the range 0 to 255 is already set in LUTmin and LUTmax.
             LUT = -1;
             LUTmin = 0;
             LUTmax = 255;
-            IN = empty;
-            OUT = empty;
-            PREV = empty;
-            FileExport = empty;
-            Folder = empty;
-            Time = empty;
+            IN = "";
+            OUT = "";
+            PREV = "";
+            FileExport = "";
+            Folder = "";
+            Time = "";
             AutoLaunchPreview = true;
             HideShowMode = false;
             HidePreview = false;
@@ -79,10 +73,10 @@ internal class HEADERMODULEOBJ
             ForceDecimalDotCUR = false;
             CheckClipboardImage = false;
             FinalResultIsPreview = false;
-            MASKBMP = empty;
-            MASKTXT = empty;
-            MASKPNG = empty;
-            MASKFDA = empty;
+            MASKBMP = "";
+            MASKTXT = "";
+            MASKPNG = "";
+            MASKFDA = "";
             // ModeShow 2 is the same setting as ShowMode "2", once as a number and once as a
             // string.
             ModeShow = 2;
@@ -97,7 +91,6 @@ internal class HEADERMODULEOBJ
             procExecute = false;
         }
 
-        // Fields
         public string Id;
         public string Name;
         public string Author;

@@ -1,18 +1,15 @@
 using System.Resources;
 using System.Runtime.CompilerServices;
 
-    // Class: MODULEOBJ
 
 internal class MODULEOBJ
 {
-    // Methods
     public MODULEOBJ(string _Name, string _Id, string _TypeIN, string _TypeINSpecific)
     {
         Name = _Name;
         Id = _Id;
         TypeIN = _TypeIN;
         TypeINSpecific = _TypeINSpecific;
-        return;
     }
 
     /// <summary>
@@ -24,7 +21,6 @@ internal class MODULEOBJ
         Id = _Id;
         TypeIN = _TypeIN;
         TypeINSpecific = "";
-        return;
     }
 
     /// <summary>
@@ -36,7 +32,6 @@ internal class MODULEOBJ
         Id = _Id;
         TypeIN = "Vide";
         TypeINSpecific = "";
-        return;
     }
 
     /// <summary>
@@ -44,12 +39,10 @@ internal class MODULEOBJ
     /// </summary>
     public MODULEOBJ()
     {
-        string empty = "";
-        Name = empty;
-        Id = empty;
-        TypeIN = empty;
-        TypeINSpecific = empty;
-        return;
+        Name = "";
+        Id = "";
+        TypeIN = "";
+        TypeINSpecific = "";
     }
 
     public void Init(string _Name, string _Id, string _TypeIN, string _TypeINSpecific)
@@ -79,7 +72,6 @@ internal class MODULEOBJ
         TypeINSpecific = "";
     }
 
-    // Fields
     public string Name;
     public string Id;
     public string TypeIN;

@@ -4,10 +4,8 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Xml;
 
-// Class: PARAMMODULEOBJ
 internal class PARAMMODULEOBJ
 {
-    // Methods
     public PARAMMODULEOBJ(string _Id, string _Name, string _Value, string _Desc, string _Expert)
     {
         Id = _Id;
@@ -15,7 +13,6 @@ internal class PARAMMODULEOBJ
         Value = _Value;
         Desc = _Desc;
         Expert = _Expert;
-        return;
     }
 
     /// <summary>
@@ -24,22 +21,19 @@ internal class PARAMMODULEOBJ
     /// </summary>
     public PARAMMODULEOBJ()
     {
-        string empty = "";
-        Id = empty;
+        Id = "";
         Value = "_empty_";
-        Type = empty;
-        Desc = empty;
+        Type = "";
+        Desc = "";
         enabled = true;
         xposenabledexpert = false;
-        VisibleIfBoolId = empty;
-        NoVisibleIfBoolId = empty;
-        VisibleIfLStrId = empty;
-        NoVisibleIfLStrId = empty;
-        VisibleIfLStrValue = empty;
-        return;
+        VisibleIfBoolId = "";
+        NoVisibleIfBoolId = "";
+        VisibleIfLStrId = "";
+        NoVisibleIfLStrId = "";
+        VisibleIfLStrValue = "";
     }
 
-    // Fields
     public string Id;
     public string Value;
     public string Name;
