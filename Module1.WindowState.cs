@@ -219,9 +219,9 @@ internal unsafe partial class Module1
         if (src == null) return;
         int SW = src.Width, SH = src.Height;
         BitmapData bd = src.LockBits(new Rectangle(0, 0, SW, SH), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-        int[] s = new int[bd.Stride / 4 * SH];
-        Marshal.Copy(bd.Scan0, s, 0, s.Length);
-        int sst = bd.Stride / 4;
+        int[] srcPixels = new int[bd.Stride / 4 * SH];
+        Marshal.Copy(bd.Scan0, srcPixels, 0, srcPixels.Length);
+        int srcStride = bd.Stride / 4;
         src.UnlockBits(bd);
         int[] col = new int[W];
         for (int u = 0; u < W; u++)
@@ -237,7 +237,7 @@ internal unsafe partial class Module1
             int iy = (int)Math.Floor((v * acc + 0.5 - decalY) / scaleh);
             if (iy < 0 || iy >= SH) continue;
             for (int u = 0; u < W; u++)
-                if (col[u] >= 0) dst[v * W + u] = s[iy * sst + col[u]];
+                if (col[u] >= 0) dst[v * W + u] = srcPixels[iy * srcStride + col[u]];
         }
     }
 
