@@ -120,7 +120,7 @@ internal partial class Module1
         // from 80 to 200 and from 600 to 720.
         if ((modeshow==4)||(modeshow==5))
         {
-            int p = (int)((float)W * pos12);
+            int p = (int)(W * pos12);
             using Pen MyPen2 = new Pen(Color.FromArgb(200, 235, 235, 235), 2);
             MyPen2.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             g.DrawLine(MyPen2, (float)p, (float)80, (float)p, (float)(FH / 4));
@@ -155,7 +155,7 @@ internal partial class Module1
         if (modeshow>5) return false;
         if (updatepos12)
         {
-            pos12 = (double)x/(double)W;
+            pos12 = (double)x/W;
             // The divider stays between 10% and 90% of the width, so both panes remain usable.
             // With W=800 and x=40, 0.05 becomes 0.1, which puts the divider at 80.
             if (pos12<0.1) pos12 = 0.1;
@@ -169,7 +169,7 @@ internal partial class Module1
     {
         // The divider's pixel position in the picture box. In modes 4 and 5, graphic 2 (mode 4) or
         // graphic 1 (mode 5) starts at this position, so the mouse X is shifted by it.
-        int po = (int)((double)WPB * pos12);
+        int po = (int)(WPB * pos12);
         if (modeshow==3)
         {
             // In mode 3 the second graphic starts at half the width, so its local X is MouseX
@@ -469,14 +469,14 @@ internal partial class Module1
             if (modeshow==4)
             {
                 if (Graphicmodeshow45likeimage) return 0;
-                return -(int)((double)WPB*pos12);
+                return -(int)(WPB * pos12);
             }
             else
             {
                 if (modeshow==5)
                 {
                     if (Graphicmodeshow45likeimage) return 0;
-                    return (int)((double)WPB * pos12);
+                    return (int)(WPB * pos12);
                 }
             }
         }
@@ -493,14 +493,14 @@ internal partial class Module1
             if (modeshow == 4)
             {
                 if (Graphicmodeshow45likeimage) return 0;
-                return (int)((double)WPB * pos12);
+                return (int)(WPB * pos12);
             }
             else
             {
                 if (modeshow == 5)
                 {
                     if (Graphicmodeshow45likeimage) return 0;
-                    return -(int)((double)WPB * pos12);
+                    return -(int)(WPB * pos12);
                 }
             }
         }
@@ -546,7 +546,7 @@ internal partial class Module1
             {
                 if (Graphicmodeshow45likeimage) return true;
                 // In mode 4 graphic 1 is left of the divider. Mode 5 swaps the sides.
-                if (MouseX<=(int)((double)WPB*pos12)) return m1;
+                if (MouseX<=(int)(WPB * pos12)) return m1;
                 return !m1;
             }
             else
@@ -554,7 +554,7 @@ internal partial class Module1
                 if (modeshow == 5)
                 {
                     if (Graphicmodeshow45likeimage) return true;
-                    if (MouseX <= (int)((double)WPB * pos12)) return !m1;
+                    if (MouseX <= (int)(WPB * pos12)) return !m1;
                     return m1;
                 }
             }
@@ -580,7 +580,7 @@ internal partial class Module1
             if (modeshow == 4)
             {
                 if (Graphicmodeshow45likeimage) return true;
-                if (posX <= (int)((double)WPB * pos12)) return m1;
+                if (posX <= (int)(WPB * pos12)) return m1;
                 return !m1;
             }
             else
@@ -588,7 +588,7 @@ internal partial class Module1
                 if (modeshow == 5)
                 {
                     if (Graphicmodeshow45likeimage) return true;
-                    if (posX <= (int)((double)WPB * pos12)) return !m1;
+                    if (posX <= (int)(WPB * pos12)) return !m1;
                     return m1;
                 }
             }
